@@ -1,0 +1,28 @@
+using UnityEngine;
+
+public class LangSelectionConfirmButton : MonoBehaviour {
+	private GameManager GM;
+	private GameObject OBJ_Highlight;
+		
+	// Use this for initialization
+	void Awake ()  {
+		GM = GameObject.FindWithTag("GameManager").GetComponent<GameManager>();
+		
+		OBJ_Highlight = transform.Find("Highlight").gameObject;
+		OBJ_Highlight.SetActive(false);
+	}
+	
+	void OnPress(bool isPressed)  {//change sprite for button on pressed
+		if(isPressed) {
+			OBJ_Highlight.SetActive(true);
+			GM.PlayClickSound ();
+		}
+		else {
+			OBJ_Highlight.SetActive(false);
+		}
+	}
+	
+	void OnClick()  {
+		GM.LanguageChangeConfirm();
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class NegotiationPopupPanel : MonoBehaviour {
+
+	public Database.NegotiationData thisNegotiationData;
+
+}

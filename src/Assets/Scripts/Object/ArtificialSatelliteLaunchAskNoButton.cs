@@ -1,0 +1,32 @@
+using UnityEngine;
+
+public class ArtificialSatelliteLaunchAskNoButton : MonoBehaviour {
+
+    private GameManager GM;
+    private GameObject OBJ_Highlight;
+
+    // Use this for initialization
+    void Awake () {
+        GM = GameObject.FindWithTag("GameManager").GetComponent<GameManager>();
+        OBJ_Highlight = transform.Find("Highlight").gameObject;
+        OBJ_Highlight.SetActive(false);
+    }
+
+    private void OnPress(bool isPressed)
+    {
+        if(isPressed)
+        {
+            OBJ_Highlight.SetActive(true);
+            GM.PlayCloseSound();
+        }
+        else
+        {
+            OBJ_Highlight.SetActive(false);
+        }
+    }
+
+    private void OnClick()
+    {
+        GM.SatelliteLaunchAskNo();
+    }
+}

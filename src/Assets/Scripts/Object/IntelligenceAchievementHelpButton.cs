@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class IntelligenceAchievementHelpButton : MonoBehaviour {
+
+    private GameManager GM;
+    // Use this for initialization
+    void Awake () {
+        GM = GameObject.FindWithTag("GameManager").GetComponent<GameManager>();
+    }
+
+    private void OnClick()
+    {
+        GM.PlayClickSound();
+        GM.OpenDiplomaticHelpPanel_Achievement();
+    }
+}
