@@ -137,7 +137,7 @@ public partial class GameManager : MonoBehaviour{
 		}
 
 		if(showDetail){
-			if(Database.instance.arCountryData[selectedCountryDetailCountry].nuclearProgram.developmentStatus==NuclearProgram.Develop.NuclearUsable){
+			if(Database.instance.arCountryData[selectedCountryDetailCountry].nuclearProgram.developmentStatus==Database.NuclearDevelopmentStatus.Completed){
 				if(Database.instance.arCountryData[selectedCountryDetailCountry].listMyMissiles.Count>(int)CustomStructure.icbm.KN24_A1){
 					L_CountryDetailDetail[10].text=Database.instance.arCountryData[selectedCountryDetailCountry].listMyMissiles[(int)CustomStructure.icbm.KN24_A1].count.ToString("##,0");
 				}else{

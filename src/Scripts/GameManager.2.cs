@@ -34,7 +34,7 @@ public partial class GameManager : MonoBehaviour
             tsTutorialArrow.gameObject.SetActive(false);
         }
     }
-    private void SetTutorialGroupHorizontal(int stringNum, bool textOn, Vector3 textPos, bool arrowOn, Vector3 localArrowPos, float arrowRot)
+    private void SetTutorialGroupHorizontal(int stringNum, bool textOn, Vector3 textPos, bool arrowOn, Vector3 localArrowPos, float arrowRot = 0f)
     {
         OBJ_TutorialHorizontalBack.SetActive(true);
         OBJ_TutorialVerticalBack.SetActive(false);

@@ -1,7 +1,7 @@
 using LitJson;
 using UnityEngine;
 using System;
-using Database;
+using static Database;
 using System.Security.Policy;
 
 public partial class GameManager : MonoBehaviour
@@ -23,12 +23,12 @@ public partial class GameManager : MonoBehaviour
         float adv_player_scienceLevel = 0f;
         for (int i = 0; i < negoData.listReceiverCode.Count; i++)
         {
-            for (int j = 0; j < Database.Database.instance.arCountryData[negoData.listReceiverCode[i]].listMyMissiles.Count; j++)
+            for (int j = 0; j < Database.instance.arCountryData[negoData.listReceiverCode[i]].listMyMissiles.Count; j++)
             {
-                adv_player_amoutNuke += Database.Database.instance.arCountryData[negoData.listReceiverCode[i]].listMyMissiles[j].count;
+                adv_player_amoutNuke += Database.instance.arCountryData[negoData.listReceiverCode[i]].listMyMissiles[j].count;
             }
             adv_player_gdpRank += 123 - GetRanking_GDP(negoData.listReceiverCode[i]);
-            adv_player_scienceLevel += Database.Database.instance.arCountryData[negoData.listReceiverCode[i]].scienceLevel;
+            adv_player_scienceLevel += Database.instance.arCountryData[negoData.listReceiverCode[i]].scienceLevel;
         }
         adv_player_amoutNuke += 300;
         adv_player_gdpRank += 300;
@@ -39,12 +39,12 @@ public partial class GameManager : MonoBehaviour
         float adv_opponent_scienceLevel = 0f;
         for (int i = 0; i < negoData.listOpponentCode.Count; i++)
         {
-            for (int j = 0; j < Database.Database.instance.arCountryData[negoData.listOpponentCode[i]].listMyMissiles.Count; j++)
+            for (int j = 0; j < Database.instance.arCountryData[negoData.listOpponentCode[i]].listMyMissiles.Count; j++)
             {
-                adv_opponent_amoutNuke += Database.Database.instance.arCountryData[negoData.listOpponentCode[i]].listMyMissiles[j].count;
+                adv_opponent_amoutNuke += Database.instance.arCountryData[negoData.listOpponentCode[i]].listMyMissiles[j].count;
             }
             adv_opponent_gdpRank += 123 - GetRanking_GDP(negoData.listOpponentCode[i]);
-            adv_opponent_scienceLevel += Database.Database.instance.arCountryData[negoData.listOpponentCode[i]].scienceLevel;
+            adv_opponent_scienceLevel += Database.instance.arCountryData[negoData.listOpponentCode[i]].scienceLevel;
         }
         adv_opponent_amoutNuke += 300;
         adv_opponent_gdpRank += 300;
@@ -175,10 +175,10 @@ public partial class GameManager : MonoBehaviour
             negotiationSuccessRateTemp = Mathf.Clamp(negotiationSuccessRateTemp + 0.15f, 0f, 0.9f);
         }
 
-        if (Database.Database.instance.arCountryData[Database.Database.instance.myCountryCode].politicalSystemCode == 3){//무정부주의
+        if (Database.instance.arCountryData[Database.instance.myCountryCode].politicalSystemCode == 3){//무정부주의
             negotiationSuccessRateTemp += 0.08f;
         }
-        else if (Database.Database.instance.arCountryData[Database.Database.instance.myCountryCode].politicalSystemCode == 4){//이단교체
+        else if (Database.instance.arCountryData[Database.instance.myCountryCode].politicalSystemCode == 4){//이단교체
             negotiationSuccessRateTemp += 0.08f;
         }
 
@@ -266,12 +266,12 @@ public partial class GameManager : MonoBehaviour
                 tempObj.transform.localScale = Vector3.one;
                 tempObj.GetComponent<NegotiationSuggestionAddedOfferObject>().hasCapton = true;
                 tempObj.GetComponent<NegotiationSuggestionAddedOfferObject>().offer = offerData;
-                tempObj.transform.GetChild(0).GetComponent<UILabel>().text = LocalizationUI.GetItem("NegotiationObjectMessage2").Replace("@1", Database.Database.instance.arCountryData[tempOfferData.masterCode].countryName).Replace("@2", Database.Database.instance.arCountryData[tempOfferData.countryCode].countryName);
+                tempObj.transform.GetChild(0).GetComponent<UILabel>().text = LocalizationUI.GetItem("NegotiationObjectMessage2").Replace("@1", Database.instance.arCountryData[tempOfferData.masterCode].countryName).Replace("@2", Database.instance.arCountryData[tempOfferData.countryCode].countryName);
                 GameObject tempObj2 = Instantiate(PREF_NegotiationSuggestionAddedOfferProbabilityLabelObject, Vector3.zero, Quaternion.Euler(0, 0, 0));
                 tempObj2.transform.parent = tempObj.transform;
                 tempObj2.transform.localScale = Vector3.one;
                 tempObj2.transform.localPosition = new Vector3(0f, -60.8f, 0f);
-                tempObj2.GetComponent<UILabel>().text = LocalizationUI.GetItem("NegotiationGainingProbabilityCaption").Replace("@1", ((NegotiationMyGainingTerritoryRate(tempNegoData.listReceiverCode, Database.Database.instance.myCountryCode)) * 100f).ToString("N0"));
+                tempObj2.GetComponent<UILabel>().text = LocalizationUI.GetItem("NegotiationGainingProbabilityCaption").Replace("@1", ((NegotiationMyGainingTerritoryRate(tempNegoData.listReceiverCode, Database.instance.myCountryCode)) * 100f).ToString("N0"));
             }
             if (obj.GetComponent<NegotiationSuggestionAddingObject>().offer.offerCode == 3)/////도시 주기
             {
@@ -281,12 +281,12 @@ public partial class GameManager : MonoBehaviour
                 tempObj.transform.localScale = Vector3.one;
                 tempObj.GetComponent<NegotiationSuggestionAddedOfferObject>().hasCapton = true;
                 tempObj.GetComponent<NegotiationSuggestionAddedOfferObject>().offer = offerData;
-                tempObj.transform.GetChild(0).GetComponent<UILabel>().text = LocalizationUI.GetItem("NegotiationObjectMessage3").Replace("@1", Database.Database.instance.arCountryData[tempOfferData.masterCode].countryName).Replace("@2", Database.Database.instance.arCountryData[tempOfferData.countryCode].countryName);
+                tempObj.transform.GetChild(0).GetComponent<UILabel>().text = LocalizationUI.GetItem("NegotiationObjectMessage3").Replace("@1", Database.instance.arCountryData[tempOfferData.masterCode].countryName).Replace("@2", Database.instance.arCountryData[tempOfferData.countryCode].countryName);
                 GameObject tempObj2 = Instantiate(PREF_NegotiationSuggestionAddedOfferProbabilityLabelObject, Vector3.zero, Quaternion.Euler(0, 0, 0));
                 tempObj2.transform.parent = tempObj.transform;
                 tempObj2.transform.localScale = Vector3.one;
                 tempObj2.transform.localPosition = new Vector3(0f, -60.8f, 0f);
-                tempObj2.GetComponent<UILabel>().text = LocalizationUI.GetItem("NegotiationGainingProbabilityCaption").Replace("@1", ((NegotiationMyGainingTerritoryRate(tempNegoData.listReceiverCode, Database.Database.instance.myCountryCode)) * 100f).ToString("N0"));
+                tempObj2.GetComponent<UILabel>().text = LocalizationUI.GetItem("NegotiationGainingProbabilityCaption").Replace("@1", ((NegotiationMyGainingTerritoryRate(tempNegoData.listReceiverCode, Database.instance.myCountryCode)) * 100f).ToString("N0"));
             }
             if (obj.GetComponent<NegotiationSuggestionAddingObject>().offer.offerCode == 4)/////핵을 포기시키기
             {
@@ -296,12 +296,12 @@ public partial class GameManager : MonoBehaviour
                 tempObj.transform.localScale = Vector3.one;
                 tempObj.GetComponent<NegotiationSuggestionAddedOfferObject>().hasCapton = true;
                 tempObj.GetComponent<NegotiationSuggestionAddedOfferObject>().offer = offerData;
-                tempObj.transform.GetChild(0).GetComponent<UILabel>().text = LocalizationUI.GetItem("NegotiationObjectMessage4").Replace("@1", Database.Database.instance.arCountryData[tempOfferData.masterCode].countryName);
+                tempObj.transform.GetChild(0).GetComponent<UILabel>().text = LocalizationUI.GetItem("NegotiationObjectMessage4").Replace("@1", Database.instance.arCountryData[tempOfferData.masterCode].countryName);
                 GameObject tempObj2 = Instantiate(PREF_NegotiationSuggestionAddedOfferProbabilityLabelObject, Vector3.zero, Quaternion.Euler(0, 0, 0));
                 tempObj2.transform.parent = tempObj.transform;
                 tempObj2.transform.localScale = Vector3.one;
                 tempObj2.transform.localPosition = new Vector3(0f, -60.8f, 0f);
-                tempObj2.GetComponent<UILabel>().text = LocalizationUI.GetItem("NegotiationGainingProbabilityCaption").Replace("@1", ((NegotiationMyGainingTerritoryRate(tempNegoData.listReceiverCode, Database.Database.instance.myCountryCode)) * 100f).ToString("N0"));
+                tempObj2.GetComponent<UILabel>().text = LocalizationUI.GetItem("NegotiationGainingProbabilityCaption").Replace("@1", ((NegotiationMyGainingTerritoryRate(tempNegoData.listReceiverCode, Database.instance.myCountryCode)) * 100f).ToString("N0"));
             }
             if (obj.GetComponent<NegotiationSuggestionAddingObject>().offer.offerCode == 7)/////비핵화 요구
             {
@@ -310,7 +310,7 @@ public partial class GameManager : MonoBehaviour
                 tempObj.transform.parent = OBJ_NegotiationSuggestionAddedViewLeft.transform;
                 tempObj.transform.localScale = Vector3.one;
                 tempObj.GetComponent<NegotiationSuggestionAddedOfferObject>().offer = offerData;
-                tempObj.transform.GetChild(0).GetComponent<UILabel>().text = LocalizationUI.GetItem("NegotiationObjectMessage7").Replace("@1", Database.Database.instance.arCountryData[tempOfferData.denuclearizationTarget].countryName);
+                tempObj.transform.GetChild(0).GetComponent<UILabel>().text = LocalizationUI.GetItem("NegotiationObjectMessage7").Replace("@1", Database.instance.arCountryData[tempOfferData.denuclearizationTarget].countryName);
             }
             if (obj.GetComponent<NegotiationSuggestionAddingObject>().offer.offerCode == 8)/////지원금지
             {
@@ -319,7 +319,7 @@ public partial class GameManager : MonoBehaviour
                 tempObj.transform.parent = OBJ_NegotiationSuggestionAddedViewLeft.transform;
                 tempObj.transform.localScale = Vector3.one;
                 tempObj.GetComponent<NegotiationSuggestionAddedOfferObject>().offer = offerData;
-                tempObj.transform.GetChild(0).GetComponent<UILabel>().text = LocalizationUI.GetItem("NegotiationObjectMessage8").Replace("@1", Database.Database.instance.arCountryData[tempOfferData.prohibitedCountry].countryName);
+                tempObj.transform.GetChild(0).GetComponent<UILabel>().text = LocalizationUI.GetItem("NegotiationObjectMessage8").Replace("@1", Database.instance.arCountryData[tempOfferData.prohibitedCountry].countryName);
             }
             if (obj.GetComponent<NegotiationSuggestionAddingObject>().offer.offerCode == 9)/////원조금지
             {
@@ -328,7 +328,7 @@ public partial class GameManager : MonoBehaviour
                 tempObj.transform.parent = OBJ_NegotiationSuggestionAddedViewLeft.transform;
                 tempObj.transform.localScale = Vector3.one;
                 tempObj.GetComponent<NegotiationSuggestionAddedOfferObject>().offer = offerData;
-                tempObj.transform.GetChild(0).GetComponent<UILabel>().text = LocalizationUI.GetItem("NegotiationObjectMessage9").Replace("@1", Database.Database.instance.arCountryData[tempOfferData.prohibitedCountry].countryName);
+                tempObj.transform.GetChild(0).GetComponent<UILabel>().text = LocalizationUI.GetItem("NegotiationObjectMessage9").Replace("@1", Database.instance.arCountryData[tempOfferData.prohibitedCountry].countryName);
             }
 
             for (int i = 0; i < OBJ_NegotiationSuggestionAddedViewRight.transform.childCount; i++)
@@ -416,7 +416,7 @@ public partial class GameManager : MonoBehaviour
                 tempObj.transform.localScale = Vector3.one;
                 tempObj.GetComponent<NegotiationSuggestionAddedOfferObject>().hasCapton = true;
                 tempObj.GetComponent<NegotiationSuggestionAddedOfferObject>().offer = offerData;
-                tempObj.transform.GetChild(0).GetComponent<UILabel>().text = LocalizationUI.GetItem("NegotiationObjectMessage2").Replace("@1", Database.Database.instance.arCountryData[tempOfferData.masterCode].countryName).Replace("@2", Database.Database.instance.arCountryData[tempOfferData.countryCode].countryName);
+                tempObj.transform.GetChild(0).GetComponent<UILabel>().text = LocalizationUI.GetItem("NegotiationObjectMessage2").Replace("@1", Database.instance.arCountryData[tempOfferData.masterCode].countryName).Replace("@2", Database.instance.arCountryData[tempOfferData.countryCode].countryName);
             }
             if (obj.GetComponent<NegotiationSuggestionAddingObject>().offer.offerCode == 3)/////도시 주기
             {
@@ -426,7 +426,7 @@ public partial class GameManager : MonoBehaviour
                 tempObj.transform.localScale = Vector3.one;
                 tempObj.GetComponent<NegotiationSuggestionAddedOfferObject>().hasCapton = true;
                 tempObj.GetComponent<NegotiationSuggestionAddedOfferObject>().offer = offerData;
-                tempObj.transform.GetChild(0).GetComponent<UILabel>().text = LocalizationUI.GetItem("NegotiationObjectMessage3").Replace("@1", Database.Database.instance.arCountryData[tempOfferData.masterCode].countryName).Replace("@2", Database.Database.instance.arCountryData[tempOfferData.countryCode].countryName);
+                tempObj.transform.GetChild(0).GetComponent<UILabel>().text = LocalizationUI.GetItem("NegotiationObjectMessage3").Replace("@1", Database.instance.arCountryData[tempOfferData.masterCode].countryName).Replace("@2", Database.instance.arCountryData[tempOfferData.countryCode].countryName);
             }
             if (obj.GetComponent<NegotiationSuggestionAddingObject>().offer.offerCode == 4)/////핵을 포기시키기
             {
@@ -436,7 +436,7 @@ public partial class GameManager : MonoBehaviour
                 tempObj.transform.localScale = Vector3.one;
                 tempObj.GetComponent<NegotiationSuggestionAddedOfferObject>().hasCapton = true;
                 tempObj.GetComponent<NegotiationSuggestionAddedOfferObject>().offer = offerData;
-                tempObj.transform.GetChild(0).GetComponent<UILabel>().text = LocalizationUI.GetItem("NegotiationObjectMessage4").Replace("@1", Database.Database.instance.arCountryData[tempOfferData.masterCode].countryName);
+                tempObj.transform.GetChild(0).GetComponent<UILabel>().text = LocalizationUI.GetItem("NegotiationObjectMessage4").Replace("@1", Database.instance.arCountryData[tempOfferData.masterCode].countryName);
             }
             if (obj.GetComponent<NegotiationSuggestionAddingObject>().offer.offerCode == 7)/////비핵화요구
             {
@@ -445,7 +445,7 @@ public partial class GameManager : MonoBehaviour
                 tempObj.transform.parent = OBJ_NegotiationSuggestionAddedViewRight.transform;
                 tempObj.transform.localScale = Vector3.one;
                 tempObj.GetComponent<NegotiationSuggestionAddedOfferObject>().offer = offerData;
-                tempObj.transform.GetChild(0).GetComponent<UILabel>().text = LocalizationUI.GetItem("NegotiationObjectMessage7").Replace("@1", Database.Database.instance.arCountryData[tempOfferData.denuclearizationTarget].countryName);
+                tempObj.transform.GetChild(0).GetComponent<UILabel>().text = LocalizationUI.GetItem("NegotiationObjectMessage7").Replace("@1", Database.instance.arCountryData[tempOfferData.denuclearizationTarget].countryName);
             }
 
             for (int i = 0; i < OBJ_NegotiationSuggestionAddedViewLeft.transform.childCount; i++)

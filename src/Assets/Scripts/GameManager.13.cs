@@ -4,7 +4,7 @@ using UnityEngine;
 
 public partial class GameManager : MonoBehaviour
 {
-	public static class LocalizationUI
+	public static partial class LocalizationUI
 	{
 		private static Dictionary<string, string> dicBudgetData = new Dictionary<string, string>();
 		private static Dictionary<string, string> dicUI = new Dictionary<string, string>();

@@ -1,4 +1,4 @@
-using Database;
+using static Database;
 using UnityEngine;
 using UnityEngine.UI;
 using System;
@@ -23,9 +23,6 @@ public partial class GameManager : MonoBehaviour
     }
 
 
-    public delegate void delNext();
-
-    public delegate void delWindows();
 
 
     private struct stSortingValueDouble

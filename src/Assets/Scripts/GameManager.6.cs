@@ -314,7 +314,7 @@ public partial class GameManager : MonoBehaviour
                 yield return new WaitUntil(() => gameIsRunning);
                 if (Database.instance.arCountryData[i].dictatorshipPoint < 50)
                 {
-                    int point = Database.instance.arCountryData[i].scienceLevel * 3 + (int)(Database.instance.arCountryData[i].arBudget[(int)Budget.EducationBudget].budgetShare * 100);
+                    int point = Database.instance.arCountryData[i].scienceLevel * 3 + (int)(Database.instance.arCountryData[i].arBudget[1].budgetShare * 100);
                     int prize = Random.Range(0, 12000);
                     if (prize < point)
                     {
@@ -351,7 +351,7 @@ public partial class GameManager : MonoBehaviour
                     AddNews(i, LocalizationUI.GetItem("NobelPrizeWinnerLeftMessageDictatorshipPoint").Replace("@1", Database.instance.arCountryData[i].countryName));
                 }
 
-                if (Database.instance.arCountryData[i].arBudget[(int)Budget.EducationBudget].budgetShare < 0.03f && Database.instance.arCountryData[i].nobelPrizeCount > 0 && Random.Range(0f, 1f) < 0.1f)
+                if (Database.instance.arCountryData[i].arBudget[1].budgetShare < 0.03f && Database.instance.arCountryData[i].nobelPrizeCount > 0 && Random.Range(0f, 1f) < 0.1f)
                 {
                     List<int> listAlive = new List<int>();
                     for (int j = 0; j < 123; j++)

@@ -13,15 +13,7 @@ public partial class GameManager : MonoBehaviour {
 
 
 
-    Database.DifficultyLevel gameDiffiulty;
-    public int daySinceStart;
 
-    //Color
-    public Material Mat_Nation_Colony;
-    public Material Mat_Nation_Enemy;
-    public Material Mat_Nation_Ally;
-    public Material Mat_Nation_Normal;
-    public Material Mat_Nation_Puppet;
 
     void AddNuclearDeveloper(int countryCode)
     {        
@@ -113,13 +105,6 @@ public partial class GameManager : MonoBehaviour {
     }
 
 
-    //Artificial satellite
-    GameObject OBJ_ArtificialSatellitePanel;
-    GameObject OBJ_MilitarySatelliteView;
-    GameObject OBJ_SatelliteDisposeAskPanel;
-    GameObject OBJ_SatelliteLaunchAskPanel;
-
-    public GameObject PREF_SatelliteGroup;
 
     void InitArtificialSatellitePanel()
     {
@@ -213,7 +198,6 @@ public partial class GameManager : MonoBehaviour {
     }
     
 
-    string tempDisposingSatelliteUID;
     public void DisposeSatelliteButtonClicked(string uid)
     {                
         tempDisposingSatelliteUID = uid;
@@ -235,14 +219,6 @@ public partial class GameManager : MonoBehaviour {
         OBJ_SatelliteDisposeAskPanel.SetActive(false);
     }
 
-    GameObject OBJ_CountryInfoWindow;
-    GameObject OBJ_CountryInfoSlider;
-    UISlider SL_CountryFriendship;
-    UILabel L_CIText;
-    UILabel L_CIName;
-    UILabel L_CIMergenceText;
-    UISprite S_CINameBack;
-    UISprite S_CIFlag;
 
     void InitCountryInformationWindow()
     {
@@ -297,5 +273,4 @@ public partial class GameManager : MonoBehaviour {
         return new Color32(168, 148, 118, 255);
     }
 
-    GameObject[] OBJ_SatellitePivot;
 }

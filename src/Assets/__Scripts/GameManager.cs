@@ -49,7 +49,7 @@ public partial class GameManager : MonoBehaviour
         ShowGoEffect(trMissile.transform.position);
     }
 
-    void SetMissileMultiple(int targetCountryCode, int launchingCount, int attackerCode, bool overseasAttack)
+    void SetMissileMultiple(int targetCountryCode, int launchingCount, int attackerCode, bool overseasAttack = false)
     {
         List<int> pickedPointsInInt = new List<int>();
         List<int> frontPickk = new List<int>();
@@ -320,7 +320,7 @@ public partial class GameManager : MonoBehaviour
         }
     }
 
-    void SetMissileMultipleNuclear(int targetCountryCode, int launchingCount, int attackerCode, bool overseasAttack)
+    void SetMissileMultipleNuclear(int targetCountryCode, int launchingCount, int attackerCode, bool overseasAttack = false)
     {
         List<int> pickedPointsInInt = new List<int>();
         List<int> frontPickk = new List<int>();

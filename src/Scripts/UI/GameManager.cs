@@ -138,7 +138,7 @@ public partial class GameManager : MonoBehaviour
                 string nukeCountString = "0";
                 if (barInfomationView == true)
                 {
-                    if (selectedCountry.nuclearProgram.developmentStatus == CustomStructure.CurrentActionStatus.EndProgram)
+                    if (selectedCountry.nuclearProgram.developmentStatus == Database.NuclearDevelopmentStatus.Completed)
                     {
                         if (selectedCountry.listMyMissiles.Count > 1)
                             nukeCountString = selectedCountry.listMyMissiles[1].count.ToString("##,0");
@@ -263,7 +263,7 @@ public partial class GameManager : MonoBehaviour
                 string nukeCountString = "0";
                 if (barInfomationView == true)
                 {
-                    if (selectedCountry.nuclearProgram.developmentStatus == CustomStructure.CurrentActionStatus.EndProgram)
+                    if (selectedCountry.nuclearProgram.developmentStatus == Database.NuclearDevelopmentStatus.Completed)
                     {
                         if (selectedCountry.listMyMissiles.Count > 1)
                             nukeCountString = selectedCountry.listMyMissiles[1].count.ToString("##,0");

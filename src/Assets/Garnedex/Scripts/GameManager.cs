@@ -5,7 +5,6 @@ using UnityEngine.UI;
 using Random = UnityEngine.Random;
 
 public partial class GameManager : MonoBehaviour {
-	GameObject OBJ_UniversalPopupWindow;
 	
 	public void InvestmentProceedShort () {
 		long amountInt = (long) investingAmount;

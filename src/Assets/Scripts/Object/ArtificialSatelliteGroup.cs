@@ -1,5 +1,5 @@
 using UnityEngine;
-using Database;
+using static Database;
 
 public class ArtificialSatelliteGroup : MonoBehaviour
 {
@@ -42,9 +42,9 @@ public class ArtificialSatelliteGroup : MonoBehaviour
 
     public void UpdateInfo() 
     {
-        if (Database.Database.instance.arCountryData[Database.Database.instance.myCountryCode].listArtificialSatellite.Count > 0)
+        if (Database.instance.arCountryData[Database.instance.myCountryCode].listArtificialSatellite.Count > 0)
         {
-            ArtificialSatellite tAs = Database.Database.instance.arCountryData[Database.Database.instance.myCountryCode].listArtificialSatellite[0];
+            ArtificialSatellite tAs = Database.instance.arCountryData[Database.instance.myCountryCode].listArtificialSatellite[0];
 
             L_SatelliteName.text = tAs.satelliteName;
             L_NoneSatellite.gameObject.SetActive(false);
@@ -55,14 +55,14 @@ public class ArtificialSatelliteGroup : MonoBehaviour
             L_SatelliteDetail.text =
                GameManager.LocalizationUI.GetItem("SatelliteStatus") + " : \n" +
                GameManager.LocalizationUI.GetItem("PreventionNaturalDisaster") + " : " +
-               (Database.Database.instance.arCountryData[Database.Database.instance.myCountryCode].listArtificialSatellite[0].preventionRateNaturalDisaster * 100f).ToString() + "%\n" +
+               (Database.instance.arCountryData[Database.instance.myCountryCode].listArtificialSatellite[0].preventionRateNaturalDisaster * 100f).ToString() + "%\n" +
                GameManager.LocalizationUI.GetItem("SatelliteObservation") + " : " + t1 + "\n" + 
                GameManager.LocalizationUI.GetItem("SatelliteMaintenanceCostDay") + " : $ " + 
-               Database.Database.instance.arCountryData[Database.Database.instance.myCountryCode].listArtificialSatellite[0].maintenanceFee.ToString("##,#") + 
-               " ( M$ " + (Database.Database.instance.arCountryData[Database.Database.instance.myCountryCode].listArtificialSatellite[0].maintenanceFee * 0.000001).ToString("##,#")+" )";
+               Database.instance.arCountryData[Database.instance.myCountryCode].listArtificialSatellite[0].maintenanceFee.ToString("##,#") + 
+               " ( M$ " + (Database.instance.arCountryData[Database.instance.myCountryCode].listArtificialSatellite[0].maintenanceFee * 0.000001).ToString("##,#")+" )";
 
-            int tMaxLife = Database.Database.instance.arCountryData[Database.Database.instance.myCountryCode].listArtificialSatellite[0].lifetime_days;
-            int tLaunchedDay = Database.Database.instance.arCountryData[Database.Database.instance.myCountryCode].listArtificialSatellite[0].theDayLaunched;
+            int tMaxLife = Database.instance.arCountryData[Database.instance.myCountryCode].listArtificialSatellite[0].lifetime_days;
+            int tLaunchedDay = Database.instance.arCountryData[Database.instance.myCountryCode].listArtificialSatellite[0].theDayLaunched;
 
             string tLastTime =  GameManager.LocalizationUI.GetItem("SatelliteLifetimeLeft") + " : " + (tMaxLife - (GM.daySinceStart - tLaunchedDay)).ToString("N0");
 

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using Database;
+using static Database;
 using CustomStructure;
 using System.Security.Cryptography;
 using UnityEngine.UI;
@@ -15,16 +15,16 @@ public partial class GameManager : MonoBehaviour
         {
             yield return new WaitForSeconds(0.8f);
             yield return new WaitUntil(() => gameIsRunning);
-            for (int i = 0; i < Database.Database.instance.listWorldTreaty[6].Count; i++)
+            for (int i = 0; i < Database.instance.listWorldTreaty[6].Count; i++)
             {
-                if (Database.Database.instance.listWorldTreaty[6][i].treatyStartedDay >= daySinceStart + 180)
+                if (Database.instance.listWorldTreaty[6][i].treatyStartedDay >= daySinceStart + 180)
                 {
-                    AddNews(Database.Database.instance.listWorldTreaty[6][i].listTreatyMembers[0], GameManager.LocalizationUI.GetItem("ExpiredTreatyMessage").Replace("@1", GameManager.LocalizationUI.GetItem("TreatyName6")));
-                    if (Database.Database.instance.listWorldTreaty[6][i].listTreatyMembers.Contains(Database.Database.instance.myCountryCode))
+                    AddNews(Database.instance.listWorldTreaty[6][i].listTreatyMembers[0], GameManager.LocalizationUI.GetItem("ExpiredTreatyMessage").Replace("@1", GameManager.LocalizationUI.GetItem("TreatyName6")));
+                    if (Database.instance.listWorldTreaty[6][i].listTreatyMembers.Contains(Database.instance.myCountryCode))
                     {
                         AddNewsDomesticOnly(GameManager.LocalizationUI.GetItem("ExpiredTreatyMessageDomestic").Replace("@1", GameManager.LocalizationUI.GetItem("TreatyName6")));
                     }
-                    Database.Database.instance.listWorldTreaty[6].Remove(Database.Database.instance.listWorldTreaty[6][i]);
+                    Database.instance.listWorldTreaty[6].Remove(Database.instance.listWorldTreaty[6][i]);
                     i--;
                 }
             }
@@ -36,7 +36,7 @@ public partial class GameManager : MonoBehaviour
         {
             for (int i = 0; i < 123; i++)
             {
-                if (Database.Database.instance.arCountryData[i].countryStatusItself == Database.CountryStatusItself.Puppet)
+                if (Database.instance.arCountryData[i].countryStatusItself == Database.CountryStatusItself.Puppet)
                 {
                 }
             }
@@ -204,8 +204,8 @@ public partial class GameManager : MonoBehaviour
     }
     void RealismFriendship(int one, int two, int value)
     {
-        Database.Database.instance.arCountryData[one].friendship[two] += value;
-        Database.Database.instance.arCountryData[two].friendship[one] += value;
+        Database.instance.arCountryData[one].friendship[two] += value;
+        Database.instance.arCountryData[two].friendship[one] += value;
     }
     void InitialAttackPointAdder()
     {
@@ -233,14 +233,14 @@ public partial class GameManager : MonoBehaviour
             {
                 yield return new WaitForSeconds(0.13f);
                 yield return new WaitUntil(() => gameIsRunning);
-                if (Database.Database.instance.arCountryData[i].countryStatusItself == Database.CountryStatusItself.Normal ||
-                    Database.Database.instance.arCountryData[i].countryStatusItself == Database.CountryStatusItself.Puppet)
+                if (Database.instance.arCountryData[i].countryStatusItself == Database.CountryStatusItself.Normal ||
+                    Database.instance.arCountryData[i].countryStatusItself == Database.CountryStatusItself.Puppet)
                 {
-                    if (i != Database.Database.instance.myCountryCode)
+                    if (i != Database.instance.myCountryCode)
                     {
-                        if (Database.Database.instance.arCountryData[i].nuclearProgram.developmentStatus == NuclearDevelopmentStatus.CompletedAndHave)
+                        if (Database.instance.arCountryData[i].nuclearProgram.developmentStatus == NuclearDevelopmentStatus.CompletedAndHave)
                         {
-                            if (Database.Database.instance.arCountryData[i].listMyMissiles[1].count < 5)
+                            if (Database.instance.arCountryData[i].listMyMissiles[1].count < 5)
                             {
                                 int producingCount = Random.Range(5, 20);
                                 StartCoroutine(AutoNuclearProductionFollowingCo(i, producingCount));
@@ -255,10 +255,10 @@ public partial class GameManager : MonoBehaviour
     {
         while (true)
         {
-            for (int i = 0; i < Database.Database.instance.arCountryData[Database.Database.instance.myCountryCode].listEnemyData.Count; i++)
+            for (int i = 0; i < Database.instance.arCountryData[Database.instance.myCountryCode].listEnemyData.Count; i++)
             {
-                yield return new WaitForSeconds(18f / Database.Database.instance.arCountryData[Database.Database.instance.myCountryCode].listEnemyData.Count);
-                EnemyData ed = Database.Database.instance.arCountryData[Database.Database.instance.myCountryCode].listEnemyData[i];
+                yield return new WaitForSeconds(18f / Database.instance.arCountryData[Database.instance.myCountryCode].listEnemyData.Count);
+                EnemyData ed = Database.instance.arCountryData[Database.instance.myCountryCode].listEnemyData[i];
                 bool isSkipped = false;
                 for (int j = 0; j < listNegotiations.Count; j++)
                 {
@@ -274,11 +274,11 @@ public partial class GameManager : MonoBehaviour
                 }
                 bool isHostAI = false;
                 List<int> listFoundMembers = new List<int>();
-                for (int x = 0; x < Database.Database.instance.listWorldTreaty[3].Count; x++)
+                for (int x = 0; x < Database.instance.listWorldTreaty[3].Count; x++)
                 {
-                    if (Database.Database.instance.listWorldTreaty[3][x].listTreatyMembers.Contains(ed.enemyCode))
+                    if (Database.instance.listWorldTreaty[3][x].listTreatyMembers.Contains(ed.enemyCode))
                     {
-                        if (Database.Database.instance.listWorldTreaty[3][x].hostCode != ed.enemyCode)
+                        if (Database.instance.listWorldTreaty[3][x].hostCode != ed.enemyCode)
                         {
                             isSkipped = true;
                             break;
@@ -286,7 +286,7 @@ public partial class GameManager : MonoBehaviour
                         else
                         {
                             isHostAI = true;
-                            listFoundMembers = new List<int>(Database.Database.instance.listWorldTreaty[3][x].listTreatyMembers);
+                            listFoundMembers = new List<int>(Database.instance.listWorldTreaty[3][x].listTreatyMembers);
                         }
                     }
                 }
@@ -296,19 +296,19 @@ public partial class GameManager : MonoBehaviour
                 }
                 List<int> listFoundMembersPlayer = new List<int>();
                 bool foundPlayerInTreaty = false;
-                for (int x = 0; x < Database.Database.instance.listWorldTreaty[3].Count; x++)
+                for (int x = 0; x < Database.instance.listWorldTreaty[3].Count; x++)
                 {
-                    if (Database.Database.instance.listWorldTreaty[3][x].listTreatyMembers.Contains(Database.Database.instance.myCountryCode))
+                    if (Database.instance.listWorldTreaty[3][x].listTreatyMembers.Contains(Database.instance.myCountryCode))
                     {
                         foundPlayerInTreaty = true;
-                        if (Database.Database.instance.listWorldTreaty[3][x].hostCode != Database.Database.instance.myCountryCode)
+                        if (Database.instance.listWorldTreaty[3][x].hostCode != Database.instance.myCountryCode)
                         {
                             isSkipped = true;
                             break;
                         }
                         else
                         {
-                            listFoundMembersPlayer = new List<int>(Database.Database.instance.listWorldTreaty[3][x].listTreatyMembers);
+                            listFoundMembersPlayer = new List<int>(Database.instance.listWorldTreaty[3][x].listTreatyMembers);
                             break;
                         }
                     }
@@ -317,31 +317,31 @@ public partial class GameManager : MonoBehaviour
                 {
                     continue;
                 }
-                List<DamageData> listDam = Database.Database.instance.arCountryData[ed.enemyCode].dicDamageByEnemy[Database.Database.instance.myCountryCode];
+                List<DamageData> listDam = Database.instance.arCountryData[ed.enemyCode].dicDamageByEnemy[Database.instance.myCountryCode];
                 float damRateAI = 0;
                 double damSumAI = 0;
                 {
                     for (int j = 0; j < listDam.Count; j++)
                     {
-                        if (listDam[j].attackerCode == Database.Database.instance.myCountryCode)
+                        if (listDam[j].attackerCode == Database.instance.myCountryCode)
                         {
                             damSumAI += listDam[j].damage;
                         }
                     }
-                    damRateAI = (float)(damSumAI / Database.Database.instance.arCountryData[ed.enemyCode].countryPopulation);
+                    damRateAI = (float)(damSumAI / Database.instance.arCountryData[ed.enemyCode].countryPopulation);
                 }
-                List<DamageData> listDamPlayer = Database.Database.instance.arCountryData[Database.Database.instance.myCountryCode].dicDamageByEnemy[ed.enemyCode];
+                List<DamageData> listDamPlayer = Database.instance.arCountryData[Database.instance.myCountryCode].dicDamageByEnemy[ed.enemyCode];
                 float damRatePlayer = 0;
                 double damSumPlayer = 0;
                 {
                     for (int j = 0; j < listDamPlayer.Count; j++)
                     {
-                        if (listDamPlayer[j].attackerCode == Database.Database.instance.myCountryCode)
+                        if (listDamPlayer[j].attackerCode == Database.instance.myCountryCode)
                         {
                             damSumPlayer += listDamPlayer[j].damage;
                         }
                     }
-                    damRatePlayer = (float)(damSumPlayer / Database.Database.instance.arCountryData[Database.Database.instance.myCountryCode].countryPopulation);
+                    damRatePlayer = (float)(damSumPlayer / Database.instance.arCountryData[Database.instance.myCountryCode].countryPopulation);
                 }
                 if (damRateAI > damRatePlayer + 0.3f)
                 {
@@ -363,7 +363,7 @@ public partial class GameManager : MonoBehaviour
                     }
                     else
                     {
-                        nd.listReceiverCode.Add(Database.Database.instance.myCountryCode);
+                        nd.listReceiverCode.Add(Database.instance.myCountryCode);
                     }
                     nd.negotiationID = StaticData.SHA.GenerateSHA256String(UnityEngine.Random.Range(0f, 1f).ToString());
                     nd.remainningTime = 10;
@@ -380,9 +380,9 @@ public partial class GameManager : MonoBehaviour
     {
         yield return new WaitForSeconds(9f);
         yield return new WaitUntil(() => gameIsRunning);
-        stMissileData smd = Database.Database.instance.arCountryData[countryCode].listMyMissiles[1];
+        stMissileData smd = Database.instance.arCountryData[countryCode].listMyMissiles[1];
         smd.count += producingCount;
-        Database.Database.instance.arCountryData[countryCode].listMyMissiles[1] = smd;
+        Database.instance.arCountryData[countryCode].listMyMissiles[1] = smd;
     }
     IEnumerator AutoSameOfficialLanguageCo()
     {
@@ -393,14 +393,14 @@ public partial class GameManager : MonoBehaviour
                 yield return new WaitForSeconds(3f);
                 yield return new WaitUntil(() => gameIsRunning);
             }
-            int myLangCode = Database.Database.instance.arCountryData[Database.Database.instance.myCountryCode].languageCode;
+            int myLangCode = Database.instance.arCountryData[Database.instance.myCountryCode].languageCode;
             List<int> listCountrySame = new List<int>();
             for (int i = 0; i < 123; i++)
             {
-                if (Database.Database.instance.arCountryData[i].countryStatusItself == Database.CountryStatusItself.Normal ||
-                    Database.Database.instance.arCountryData[i].countryStatusItself == Database.CountryStatusItself.Puppet)
+                if (Database.instance.arCountryData[i].countryStatusItself == Database.CountryStatusItself.Normal ||
+                    Database.instance.arCountryData[i].countryStatusItself == Database.CountryStatusItself.Puppet)
                 {
-                    if (Database.Database.instance.arCountryData[i].languageCode == myLangCode && i != Database.Database.instance.myCountryCode)
+                    if (Database.instance.arCountryData[i].languageCode == myLangCode && i != Database.instance.myCountryCode)
                     {
                         listCountrySame.Add(i);
                     }
@@ -408,8 +408,8 @@ public partial class GameManager : MonoBehaviour
             }
             for (int i = 0; i < listCountrySame.Count; i++)
             {
-                Database.Database.instance.arCountryData[listCountrySame[i]].friendship[Database.Database.instance.myCountryCode]++;
-                Database.Database.instance.arCountryData[Database.Database.instance.myCountryCode].friendship[listCountrySame[i]]++;
+                Database.instance.arCountryData[listCountrySame[i]].friendship[Database.instance.myCountryCode]++;
+                Database.instance.arCountryData[Database.instance.myCountryCode].friendship[listCountrySame[i]]++;
             }
         }
     }
@@ -421,16 +421,16 @@ public partial class GameManager : MonoBehaviour
             {
                 yield return new WaitForSeconds(0.2f);
                 yield return new WaitUntil(() => gameIsRunning);
-                if (Database.Database.instance.arCountryData[i].countryStatusItself == Database.CountryStatusItself.Normal ||
-                    Database.Database.instance.arCountryData[i].countryStatusItself == Database.CountryStatusItself.Puppet)
+                if (Database.instance.arCountryData[i].countryStatusItself == Database.CountryStatusItself.Normal ||
+                    Database.instance.arCountryData[i].countryStatusItself == Database.CountryStatusItself.Puppet)
                 {
-                    if (i != Database.Database.instance.myCountryCode)
+                    if (i != Database.instance.myCountryCode)
                     {
-                        int sl = Database.Database.instance.arCountryData[i].scienceLevel;
+                        int sl = Database.instance.arCountryData[i].scienceLevel;
                         switch (Random.Range(0, 3))
                         {
                             case 0:
-                                int targetPart0 = Database.Database.instance.arCountryData[i].listMyMissiles[0].PartHead.code;
+                                int targetPart0 = Database.instance.arCountryData[i].listMyMissiles[0].PartHead.code;
                                 targetPart0 += 1;
                                 if (targetPart0 > 1001 + sl)
                                 {
@@ -441,13 +441,13 @@ public partial class GameManager : MonoBehaviour
                                     targetPart0 = 1008;
                                 }
                                 {
-                                    stMissileData sndsd = Database.Database.instance.arCountryData[i].listMyMissiles[0];
+                                    stMissileData sndsd = Database.instance.arCountryData[i].listMyMissiles[0];
                                     sndsd.PartHead = GameManager.LocalizationUI.dicPartData[targetPart0];
-                                    Database.Database.instance.arCountryData[i].listMyMissiles[0] = sndsd;
+                                    Database.instance.arCountryData[i].listMyMissiles[0] = sndsd;
                                 }
                                 break;
                             case 1:
-                                int targetPart1 = Database.Database.instance.arCountryData[i].listMyMissiles[0].PartFuel.code;
+                                int targetPart1 = Database.instance.arCountryData[i].listMyMissiles[0].PartFuel.code;
                                 targetPart1 += 1;
                                 if (targetPart1 > 2001 + sl)
                                 {
@@ -458,13 +458,13 @@ public partial class GameManager : MonoBehaviour
                                     targetPart1 = 2009;
                                 }
                                 {
-                                    stMissileData sndsd = Database.Database.instance.arCountryData[i].listMyMissiles[0];
+                                    stMissileData sndsd = Database.instance.arCountryData[i].listMyMissiles[0];
                                     sndsd.PartFuel = GameManager.LocalizationUI.dicPartData[targetPart1];
-                                    Database.Database.instance.arCountryData[i].listMyMissiles[0] = sndsd;
+                                    Database.instance.arCountryData[i].listMyMissiles[0] = sndsd;
                                 }
                                 break;
                             case 2:
-                                int targetPart2 = Database.Database.instance.arCountryData[i].listMyMissiles[0].PartEngine.code;
+                                int targetPart2 = Database.instance.arCountryData[i].listMyMissiles[0].PartEngine.code;
                                 targetPart2 += 1;
                                 if (targetPart2 > 3001 + sl)
                                 {
@@ -475,9 +475,9 @@ public partial class GameManager : MonoBehaviour
                                     targetPart2 = 3010;
                                 }
                                 {
-                                    stMissileData sndsd = Database.Database.instance.arCountryData[i].listMyMissiles[0];
+                                    stMissileData sndsd = Database.instance.arCountryData[i].listMyMissiles[0];
                                     sndsd.PartEngine = GameManager.LocalizationUI.dicPartData[targetPart2];
-                                    Database.Database.instance.arCountryData[i].listMyMissiles[0] = sndsd;
+                                    Database.instance.arCountryData[i].listMyMissiles[0] = sndsd;
                                 }
                                 break;
                         }
@@ -495,30 +495,30 @@ public partial class GameManager : MonoBehaviour
                 yield return new WaitForSeconds(0.2f);
                 yield return new WaitUntil(() => gameIsRunning);
                 int death = 0;
-                if (Database.Database.instance.arCountryData[i].pollution > 1000f)
+                if (Database.instance.arCountryData[i].pollution > 1000f)
                 {
-                    death = (int)(Database.Database.instance.arCountryData[i].pollution * 3f);
-                    Database.Database.instance.arCountryData[i].countryPopulation -= death;
+                    death = (int)(Database.instance.arCountryData[i].pollution * 3f);
+                    Database.instance.arCountryData[i].countryPopulation -= death;
                 }
-                else if (Database.Database.instance.arCountryData[i].pollution > 500f)
+                else if (Database.instance.arCountryData[i].pollution > 500f)
                 {
-                    death = (int)(Database.Database.instance.arCountryData[i].pollution * 2f);
-                    Database.Database.instance.arCountryData[i].countryPopulation -= death;
-                } else if (Database.Database.instance.arCountryData[i].pollution > 250f)
+                    death = (int)(Database.instance.arCountryData[i].pollution * 2f);
+                    Database.instance.arCountryData[i].countryPopulation -= death;
+                } else if (Database.instance.arCountryData[i].pollution > 250f)
                 {
-                    death = (int)(Database.Database.instance.arCountryData[i].pollution);
-                    Database.Database.instance.arCountryData[i].countryPopulation -= death;
-                }else if (Database.Database.instance.arCountryData[i].pollution > 100f)
+                    death = (int)(Database.instance.arCountryData[i].pollution);
+                    Database.instance.arCountryData[i].countryPopulation -= death;
+                }else if (Database.instance.arCountryData[i].pollution > 100f)
                 {
-                    death = (int)(Database.Database.instance.arCountryData[i].pollution * 0.5f);
-                    Database.Database.instance.arCountryData[i].countryPopulation -= death;
+                    death = (int)(Database.instance.arCountryData[i].pollution * 0.5f);
+                    Database.instance.arCountryData[i].countryPopulation -= death;
                 }
                 if (death > 0)
                 {
                     AddNews(i, GameManager.LocalizationUI.GetItem("DeathByPollutionMessage").Replace("@1", death.ToString()));
                 }
-                float share = Database.Database.instance.arCountryData[i].arBudget[2].budgetShare;
-                Database.Database.instance.arCountryData[i].pollution -= (int)(share * 0.1f);
+                float share = Database.instance.arCountryData[i].arBudget[2].budgetShare;
+                Database.instance.arCountryData[i].pollution -= (int)(share * 0.1f);
             }
         }
     }
@@ -529,17 +529,17 @@ public partial class GameManager : MonoBehaviour
             yield return new WaitForSeconds(3f);
             yield return new WaitUntil(() => gameIsRunning);
             yield return new WaitForSeconds(3f);
-            if(Database.Database.instance.listWorldTreaty[2].Count > 0)
+            if(Database.instance.listWorldTreaty[2].Count > 0)
             {
-                for(int i = 0; i < Database.Database.instance.listWorldTreaty[2].Count; i++)
+                for(int i = 0; i < Database.instance.listWorldTreaty[2].Count; i++)
                 {
-                    for(int j = 0; j < Database.Database.instance.listWorldTreaty[2][i].listTreatyMembers.Count; j++)
+                    for(int j = 0; j < Database.instance.listWorldTreaty[2][i].listTreatyMembers.Count; j++)
                     {
-                        int tmj = Database.Database.instance.listWorldTreaty[2][i].listTreatyMembers[j];
-                        Database.Database.instance.arCountryData[tmj].pollution -= (float)(0.2f * Database.Database.instance.listWorldTreaty[2][i].listTreatyMembers.Count);
-                        if (Database.Database.instance.arCountryData[tmj].pollution < 0)
+                        int tmj = Database.instance.listWorldTreaty[2][i].listTreatyMembers[j];
+                        Database.instance.arCountryData[tmj].pollution -= (float)(0.2f * Database.instance.listWorldTreaty[2][i].listTreatyMembers.Count);
+                        if (Database.instance.arCountryData[tmj].pollution < 0)
                         {
-                            Database.Database.instance.arCountryData[tmj].pollution = 0;
+                            Database.instance.arCountryData[tmj].pollution = 0;
                         }
                     }
                 }
@@ -576,33 +576,33 @@ public partial class GameManager : MonoBehaviour
         string[,] grid = CSVReader.SplitCsvGrid(ta.text);
         for (int i = 1; i < 123; i++)
         {
-            Database.Database.instance.arCountryData[i].countryName = grid[StaticData.gameLanguageCode * 2 + 1, i];
-            Database.Database.instance.arCountryData[i].countryCapitalName = grid[StaticData.gameLanguageCode * 2 + 2, i];
+            Database.instance.arCountryData[i].countryName = grid[StaticData.gameLanguageCode * 2 + 1, i];
+            Database.instance.arCountryData[i].countryCapitalName = grid[StaticData.gameLanguageCode * 2 + 2, i];
         }
     }
     IEnumerator AutoAllianceFriendship()
     {
         while (true)
         {
-            if (Database.Database.instance.listWorldTreaty[3].Count == 0)
+            if (Database.instance.listWorldTreaty[3].Count == 0)
             {
                 yield return new WaitForSeconds(0.2f);
             }
             else
             {
                 yield return new WaitForSeconds(2f);
-                for (int i = 0; i < Database.Database.instance.listWorldTreaty[3].Count; i++)
+                for (int i = 0; i < Database.instance.listWorldTreaty[3].Count; i++)
                 {
-                    for (int j = 0; j < Database.Database.instance.listWorldTreaty[3][i].listTreatyMembers.Count; j++)
+                    for (int j = 0; j < Database.instance.listWorldTreaty[3][i].listTreatyMembers.Count; j++)
                     {
-                        for (int x = 0; x < Database.Database.instance.listWorldTreaty[3][i].listTreatyMembers.Count; x++)
+                        for (int x = 0; x < Database.instance.listWorldTreaty[3][i].listTreatyMembers.Count; x++)
                         {
-                            int j2 = Database.Database.instance.listWorldTreaty[3][i].listTreatyMembers[j];
-                            int x2 = Database.Database.instance.listWorldTreaty[3][i].listTreatyMembers[x];
-                            if (Database.Database.instance.arCountryData[j2].friendship[x2] < 15)
+                            int j2 = Database.instance.listWorldTreaty[3][i].listTreatyMembers[j];
+                            int x2 = Database.instance.listWorldTreaty[3][i].listTreatyMembers[x];
+                            if (Database.instance.arCountryData[j2].friendship[x2] < 15)
                             {
-                                Database.Database.instance.arCountryData[j2].friendship[x2] = 15;
-                                Database.Database.instance.arCountryData[x2].friendship[j2] = 15;
+                                Database.instance.arCountryData[j2].friendship[x2] = 15;
+                                Database.instance.arCountryData[x2].friendship[j2] = 15;
                             }
                         }
                     }
@@ -617,32 +617,32 @@ public partial class GameManager : MonoBehaviour
             for (int i = 0; i < 123; i++)
             {
                 yield return new WaitForSeconds(0.1f);
-                if (Database.Database.instance.arCountryData[i].pollution > 300f)
+                if (Database.instance.arCountryData[i].pollution > 300f)
                 {
-                    Database.Database.instance.arCountryData[i].pollution -= 1f;
+                    Database.instance.arCountryData[i].pollution -= 1f;
                 }
-                else if (Database.Database.instance.arCountryData[i].pollution > 150f)
+                else if (Database.instance.arCountryData[i].pollution > 150f)
                 {
                     if (UnityEngine.Random.Range(0, 1f) < 0.5f)
                     {
-                        Database.Database.instance.arCountryData[i].pollution -= 1f;
+                        Database.instance.arCountryData[i].pollution -= 1f;
                     }
                 }
-                else if (Database.Database.instance.arCountryData[i].pollution > 20f)
+                else if (Database.instance.arCountryData[i].pollution > 20f)
                 {
                     if (UnityEngine.Random.Range(0, 1f) < 0.25f)
                     {
-                        Database.Database.instance.arCountryData[i].pollution -= 1f;
+                        Database.instance.arCountryData[i].pollution -= 1f;
                     }
                 } else
                 {
                     if (UnityEngine.Random.Range(0, 1f) < 0.001f)
                     {
-                        Database.Database.instance.arCountryData[i].pollution -= 1f;
+                        Database.instance.arCountryData[i].pollution -= 1f;
                     }
-                    if (Database.Database.instance.arCountryData[i].pollution < 0)
+                    if (Database.instance.arCountryData[i].pollution < 0)
                     {
-                        Database.Database.instance.arCountryData[i].pollution = 0;
+                        Database.instance.arCountryData[i].pollution = 0;
                     }
                 }
             }
@@ -652,19 +652,19 @@ public partial class GameManager : MonoBehaviour
     {
         for (int i = 0; i < 123; i++)
         {
-            if (Database.Database.instance.arCountryData[i].countryStatusItself == Database.CountryStatusItself.Normal ||
-                Database.Database.instance.arCountryData[i].countryStatusItself == Database.CountryStatusItself.Puppet)
+            if (Database.instance.arCountryData[i].countryStatusItself == Database.CountryStatusItself.Normal ||
+                Database.instance.arCountryData[i].countryStatusItself == Database.CountryStatusItself.Puppet)
             {
                 yield return new WaitForSeconds(0.05f);
                 yield return new WaitUntil(() => gameIsRunning);
                 for (int x = 0; x < 123; x++)
                 {
-                    if (Database.Database.instance.arCountryData[i].countryStatusItself == Database.CountryStatusItself.Normal ||
-                        Database.Database.instance.arCountryData[i].countryStatusItself == Database.CountryStatusItself.Puppet)
+                    if (Database.instance.arCountryData[i].countryStatusItself == Database.CountryStatusItself.Normal ||
+                        Database.instance.arCountryData[i].countryStatusItself == Database.CountryStatusItself.Puppet)
                     {
                         if (i != x)
                         {
-                            if (Database.Database.instance.arCountryData[i].friendship[x] > -50)
+                            if (Database.instance.arCountryData[i].friendship[x] > -50)
                             {
                             }
                         }
@@ -679,21 +679,21 @@ public partial class GameManager : MonoBehaviour
         {
             for (int i = 0; i < 123; i++)
             {
-                if (Database.Database.instance.arCountryData[i].countryStatusItself == Database.CountryStatusItself.Normal ||
-                    Database.Database.instance.arCountryData[i].countryStatusItself == Database.CountryStatusItself.Colony ||
-                    Database.Database.instance.arCountryData[i].countryStatusItself == Database.CountryStatusItself.Puppet)
+                if (Database.instance.arCountryData[i].countryStatusItself == Database.CountryStatusItself.Normal ||
+                    Database.instance.arCountryData[i].countryStatusItself == Database.CountryStatusItself.Colony ||
+                    Database.instance.arCountryData[i].countryStatusItself == Database.CountryStatusItself.Puppet)
                 {
-                    if (Database.Database.instance.arCountryData[i].countryPopulation <= 1)
+                    if (Database.instance.arCountryData[i].countryPopulation <= 1)
                     {
-                        Database.Database.instance.arCountryData[i].countryStatusItself = Database.CountryStatusItself.Dead;
+                        Database.instance.arCountryData[i].countryStatusItself = Database.CountryStatusItself.Dead;
                         tsCountryOnEarth[i].GetComponent<MeshRenderer>().material = Mat_Nation_Dead;
                         for (int j = 0; j < 123; j++)
                         {
-                            for (int x = 0; x < Database.Database.instance.arCountryData[j].listEnemyData.Count; x++)
+                            for (int x = 0; x < Database.instance.arCountryData[j].listEnemyData.Count; x++)
                             {
-                                if (Database.Database.instance.arCountryData[j].listEnemyData[x].enemyCode == i)
+                                if (Database.instance.arCountryData[j].listEnemyData[x].enemyCode == i)
                                 {
-                                    Database.Database.instance.arCountryData[j].listEnemyData.RemoveAt(x);
+                                    Database.instance.arCountryData[j].listEnemyData.RemoveAt(x);
                                 }
                             }
                         }
@@ -711,46 +711,46 @@ public partial class GameManager : MonoBehaviour
             for (int i = 0; i < 123; i++)
             {
                 yield return new WaitForSeconds(0.15f);
-                if ((Database.Database.instance.arCountryData[i].countryStability < 5) &&
-                    Database.Database.instance.arCountryData[i].nuclearProgram.developmentStatus == NuclearDevelopmentStatus.CompletedAndHave &&
+                if ((Database.instance.arCountryData[i].countryStability < 5) &&
+                    Database.instance.arCountryData[i].nuclearProgram.developmentStatus == NuclearDevelopmentStatus.CompletedAndHave &&
                     nuclearAttacker[i])
                 {
-                    if (Database.Database.instance.arCountryData[i].listMyMissiles[1].count > 0)
+                    if (Database.instance.arCountryData[i].listMyMissiles[1].count > 0)
                     {
                         List<int> listEnemy = new List<int>();
                         List<int> listAttack = new List<int>();
-                        for (int j = 0; j < Database.Database.instance.arCountryData[i].listEnemyData.Count; j++)
+                        for (int j = 0; j < Database.instance.arCountryData[i].listEnemyData.Count; j++)
                         {
-                            listEnemy.Add(Database.Database.instance.arCountryData[i].listEnemyData[j].enemyCode);
+                            listEnemy.Add(Database.instance.arCountryData[i].listEnemyData[j].enemyCode);
                         }
                         for (int j = 0; j < listEnemy.Count; j++)
                         {
-                            if (Database.Database.instance.arCountryData[listEnemy[j]].countryStatusItself == CountryStatusItself.Dead)
+                            if (Database.instance.arCountryData[listEnemy[j]].countryStatusItself == CountryStatusItself.Dead)
                             {
                                 listEnemy.Remove(listEnemy[j]);
                             }
                         }
-                        int attackCountryCount = Random.Range(1, Database.Database.instance.arCountryData[i].listEnemyData.Count + 1);
+                        int attackCountryCount = Random.Range(1, Database.instance.arCountryData[i].listEnemyData.Count + 1);
                         for (int j = 0; j < attackCountryCount && listEnemy.Count > 0; j++)
                         {
                             listAttack.Add(listEnemy[Random.Range(0, listEnemy.Count - 1)]);
                         }
                         for (int j = 0; j < listAttack.Count; j++)
                         {
-                            if (Vector3.Angle(tsCountryOnEarth[listAttack[j]].transform.position, tsCountryOnEarth[i].transform.position) > Database.Database.instance.arCountryData[i].listMyMissiles[1].GetConvertedRange())
+                            if (Vector3.Angle(tsCountryOnEarth[listAttack[j]].transform.position, tsCountryOnEarth[i].transform.position) > Database.instance.arCountryData[i].listMyMissiles[1].GetConvertedRange())
                             {
                                 listAttack.Remove(listAttack[j]);
                             }
                         }
                         if (attackCountryCount > 0)
                         {
-                            if (Database.Database.instance.arCountryData[i].listMyMissiles[1].count > listAttack.Count)
+                            if (Database.instance.arCountryData[i].listMyMissiles[1].count > listAttack.Count)
                             {
-                                int countPerMissile = (int)((float)Database.Database.instance.arCountryData[i].listMyMissiles[1].count / (float)listAttack.Count);
+                                int countPerMissile = (int)((float)Database.instance.arCountryData[i].listMyMissiles[1].count / (float)listAttack.Count);
                                 {
-                                    stMissileData smd = Database.Database.instance.arCountryData[i].listMyMissiles[1];
+                                    stMissileData smd = Database.instance.arCountryData[i].listMyMissiles[1];
                                     smd.count -= countPerMissile * listAttack.Count;
-                                    Database.Database.instance.arCountryData[i].listMyMissiles[1] = smd;
+                                    Database.instance.arCountryData[i].listMyMissiles[1] = smd;
                                 }
                                 for (int j = 0; j < listAttack.Count; j++)
                                 {
@@ -759,15 +759,15 @@ public partial class GameManager : MonoBehaviour
                             }
                             else
                             {
-                                while (listAttack.Count > Database.Database.instance.arCountryData[i].listMyMissiles[1].count)
+                                while (listAttack.Count > Database.instance.arCountryData[i].listMyMissiles[1].count)
                                 {
                                     listAttack.RemoveAt(0);
                                 }
-                                int countPerMissile = (int)((float)Database.Database.instance.arCountryData[i].listMyMissiles[1].count / (float)listAttack.Count);
+                                int countPerMissile = (int)((float)Database.instance.arCountryData[i].listMyMissiles[1].count / (float)listAttack.Count);
                                 {
-                                    stMissileData smd = Database.Database.instance.arCountryData[i].listMyMissiles[1];
+                                    stMissileData smd = Database.instance.arCountryData[i].listMyMissiles[1];
                                     smd.count -= countPerMissile * listAttack.Count;
-                                    Database.Database.instance.arCountryData[i].listMyMissiles[1] = smd;
+                                    Database.instance.arCountryData[i].listMyMissiles[1] = smd;
                                 }
                                 for (int j = 0; j < listAttack.Count; j++)
                                 {
@@ -787,30 +787,30 @@ public partial class GameManager : MonoBehaviour
             for (int i = 0; i < 123; i++)
             {
                 yield return new WaitForSeconds(0.4f);
-                if (Database.Database.instance.arCountryData[i].countryStatusItself == Database.CountryStatusItself.Normal ||
-                    Database.Database.instance.arCountryData[i].countryStatusItself == Database.CountryStatusItself.Puppet)
+                if (Database.instance.arCountryData[i].countryStatusItself == Database.CountryStatusItself.Normal ||
+                    Database.instance.arCountryData[i].countryStatusItself == Database.CountryStatusItself.Puppet)
                 {
-                    if (i != Database.Database.instance.myCountryCode)
+                    if (i != Database.instance.myCountryCode)
                     {
-                        if (Database.Database.instance.arCountryData[i].listArtificialSatellite.Count < 1)
+                        if (Database.instance.arCountryData[i].listArtificialSatellite.Count < 1)
                         {
-                            if (Database.Database.instance.arCountryData[i].GDPPC > worldAverageGDPPC * 1.3d)
+                            if (Database.instance.arCountryData[i].GDPPC > worldAverageGDPPC * 1.3d)
                             {
-                                if (Database.Database.instance.arCountryData[i].countryPopulation > 10000000)
+                                if (Database.instance.arCountryData[i].countryPopulation > 10000000)
                                 {
                                     if (UnityEngine.Random.Range(0, 1f) < 0.02f)
                                     {
                                         Database.ArtificialSatellite artificialSatellite = new Database.ArtificialSatellite();
                                         artificialSatellite.lifetime_days = 240;
-                                        artificialSatellite.preventionRateNaturalDisaster = StaticData.dicTechTable[301].listTechEffectByLevel[Database.Database.instance.arCountryData[i].tech.dicCountryTechData[301].currentTechLevel] * 0.01f;
+                                        artificialSatellite.preventionRateNaturalDisaster = StaticData.dicTechTable[301].listTechEffectByLevel[Database.instance.arCountryData[i].tech.dicCountryTechData[301].currentTechLevel] * 0.01f;
                                         double maintainanceFee = 10000000;
-                                        maintainanceFee *= 1f - StaticData.dicTechTable[303].listTechEffectByLevel[Database.Database.instance.arCountryData[i].tech.dicCountryTechData[303].currentTechLevel] * 0.01f;
+                                        maintainanceFee *= 1f - StaticData.dicTechTable[303].listTechEffectByLevel[Database.instance.arCountryData[i].tech.dicCountryTechData[303].currentTechLevel] * 0.01f;
                                         artificialSatellite.maintenanceFee = maintainanceFee;
                                         artificialSatellite.uid = StaticData.SHA.GenerateSHA256String(Time.time.ToString());
                                         artificialSatellite.ownerCode = i;
                                         artificialSatellite.satelliteName = "MS-" + UnityEngine.Random.Range(0, 1000).ToString();
-                                        Database.Database.instance.arCountryData[i].listArtificialSatellite.Add(artificialSatellite);
-                                        AddNews(i, GameManager.LocalizationUI.GetItem("SatelliteLaunchNewsAI").Replace("@1", Database.Database.instance.arCountryData[i].countryName));
+                                        Database.instance.arCountryData[i].listArtificialSatellite.Add(artificialSatellite);
+                                        AddNews(i, GameManager.LocalizationUI.GetItem("SatelliteLaunchNewsAI").Replace("@1", Database.instance.arCountryData[i].countryName));
                                     }
                                 }
                             }
@@ -827,19 +827,19 @@ public partial class GameManager : MonoBehaviour
             for (int i = 0; i < 123; i++)
             {
                 yield return new WaitForSeconds(0.18f);
-                if (Database.Database.instance.arCountryData[i].countryStatusItself == Database.CountryStatusItself.Normal ||
-                    Database.Database.instance.arCountryData[i].countryStatusItself == Database.CountryStatusItself.Puppet)
+                if (Database.instance.arCountryData[i].countryStatusItself == Database.CountryStatusItself.Normal ||
+                    Database.instance.arCountryData[i].countryStatusItself == Database.CountryStatusItself.Puppet)
                 {
-                    if (i != Database.Database.instance.myCountryCode)
+                    if (i != Database.instance.myCountryCode)
                     {
-                        int tLaw = UnityEngine.Random.Range(0, Database.Database.instance.arCountryData[i].lawData.Length - 1);
-                        if(Database.Database.instance.arCountryData[i].lawData[tLaw].isLegal)
+                        int tLaw = UnityEngine.Random.Range(0, Database.instance.arCountryData[i].lawData.Length - 1);
+                        if(Database.instance.arCountryData[i].lawData[tLaw].isLegal)
                         {
-                            Database.Database.instance.arCountryData[i].lawData[tLaw].isLegal = false;
+                            Database.instance.arCountryData[i].lawData[tLaw].isLegal = false;
                         }
                         else
                         {
-                            Database.Database.instance.arCountryData[i].lawData[tLaw].isLegal = true;
+                            Database.instance.arCountryData[i].lawData[tLaw].isLegal = true;
                         }
                     }
                 }

@@ -791,7 +791,7 @@ public partial class GameManager : MonoBehaviour
 
     public void Tut5028()
     {
-        OpenTechPanel(Database.ETechBranch.MILITARY_1);
+        OpenTechPanel((int)Database.ETechBranch.MILITARY_1);
 
         SetTutorialGroupHorizontal(5028, true,
                                  Vector3.zero, false, Vector3.zero, 0);

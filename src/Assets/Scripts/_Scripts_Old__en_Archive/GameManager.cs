@@ -3,59 +3,6 @@ using UnityEngine;
 
 public partial class GameManager : MonoBehaviour
 {
-    #region 변수 모음
-    private Camera MCamera;
-
-    private GameObject OBJ_BasicUI;
-    private GameObject OBJ_OverviewWindow; //종합 정보
-
-    private GameObject OBJ_OVWorldNewsPanel; //종합 정보 창 - 세계 뉴스 판넬
-    private GameObject OBJ_OVDomesticNewsPanel; //종합 정보 창 - 내정 뉴스 판넬
-    private GameObject OBJ_OVWorldSummaryPanel; //종합 정보 창 - 세계 요약 판넬
-    private GameObject OBJ_OVNobelPrizePanel; //종합 정보 창 - 노벨상 판넬
-    private GameObject OBJ_OVRankingPanel; //종합 정보 창 - 세계 순위 판넬
-
-    private GameObject OBJ_OVWorldNewsView; //종합 정보 창 - 세계 뉴스 판넬 - 스크롤뷰
-    private GameObject OBJ_OVDomesticNewsView; //종합 정보 창 - 내정 뉴스 판넬 - 스크롤뷰
-    private GameObject OBJ_OVWorldSummaryView; //종합 정보 창 - 세계 요약 판넬 - 스크롤뷰
-    private GameObject OBJ_OVNobelPrizeView; //종합 정보 창 - 노벨상 판넬 - 스크롤뷰
-    private GameObject OBJ_OVRankingView; //종합 정보 창 - 세계 순위 판넬 - 스크롤뷰
-
-    private GameObject OBJ_OverviewTabEmp;
-    private UILabel L_OVWorldNewsText;
-    private UILabel L_OVDomesticNewsText;
-    private UILabel L_OVNobelPrizeText;
-    private UILabel L_OVWorldSummaryText;
-
-
-    public GameObject PREF_RankingGroup;
-    private UILabel L_RankingMyRank; //순위 관련 - 나의 순위 레이블
-    private UILabel L_RankingMyCountryName; //순위 관련 - 나의 국가명 레이블
-    private UILabel L_RankingMyValue; //순위 관련 - 나의 우측 값 레이블
-    private UISprite S_RankingMyCountryFlag; //순위 관련 - 나의 국기 스프라이트
-
-    private GameObject OBJ_RankingTabEmp;
-
-    private GameObject OBJ_OccupationSelectWindow;
-
-    private UILabel L_OccText; //점령 설정 - 텍스트 레이블
-    private UILabel L_OccName; //점령 설정 - 국가명 레이블
-    private UISprite S_Occflag; //점령 설정 - 국기 스프라이트
-    #endregion
-
-    #region 변수 모음2
-    public bool gameIsRunning;
-    private List<Database.NewsData> listWorldNewsLogForSummary;
-    private List<Database.NewsData> listDomesticNewsLogForSummary;
-
-    private GameObject[] OBJ_RankingGroup;
-    private UILabel[] L_RankingRank;
-    private UILabel[] L_RankingName;
-    private UISprite[] S_RankingFlag;
-    private UILabel[] L_RankingValue;
-
-    private List<int> listOccupiedCountryByPlayer;
-    #endregion
 
     #region 종합 정보 관련 - 초기화
     private void InitOverviewWindow()

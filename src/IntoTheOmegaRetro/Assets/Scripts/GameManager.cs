@@ -70,7 +70,7 @@ public partial class GameManager : MonoBehaviour {
 			}
 
 			if (investigationComplete) {
-				if (selectedCountry.nuclearProgram.developmentStatus == Database.DevelopmentStatus.Done) {
+				if (selectedCountry.nuclearProgram.developmentStatus == Database.NuclearDevelopmentStatus.Developed) {
 					if (selectedCountry.listMyMissiles.Count > 1) {
 						strDComing = selectedCountry.listMyMissiles[1].count.ToString("##,0");
 					} else {
@@ -140,7 +140,7 @@ public partial class GameManager : MonoBehaviour {
 			}
 
 			if (investigationComplete) {
-				if (selectedCountry.nuclearProgram.developmentStatus == Database.DevelopmentStatus.Done) {
+				if (selectedCountry.nuclearProgram.developmentStatus == Database.NuclearDevelopmentStatus.Developed) {
 					if (selectedCountry.listMyMissiles.Count > 1) {
 						strDComing = selectedCountry.listMyMissiles[1].count.ToString("##,0");
 					} else {

@@ -249,7 +249,7 @@ public partial class GameManager : MonoBehaviour
 		for (int i = 0; i < negoData.listOpponentCode.Count; i++)
 		{
 			//NegotiationNuclearAbolishment
-			if (Database.instance.arCountryData[negoData.listOpponentCode[i]].nuclearProgram.developmentStatus == Database.NuclearProgram.DevelopmentStatus.Developed)
+			if (Database.instance.arCountryData[negoData.listOpponentCode[i]].nuclearProgram.developmentStatus == Database.NuclearDevelopmentStatus.Developed)
 			{
 				GameObject OBJ_neg10 = (GameObject)Instantiate(PREF_NegotiationSuggestionAddingObject, Vector3.zero, Quaternion.Euler(0.0f, 0.0f, 0.0f));
 				OBJ_neg10.transform.parent = OBJ_NegAddingViewOpponentOffer.transform;
@@ -381,7 +381,7 @@ public partial class GameManager : MonoBehaviour
 		for (int i = 0; i < negoData.listReceiverCode.Count; i++)
 		{
 			//NegotiationNuclearAbolishment
-			if (Database.instance.arCountryData[negoData.listReceiverCode[i]].nuclearProgram.developmentStatus == Database.NuclearProgram.DevelopmentStatus.Developed)
+			if (Database.instance.arCountryData[negoData.listReceiverCode[i]].nuclearProgram.developmentStatus == Database.NuclearDevelopmentStatus.Developed)
 			{
 				GameObject OBJ_neg13 = (GameObject)Instantiate(PREF_NegotiationSuggestionAddingObject, Vector3.zero, Quaternion.Euler(0.0f, 0.0f, 0.0f));
 				OBJ_neg13.transform.parent = OBJ_NegAddingViewMyOffer.transform;

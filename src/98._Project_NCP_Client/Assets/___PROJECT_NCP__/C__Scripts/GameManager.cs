@@ -11,7 +11,7 @@ public partial class GameManager : MonoBehaviour
     public void OpenMissileProductionWindow()
     {
         stMissileData missileData = Database.instance.arCountryData[Database.instance.myCountryCode].listMyMissiles[designSelectedOrderIndex];
-        if (missileData.PartHead.nuclear == true && Database.instance.arCountryData[Database.instance.myCountryCode].nuclearProgram.developmentStatus != eNuclearDevelopmentStatus.Completed)
+        if (missileData.PartHead.nuclear == true && Database.instance.arCountryData[Database.instance.myCountryCode].nuclearProgram.developmentStatus != Database.NuclearDevelopmentStatus.Completed)
         {
             OpenWrongWindowUI(LocalizationUI.GetItem("HasNoNuclearTechnology"));
             return;

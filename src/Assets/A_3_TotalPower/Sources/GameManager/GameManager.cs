@@ -51,7 +51,7 @@ public partial class GameManager : MonoBehaviour
 
         if (LocalizationUI.dicPartData[temporarySelectedPartCode].nuclear)
         {
-            if (Database.instance.arCountryData[Database.instance.myCountryCode].nuclearProgram.developmentStatus == CustomEnum.PROGRAM_DEVELOPMENT_STATUS.NONEXIST)
+            if (Database.instance.arCountryData[Database.instance.myCountryCode].nuclearProgram.developmentStatus == Database.NuclearDevelopmentStatus.Completed)
             {
                 OBJ_PartDetailSelectButton.SetActive(true);
                 OBJ_PartDetailDisabled.SetActive(false);

@@ -444,7 +444,7 @@ public partial class GameManager : MonoBehaviour
 				
 				
 				
-				if(Database.instance.arCountryData[i].nuclearProgram.developmentStatus == Database.NuclearProgramStatus.Host)
+				if(Database.instance.arCountryData[i].nuclearProgram.developmentStatus == Database.NuclearDevelopmentStatus.Hold)
 				{
 					CustomStructure.stMissileData __temp = new CustomStructure.stMissileData();
 					__temp.PartHead = LocalizationUI.dicPartData[1009];

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class CountryCollider : MonoBehaviour {
+
+    public int code;
+}

@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class InstalledMissilesProfileGroup : MonoBehaviour {
+
+	private static GameManager GM;
+	public int countryCode;
+
+	void Awake () {
+		GM = GameObject.FindWithTag ("GameManager").GetComponent<GameManager> ();
+	}
+
+	void OnPress (bool isPressed) {
+		if (isPressed) {
+			GM.PlayClickSound ();
+		}
+	}
+
+	void OnClick () {
+		GM.OverseasWeaponsProfileClicked (gameObject);
+	}
+}

@@ -1,0 +1,85 @@
+// Stand-in for UnityEngine.Component, Behaviour and MonoBehaviour: Unity's message lifecycle and coroutines, driven by Engine.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+	public class Component : Object
+	{
+		public GameObject gameObject { get; internal set; }
+		public Transform transform => gameObject.transform;
+		public string tag { get => gameObject.tag; set => gameObject.tag = value; }
+		internal bool awoken;
+
+		public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
+		public T[] GetComponentsInChildren<T>() where T : Component
+		{
+			var list = new List<T>();
+			Collect(transform, list);
+			return list.ToArray();
+		}
+		static void Collect<T>(Transform t, List<T> list)
+		{
+			if (!t.gameObject.activeInHierarchy) return;
+			list.AddRange(t.gameObject.Existing<T>());
+			foreach (var c in t.children) Collect(c, list);
+		}
+		public bool CompareTag(string t) => gameObject.tag == t;
+		public void SendMessage(string methodName) => gameObject.SendMessage(methodName);
+		public void SendMessage(string methodName, SendMessageOptions options) => gameObject.SendMessage(methodName, options);
+		public void SendMessage(string methodName, object value) => gameObject.SendMessage(methodName, value);
+		public void SendMessage(string methodName, object value, SendMessageOptions options) => gameObject.SendMessage(methodName, value, options);
+
+		internal bool Live => !m_destroyed && gameObject.activeInHierarchy && (!(this is Behaviour b) || b.enabledValue);
+
+		internal void TryAwake()
+		{
+			if (awoken || !gameObject.activeInHierarchy) return;
+			awoken = true;
+			Engine.SendLifecycle(this, "Awake");
+			if (this is Behaviour b && b.enabledValue) Engine.SendLifecycle(this, "OnEnable");
+		}
+	}
+
+	public class Behaviour : Component
+	{
+		internal bool enabledValue = true;
+		public bool enabled
+		{
+			get => enabledValue;
+			set
+			{
+				if (enabledValue == value) return;
+				enabledValue = value;
+				if (!awoken || !gameObject.activeInHierarchy) return;
+				Engine.SendLifecycle(this, value ? "OnEnable" : "OnDisable");
+			}
+		}
+		public bool isActiveAndEnabled => Live;
+	}
+
+	public class MonoBehaviour : Behaviour
+	{
+		internal bool started;
+
+		public Coroutine StartCoroutine(IEnumerator routine)
+		{
+			var co = new Coroutine(this, routine);
+			Engine.coroutines.Add(co);
+			co.Resume();
+			return co;
+		}
+		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
+		public void StopCoroutine(IEnumerator routine)
+		{
+			foreach (var co in Engine.coroutines.Where(c => c.owner == this && c.root == routine)) co.done = true;
+		}
+		public void StopAllCoroutines()
+		{
+			foreach (var co in Engine.coroutines.Where(c => c.owner == this)) co.done = true;
+		}
+		public static void print(object message) => Debug.Log(message);
+	}
+}

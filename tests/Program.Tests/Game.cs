@@ -1,0 +1,36 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using Xunit;
+
+namespace Program.Tests
+{
+	// Plays the game as a player does: starts the host with a fresh save folder and types commands into it.
+	public sealed class Game
+	{
+		public string DataPath { get; } = Path.Combine(Path.GetTempPath(), "program-tests-" + Guid.NewGuid().ToString("N"));
+
+		public string Play(params string[] commands)
+		{
+			var info = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "Host.dll"))
+			{
+				RedirectStandardInput = true,
+				RedirectStandardOutput = true,
+				RedirectStandardError = true,
+				WorkingDirectory = AppContext.BaseDirectory,
+			};
+			info.Environment["PROGRAM_DATA_PATH"] = DataPath;
+			info.Environment["PROGRAM_RANDOM_SEED"] = "7";
+			using var process = Process.Start(info);
+			var stderr = process.StandardError.ReadToEndAsync();
+			var stdout = process.StandardOutput.ReadToEndAsync();
+			foreach (string c in commands) process.StandardInput.WriteLine(c);
+			process.StandardInput.WriteLine("quit");
+			process.StandardInput.Close();
+			Assert.True(process.WaitForExit(600_000), "the game did not end");
+			string output = stdout.Result + stderr.Result;
+			Assert.DoesNotContain("[Exception]", output);
+			return output;
+		}
+	}
+}
