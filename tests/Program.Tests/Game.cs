@@ -10,6 +10,15 @@ namespace Program.Tests
 	{
 		public string DataPath { get; } = Path.Combine(Path.GetTempPath(), "program-tests-" + Guid.NewGuid().ToString("N"));
 
+		/// <summary>The Lobby's new game as that country: the country row, then complete; ends in InGame.</summary>
+		public static string[] NewGame(int countryCode) => new[]
+		{
+			"call LobbyManager.NewGameButtonClicked", "wait 1",
+			"click LobbyCountrySelectionGroup coutnryCode=" + countryCode, "call LobbyManager.SelectionComplete", "wait 3",
+		};
+
+		public string Play(string[] first, params string[] then) => Play(System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Concat(first, then)));
+
 		public string Play(params string[] commands)
 		{
 			var info = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "Host.dll"))

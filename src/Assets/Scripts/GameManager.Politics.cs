@@ -30,8 +30,8 @@ public partial class GameManager : MonoBehaviour
 		L_PolMilitaryBudget = GameObject.Find("PolBudgetNum").GetComponent<UILabel>();
 		L_PolScienceLevel = GameObject.Find("PolScLvNum").GetComponent<UILabel>();
 
-		OBJ_ScienceLevelShowerPolitics = GameObject.Find("ScienceLevelShowerPolitics");
-		L_ScienceLevelShowerPolitics = GameObject.Find("ScienceLevelShowerPoliticsLabel").GetComponent<UILabel>();
+		OBJ_ScienceLevelShowerPolitics = GameObject.Find("ScienceLevelShowerPol");
+		L_ScienceLevelShowerPolitics = GameObject.Find("ScienceLevelShowerPolLabel").GetComponent<UILabel>();
 		OBJ_ScienceLevelShowerPolitics.SetActive(false);
 
 		// 정치 체제 탭
