@@ -25,6 +25,7 @@ class Commands
 				case "call": Call(words[1], words.Skip(2).ToArray()); Engine.Step(); break;
 				case "click": Click(words[1], words.Skip(2).ToArray()); Engine.Step(); break;
 				case "type": GameObject.Find(words[1]).GetComponent<UIInput>().value = rest.Substring(words[1].Length).Trim(); break;
+				case "slide": GameObject.Find(words[1]).GetComponent<UISlider>().value = float.Parse(words[2], CultureInfo.InvariantCulture); break;
 				case "touch": Input.TouchObject(TouchTarget(GameObject.Find(rest))); Engine.Step(); break;
 				case "key": Input.PressKey(Enum.Parse<KeyCode>(rest, true)); Engine.Step(); break;
 				case "wait": Engine.Run(float.Parse(rest, CultureInfo.InvariantCulture)); break;
@@ -61,20 +62,32 @@ class Commands
 		GameObject go;
 		if (type != null)
 		{
-			Component c = FindComponent(target);
-			if (c == null)
+			// Of a list of buttons of that type (rows), the one that already carries those field values is pressed.
+			// A field of a field (offer.offerCode=4) picks a row by what it carries.
+			bool Carries(object o, string f)
 			{
-				// A button that no object carries yet is put into the scene, its fields set as the inspector would.
+				FieldInfo fi = null;
+				foreach (string p in f.Split('=')[0].Split('.')) { fi = o.GetType().GetField(p, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic); o = fi.GetValue(o); }
+				return Equals(o, Convert(f.Split('=', 2)[1], fi.FieldType));
+			}
+			Component c = Engine.AllComponents().Where(x => x.GetType() == type && fields.All(f => Carries(x, f)))
+				.OrderByDescending(x => x.gameObject.activeInHierarchy).FirstOrDefault() ?? (fields.Length == 0 ? FindComponent(target) : null);
+			bool made = c == null;
+			if (made)
+			{
+				// A button that no object carries yet is put into the scene, its fields set as the inspector would (before its Awake).
 				go = new GameObject(target);
+				go.SetActive(false);
 				c = (Component)typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(type).Invoke(go, null);
 			}
 			go = c.gameObject;
-			foreach (string f in fields)
+			if (made) foreach (string f in fields)
 			{
 				string[] kv = f.Split('=', 2);
 				FieldInfo fi = type.GetField(kv[0], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 				fi.SetValue(c, Convert(kv[1], fi.FieldType));
 			}
+			if (made) go.SetActive(true);
 		}
 		else go = GameObject.Find(target);
 		go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);

@@ -22,6 +22,19 @@ static class Scenes
 		-6.2f,35.7f, 0.3f,32.6f, 2f,45.3f, -18.9f,47.5f, -25.7f,28.2f, -17.8f,31f, -26f,32.6f, -15.4f,28.3f, -24.6f,25.9f, -22.6f,17.1f,
 		-35.3f,149.1f, -41.3f,174.8f, -9.4f,147.2f };
 
+	// The Lobby's windows and what they hold: the code shows the selected country's group through the name's parent,
+	// and each window's labels and lists show and hide with it.
+	static readonly string[] lobbyWindows = {
+		"CountrySelectPanel/RightSelectedGroup/RightSelectedName", "CountrySelectPanel/RightSelectedGroup/RightSelectedFlag",
+		"CountrySelectPanel/DifficultyCurrentLevel", "CountrySelectPanel/SCView", "TutorialSelectionWindow/TutorialSelectionTitle",
+		"CustomWindow/NameChangePanel/CustomCountryView", "CustomWindow/NameChangePanel/ChangeSelectedName",
+		"CustomWindow/NameChangePanel/NameChangeOriginalName", "CustomWindow/NameChangePanel/ChangeIntoInput",
+		"CustomWindow/FlagChangePanel/CustomCountryFlagView", "CustomWindow/FlagChangePanel/FlagChangeFolderView",
+		"CustomWindow/FlagChangePanel/FlagChangePathLabel", "CustomWindow/FlagChangePanel/FlagChangeOriginalFlagName",
+		"LobbySettingsWindow/SettingsSoundView/SettingsGroup100", "LobbySettingsWindow/SettingsSoundView/SettingsGroup101",
+		"LobbySettingsWindow/SettingsCreditView", "LanguageChangePopupPanel/LangChangeText",
+		"VictoryConditonHelpPanel/VictoryHelpTopTitle", "DifficultyHelpPanel/DifficultyHelpTopTitle" };
+
 	public static void Register()
 	{
 		Engine.RegisterScene("Lobby", () =>
@@ -29,6 +42,9 @@ static class Scenes
 			Camera("Main Camera");
 			new GameObject("ResourceObject").AddComponent<LobbyResourceObject>();
 			Earth();
+			foreach (string path in lobbyWindows) GameObject.Find(path);
+			for (int i = 0; i <= 10; i++) GameObject.Find("LobbySettingsWindow/SettingsGraphicsView/SettingsGroup" + i);
+			for (int i = 0; i <= 10; i++) GameObject.Find("LobbySettingsWindow/SettingsLanguageView/SettingsGroup" + (200 + i));
 			new GameObject("LobbyManager").AddComponent<LobbyManager>();
 		});
 		Engine.RegisterScene("Loading", () => new GameObject("LoadingSceneManager").AddComponent<LoadingSceneManager>());
@@ -42,7 +58,55 @@ static class Scenes
 			ro.PREF_MS_WarHead = new GameObject[11];
 			ro.PREF_MS_FuelBody = new GameObject[11];
 			ro.PREF_MS_Engine = new GameObject[11];
-			gm.AddComponent<GameManager>();
+			// The budget panel holds its pie graph; the science level showers and the universal popup hold their labels.
+			GameObject.Find("CDBudgetPanel/CDBudgetGraph");
+			new GameObject("ScienceLevelShowerCD").transform.Find("ScienceLevelShowerCDLabel");
+			new GameObject("ScienceLevelShowerPol").transform.Find("ScienceLevelShowerPolLabel");
+			new GameObject("UniversalPopupWindow").transform.Find("UPopText");
+			// The toasts, the save list, the end windows and the tutorial panel hold their labels; the tutorial's next button.
+			foreach (string path in new[] { "WrongWindow/WrongLabel", "WrongWindowUI/WrongLabelUI", "SaveLoadWindow/SettingsSavePanel/SaveView",
+				"VictoryWindow/VictoryLabel", "LoseWindow/LoseLabel", "TutorialPanel/TutorialText" }) GameObject.Find(path);
+			GameObject.Find("TutorialPanel/TutorialNextButton").AddComponent<TutorialNextButton>();
+			// The diplomatic window: the treaty category buttons (types 0, 1, 2, 3, 6) and the help panel's okay button, which closes its parent.
+			foreach (int t in new[] { 0, 1, 2, 3, 6 }) new GameObject("TreatyCateButton" + t).AddComponent<TreatyCategoryButton>().treatyCode = t;
+			new GameObject("DiHelpPanel").transform.Find("IntelligencHelpOkayButton").gameObject.AddComponent<IntelligencHelpOkayButton>();
+			var game = gm.AddComponent<GameManager>();
+			// The law row prefab: the row and its change button (the button finds the row as its parent).
+			game.PREF_LawGroup = Engine.CreateAsset("PREF_LawGroup");
+			game.PREF_LawGroup.AddComponent<DomesticLawGroup>();
+			game.PREF_LawGroup.transform.Find("DomesticLawChangeButton").gameObject.AddComponent<DomesticLawChangeButton>();
+			// The military window holds its labels, cards and popups; the missile card prefab holds its order, activate and detail buttons,
+			// the tech group its arrows and apply button, the satellite group its produce and dispose buttons.
+			foreach (string path in new[] { "MilitaryWindow/MMBudgetNum", "MilitaryWindow/MMTechPointNum", "MilitaryWindow/MilitaryManagePanel/MilitaryManageView",
+				"MilitaryWindow/MilitaryMissileDetailPanel/MMissileDetailName", "MilitaryWindow/TechPointShower/TechPointShowerLabel",
+				"MilitaryWindow/ScienceLevelShowerMilitary/ScienceLevelShowerMilitaryLabel" }) GameObject.Find(path);
+			game.PREF_MissileManageObject = Engine.CreateAsset("PREF_MissileManageObject");
+			game.PREF_MissileManageObject.AddComponent<MilitaryManageObject>();
+			game.PREF_MissileManageObject.transform.Find("MMWaitOrderButton").gameObject.AddComponent<MilitaryManageObjectButton>().left = true;
+			game.PREF_MissileManageObject.transform.Find("MMWaitActiveButton").gameObject.AddComponent<MilitaryManageObjectButton>().left = false;
+			game.PREF_MissileManageObject.transform.Find("MMDetailOpenButton").gameObject.AddComponent<MMDetailOpenButton>();
+			game.PREF_TechGroup = Engine.CreateAsset("PREF_TechGroup");
+			game.PREF_TechGroup.AddComponent<MilitaryTechGroup>();
+			game.PREF_TechGroup.transform.Find("MTechUpButton").gameObject.AddComponent<MilitaryTechArrowButton>().isUp = true;
+			game.PREF_TechGroup.transform.Find("MTechDownButton").gameObject.AddComponent<MilitaryTechArrowButton>().isUp = false;
+			game.PREF_TechGroup.transform.Find("MTechApplyButton").gameObject.AddComponent<MilitaryTechApplyButton>();
+			game.PREF_SatelliteGroup = Engine.CreateAsset("PREF_SatelliteGroup");
+			game.PREF_SatelliteGroup.AddComponent<ArtificialSatelliteGroup>();
+			game.PREF_SatelliteGroup.transform.Find("MilitarySatelliteProduceButton").gameObject.AddComponent<ArtificialSatelliteProductionButton>();
+			game.PREF_SatelliteGroup.transform.Find("MilitarySatelliteDisposeButton").gameObject.AddComponent<ArtificialSatelliteDisposeButton>();
+			// The satellite launch: its clip ends (5 s) with the event LaunchFinished.
+			game.PREF_SatelliteStart = Engine.CreateAsset("PREF_SatelliteStart");
+			game.PREF_SatelliteStart.AddComponent<SatelliteStartScript>();
+			game.PREF_SatelliteStart.AddComponent<Animation>().clip = new AnimationClip { events = new[] { new AnimationEvent { time = 5f, functionName = "LaunchFinished" } } };
+			// The country information, search, attack and attack base windows hold their labels, the overseas weapon window its lists;
+			// the overseas missile card prefab holds its withdraw button (the button reads the card as its parent).
+			foreach (string path in new[] { "CountryInfoWindow/CIName", "CountryInfoWindow/CIText", "SearchWindow/SWCountryName",
+				"AttackWindow/AttackWindowLeft/ATSlotGroup0/ATSlotName0", "AttackWindow/AttackWindowLeft/ATSlotGroup0/ATSlotCount0",
+				"AttackWindow/ATTargetShow/ATTargetShowLabel", "AttackWindow/AttackWindowLeftOverseas/ATBaseCurrentLocationLabel",
+				"AttackWindow/AttackWindowLeftOverseas/ATSlotGroupOverseas0/ATSlotCountOverseas0", "ATLocationWindow/ATLTitle",
+				"OverseasWeaponWindow/InstalledMissilesMainlandView", "OverseasWeaponWindow/InstalledMissilesOverseasView" }) GameObject.Find(path);
+			game.PREF_OverseasMissileGroup = Engine.CreateAsset("PREF_OverseasMissileGroup");
+			game.PREF_OverseasMissileGroup.transform.Find("IMDiscardButton").gameObject.AddComponent<InstalledMissilesOverseasGroupButton>();
 		});
 	}
 

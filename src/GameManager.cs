@@ -12,11 +12,11 @@ public partial class GameManager : MonoBehaviour
     private string GetDateByLang()
     {
         string a = string.Empty;
-        if(StaticData.gameLanguageCode == 1)
+        if(StaticData.gameLanguageCode == 0)
         {
             a = currentDateTime.AddDays(daySinceStart).Year + "년 " + currentDateTime.AddDays(daySinceStart).Month + "월 " + currentDateTime.AddDays(daySinceStart).Day + "일";
         }
-        else if(StaticData.gameLanguageCode == 2)
+        else if(StaticData.gameLanguageCode == 1)
         {
             a = currentDateTime.AddDays(daySinceStart).Year + "年 " + currentDateTime.AddDays(daySinceStart).Month + "月 " + currentDateTime.AddDays(daySinceStart).Day + "日";
         }
@@ -423,11 +423,11 @@ public partial class GameManager : MonoBehaviour
     private string GetDateByLang(int specificDay)
     {
         string a = string.Empty;
-        if (StaticData.gameLanguageCode == 1)
+        if (StaticData.gameLanguageCode == 0)
         {
             a = currentDateTime.AddDays(specificDay).Year + "년 " + currentDateTime.AddDays(specificDay).Month + "월 " + currentDateTime.AddDays(specificDay).Day + "일";
         }
-        else if (StaticData.gameLanguageCode == 2)
+        else if (StaticData.gameLanguageCode == 1)
         {
             a = currentDateTime.AddDays(specificDay).Year + "年 " + currentDateTime.AddDays(specificDay).Month + "月 " + currentDateTime.AddDays(specificDay).Day + "日";
         }
@@ -1002,6 +1002,8 @@ public partial class GameManager : MonoBehaviour
 
         InitAttackWindow();
         InitMilitaryWindow();
+        dicTechActivation[401] = true;
+        dicTechActivation[402] = true;
         InitMissilePartSelectionWindow();
         InitMissileProductionWindow();
         InitProdWarningWindow();

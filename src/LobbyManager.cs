@@ -217,6 +217,7 @@ public class LobbyManager : MonoBehaviour
 			} else {
 				StaticData.sharedSettingsData.languageCode = 0;
 			}
+			StaticData.gameLanguageCode = StaticData.sharedSettingsData.languageCode;
 
 			Database.stSettingsSaveData data = StaticData.sharedSettingsData;
 			ES3.Save ("settings", data, "SettingsData");

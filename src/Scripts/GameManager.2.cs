@@ -816,6 +816,7 @@ public partial class GameManager : MonoBehaviour
     {
         Database.instance.arCountryData[targetCountry].countryStability = -5f;
         listOccupiedCountryByPlayer.Add(targetCountry);
+        tutorialOccupiedCountryCode = targetCountry;
 
         StartCoroutine(TutorialWaitFor3009());
     }

@@ -1,4 +1,5 @@
-// Stand-in for Unity's AudioSource, AudioClip, Animation and AnimationClip: they keep the values set on them and play nothing.
+// Stand-in for Unity's AudioSource, AudioClip, Animation and AnimationClip: they keep the values set on them and play nothing but a clip's events.
+using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -19,13 +20,44 @@ namespace UnityEngine
 		public void Pause() => isPlaying = false;
 	}
 
-	public class AnimationClip : Object { }
+	// A clip moves nothing; its events send their function to the playing object at their time (Unity's animation events).
+	public class AnimationEvent
+	{
+		public float time;
+		public string functionName;
+	}
+
+	public class AnimationClip : Object
+	{
+		public AnimationEvent[] events = new AnimationEvent[0];
+	}
 
 	public class Animation : Behaviour
 	{
 		readonly Dictionary<string, AnimationClip> clips = new Dictionary<string, AnimationClip>();
 		public AnimationClip clip { get; set; }
+		public bool playAutomatically = true;
+		int played;
 		public void AddClip(AnimationClip clip, string newName) => clips[newName] = clip;
-		public bool Play(string animation) => clips.ContainsKey(animation);
+		public bool Play(string animation) => clips.TryGetValue(animation, out var c) && Play(c);
+
+		bool Play(AnimationClip c)
+		{
+			int id = ++played;
+			foreach (var e in c.events)
+			{
+				var co = new Coroutine(null, Fire(e, id));
+				Engine.coroutines.Add(co);
+				co.Resume();
+			}
+			return true;
+		}
+		IEnumerator Fire(AnimationEvent e, int id)
+		{
+			yield return new WaitForSeconds(e.time);
+			if (id == played && isActiveAndEnabled) gameObject.SendMessage(e.functionName);
+		}
+		void OnEnable() { if (playAutomatically && clip != null) Play(clip); }
+		void OnDisable() => played++;
 	}
 }

@@ -56,7 +56,7 @@ public class Database
         }
         listNuclearDeveloperCode = new List<int>();
         worldSummary = new WorldSummary();
-        selectedCountryCode = 0;
+        selectedCountryCode = -1;
         selectedMissileSlotNumber = 0;
 
         isDataLoad = true;
@@ -209,7 +209,7 @@ public class Database
         public int attackerCode;
         public int damage;
         public int day;
-        public float time;
+        public float time { get { return day; } }
     }
 
     public struct AssistanceData

@@ -45,7 +45,7 @@ namespace UnityEngine
 			copy.transform.position = position;
 			copy.transform.rotation = rotation;
 			foreach (var pair in map)
-				if (pair.Value is Component nc) CopyFields(pair.Key, nc, map);
+				if (pair.Value is Component nc && nc is not Transform) CopyFields(pair.Key, nc, map);
 			foreach (var c in created) c.TryAwake();
 			return map[original] as T;
 		}

@@ -467,9 +467,9 @@ public partial class GameManager : MonoBehaviour {
 			OBJ_OverseasMissileGroup[i].transform.localScale = Vector3.one;
 
 			OverseasMissileGroupScript[i] = OBJ_OverseasMissileGroup[i].GetComponent<InstalledMissilesOverseasGroupScript>();
-			OBJ_OverseasMissileGroup[i].AddComponent<InstalledMissilesOverseasGroupScript>().index_order = i;
-			OBJ_OverseasMissileGroup[i].AddComponent<InstalledMissilesOverseasGroupScript>().renderCam = GameObject.Find("OverseasMissileCamera" + i).GetComponent<Camera>();
-			OBJ_OverseasMissileGroup[i].AddComponent<InstalledMissilesOverseasGroupScript>().OBJ_OverseasMissilePosition = GameObject.Find("OverseasMissileRenderPoint" + i);
+			OverseasMissileGroupScript[i].index_order = i;
+			OverseasMissileGroupScript[i].renderCam = GameObject.Find("OverseasMissileCamera" + i).GetComponent<Camera>();
+			OverseasMissileGroupScript[i].OBJ_OverseasMissilePosition = GameObject.Find("OverseasMissileRenderPoint" + i);
 
 			L_OverseasMissileName[i] = OBJ_OverseasMissileGroup[i].transform.Find("IMName").GetComponent<UILabel>();
 			L_OverseasMissileAttack[i] = OBJ_OverseasMissileGroup[i].transform.Find("IMAttackNum").GetComponent<UILabel>();

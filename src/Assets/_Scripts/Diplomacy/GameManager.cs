@@ -307,6 +307,11 @@ public partial class GameManager : MonoBehaviour
 
 
         UpdateSpyProfile(foundIndex);
+
+        if (StaticData.isTutorial && StaticData.loadingTutorialSceneNumber == 5)
+        {
+            Tut5019();
+        }
     }
 
     void UpdateSpyProfile(int foundIndex)
@@ -576,6 +581,11 @@ public partial class GameManager : MonoBehaviour
             listSpyMissionTargetedCountry.RemoveAt(0);
         }
         UpdateSpyTargetCountryTitle();
+
+        if (StaticData.isTutorial && StaticData.loadingTutorialSceneNumber == 5)
+        {
+            Tut5022();
+        }
     }
 
     public void SpyTargetedCountryObjectClicked2(int countryCode, GameObject obj)

@@ -1,0 +1,31 @@
+using UnityEngine;
+
+public class TreatyCategoryButton : MonoBehaviour {
+
+    private static GameManager GM;
+    public int treatyCode;
+
+    void Awake() {
+        GM = GameObject.FindWithTag("GameManager").GetComponent<GameManager>();
+        LightOff();
+    }
+
+    public void LightOn() {
+        transform.Find("Highlight").gameObject.SetActive(true);
+    }
+
+    public void LightOff() {
+        transform.Find("Highlight").gameObject.SetActive(false);
+    }
+
+    void OnPress(bool isPressed) {
+        if (isPressed) {
+            GM.PlayClickSound();
+        }
+    }
+
+    void OnClick() {
+        GM.selectedTreaty = treatyCode;
+        GM.OpenCategoryButton();
+    }
+}
