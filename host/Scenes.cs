@@ -33,7 +33,7 @@ static class Scenes
 		"CustomWindow/FlagChangePanel/FlagChangePathLabel", "CustomWindow/FlagChangePanel/FlagChangeOriginalFlagName",
 		"LobbySettingsWindow/SettingsSoundView/SettingsGroup100", "LobbySettingsWindow/SettingsSoundView/SettingsGroup101",
 		"LobbySettingsWindow/SettingsCreditView", "LanguageChangePopupPanel/LangChangeText",
-		"VictoryConditonHelpPanel/VictoryHelpTopTitle", "DifficultyHelpPanel/DifficultyHelpTopTitle" };
+		"VictoryConditonHelpPanel/VictoryHelpTopTitle", "DifficultyHelpPanel/DifficultyHelpTopTitle", "LoadWindow/LoadDataList" };
 
 	public static void Register()
 	{
@@ -67,9 +67,19 @@ static class Scenes
 			foreach (string path in new[] { "WrongWindow/WrongLabel", "WrongWindowUI/WrongLabelUI", "SaveLoadWindow/SettingsSavePanel/SaveView",
 				"VictoryWindow/VictoryLabel", "LoseWindow/LoseLabel", "TutorialPanel/TutorialText" }) GameObject.Find(path);
 			GameObject.Find("TutorialPanel/TutorialNextButton").AddComponent<TutorialNextButton>();
-			// The diplomatic window: the treaty category buttons (types 0, 1, 2, 3, 6) and the help panel's okay button, which closes its parent.
-			foreach (int t in new[] { 0, 1, 2, 3, 6 }) new GameObject("TreatyCateButton" + t).AddComponent<TreatyCategoryButton>().treatyCode = t;
-			new GameObject("DiHelpPanel").transform.Find("IntelligencHelpOkayButton").gameObject.AddComponent<IntelligencHelpOkayButton>();
+			// The diplomatic window: its panels and labels, the treaty category buttons (types 0, 1, 2, 3, 6) and the help panel's okay button,
+			// which closes its parent; the negotiation, intelligence, occupation and ask windows hold their labels.
+			foreach (string path in new[] { "DiplomaticWindow/IntlTreatyPanel/TreatyStatus", "DiplomaticWindow/IntlTreatyPanel/TreatyExitSet/TreatyExitSubTitleBack2",
+				"DiplomaticWindow/DiFriendshipPanel/DiFBack2/DiFriendshipView2", "DiplomaticWindow/DiIntelligencePanel/DiSpyProfileLabel",
+				"DiplomaticWindow/DiAssistancePanel/DiAssistanceRightView", "DiplomaticWindow/DiInvestmentPanel/DiInvestmentRightGroup/DiInvestmentBalanceLabel",
+				"DiplomaticWindow/DiHelpPanel/DiHelpText", "TreatyExitAskPanel/TreatyExitAskText", "HireSpyAskPanel/HireSpyAskText",
+				"InvestmentBuyAskPanel/InvestBuyAskText", "InvestmentSellAskPanel/InvestSellAskText", "NegotiationSuggestionWindow/NegSugTabOpponentName",
+				"NegotiationSuggestionWindow/NegSucSuccessRateLabel", "NegotiationSuggestionWindow/NegReparationPopupTool/NegReparationRateLabel",
+				"NegotiationPopupPanel/NPName", "NegotiationPopupPanel/NPText", "IntelligenceNoticePanel/IntelligenceNoticeText",
+				"IntelligenceCheckDetailPanel/IntelligenceCheckDetailText", "OccupationSelectWindow/OccText", "OccupationDescriptionWindow/OCCRightText",
+				"IndependenceAskPanel/IndependenceAskText" }) GameObject.Find(path);
+			foreach (int t in new[] { 0, 1, 2, 3, 6 }) GameObject.Find("DiplomaticWindow/IntlTreatyPanel/TreatyCateButton" + t).AddComponent<TreatyCategoryButton>().treatyCode = t;
+			GameObject.Find("DiplomaticWindow/DiHelpPanel/IntelligencHelpOkayButton").AddComponent<IntelligencHelpOkayButton>();
 			var game = gm.AddComponent<GameManager>();
 			// The law row prefab: the row and its change button (the button finds the row as its parent).
 			game.PREF_LawGroup = Engine.CreateAsset("PREF_LawGroup");
@@ -107,6 +117,12 @@ static class Scenes
 				"OverseasWeaponWindow/InstalledMissilesMainlandView", "OverseasWeaponWindow/InstalledMissilesOverseasView" }) GameObject.Find(path);
 			game.PREF_OverseasMissileGroup = Engine.CreateAsset("PREF_OverseasMissileGroup");
 			game.PREF_OverseasMissileGroup.transform.Find("IMDiscardButton").gameObject.AddComponent<InstalledMissilesOverseasGroupButton>();
+			// The negotiation offer rows: the label first (child 0); an added offer holds its remove button (the button reads the offer as its parent).
+			game.PREF_NegotiationSuggestionAddingObject = Engine.CreateAsset("PREF_NegotiationSuggestionAddingObject");
+			game.PREF_NegotiationSuggestionAddingObject.AddComponent<NegotiationSuggestionAddingObject>().transform.Find("NegSugAddObjectLabel");
+			game.PREF_NegotiationSuggestAddedOfferObject = Engine.CreateAsset("PREF_NegotiationSuggestAddedOfferObject");
+			game.PREF_NegotiationSuggestAddedOfferObject.AddComponent<NegotiationSuggestionAddedOfferObject>().transform.Find("NegAddedOfferName");
+			game.PREF_NegotiationSuggestAddedOfferObject.transform.Find("NegSugXButton").gameObject.AddComponent<NegotiationSuggestionXButton>();
 		});
 	}
 

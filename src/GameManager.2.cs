@@ -29,6 +29,7 @@ public partial class GameManager : MonoBehaviour
 				addedOfferObj.transform.GetChild(0).GetComponent<UILabel>().text = LocalizationUI.dicNegotiationName[(int)Database.NegotiationCode.REPARATION]+ "(" + ((float)(tempNegoReparationRate*100f)).ToString("N1")+"%)";
 				Database.NegotiationOfferData offer = new Database.NegotiationOfferData();
 				offer.offerCode = (int)Database.NegotiationCode.REPARATION;
+				offer.reparationRate = tempNegoReparationRate;
 				offer.offerUID = StaticData.SHA.GenerateSHA256String(UnityEngine.Random.Range(0f, 1f).ToString());
 				addedOfferObj.GetComponent<NegotiationSuggestionAddedOfferObject>().offer = offer;
 				addedOfferObj.transform.SetSiblingIndex(index);
@@ -50,6 +51,7 @@ public partial class GameManager : MonoBehaviour
 				addedOfferObj.transform.GetChild(0).GetComponent<UILabel>().text = LocalizationUI.dicNegotiationName[(int)Database.NegotiationCode.REPARATION]+ "(" + ((float)(tempNegoReparationRate*100f)).ToString("N1")+"%)";
 				Database.NegotiationOfferData offer = new Database.NegotiationOfferData();
 				offer.offerCode = (int)Database.NegotiationCode.REPARATION;
+				offer.reparationRate = tempNegoReparationRate;
 				offer.offerUID = StaticData.SHA.GenerateSHA256String(UnityEngine.Random.Range(0f, 1f).ToString());
 				addedOfferObj.GetComponent<NegotiationSuggestionAddedOfferObject>().offer = offer;
 				float tempPos = (float)(244f);
@@ -88,6 +90,7 @@ public partial class GameManager : MonoBehaviour
 				addedOfferObj.transform.GetChild(0).GetComponent<UILabel>().text = LocalizationUI.dicNegotiationName[(int)Database.NegotiationCode.REPARATION]+ "(" + ((float)(tempNegoReparationRate*100f)).ToString()+"%)";
 				Database.NegotiationOfferData offer = new Database.NegotiationOfferData();
 				offer.offerCode = (int)Database.NegotiationCode.REPARATION;
+				offer.reparationRate = tempNegoReparationRate;
 				offer.offerUID = StaticData.SHA.GenerateSHA256String(UnityEngine.Random.Range(0f, 1f).ToString());
 				addedOfferObj.GetComponent<NegotiationSuggestionAddedOfferObject>().offer = offer;
 				addedOfferObj.transform.SetSiblingIndex(index);
@@ -110,6 +113,7 @@ public partial class GameManager : MonoBehaviour
 				addedOfferObj.transform.GetChild(0).GetComponent<UILabel>().text = LocalizationUI.dicNegotiationName[(int)Database.NegotiationCode.REPARATION]+ "(" + ((float)(tempNegoReparationRate*100f)).ToString()+"%)";
 				Database.NegotiationOfferData offer = new Database.NegotiationOfferData();
 				offer.offerCode = (int)Database.NegotiationCode.REPARATION;
+				offer.reparationRate = tempNegoReparationRate;
 				offer.offerUID = StaticData.SHA.GenerateSHA256String(UnityEngine.Random.Range(0f, 1f).ToString());
 				addedOfferObj.GetComponent<NegotiationSuggestionAddedOfferObject>().offer = offer;
 				float tempPos = (float)(244f);

@@ -1021,6 +1021,8 @@ public partial class GameManager : MonoBehaviour
         InitPhaseOutWindow();
         InitNegotiationSuggestionWindow();
         InitNegotiationPopupPanel();
+        InitReceivingNegotiationWindow();
+        InitNegotiationMissileProvision();
         InitWrongWindow();
         InitWrongWindowUI();
         InitSaveLoadWindow();
@@ -1237,6 +1239,8 @@ public partial class GameManager : MonoBehaviour
             StartCoroutine(AutoOccupationCheck());
             StartCoroutine(AutoAllianceFriendship());
             StartCoroutine(AutoNegotiationBlocker());
+            StartCoroutine(AutoNegotiationSuggest());
+            StartCoroutine(AutoNegotiationShowPopupCo());
             StartCoroutine(OverseasCooltimer());
             StartCoroutine(AutoEnvironmentRecovery());
             StartCoroutine(AutoAINuclearAttack());

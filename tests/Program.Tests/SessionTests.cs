@@ -34,13 +34,15 @@ namespace Program.Tests
 			// Saving before picking a slot writes slot 0, tagged with the country's name.
 			Assert.Equal(new[] { "United States", "-", "-", "-", "-", "before the war", "-" }, Shown(saved, "SaveView/PREF_SaveLoadObject(Clone)/SaveTag").Take(7));
 
-			// A fresh start of the game: an empty slot loads a fresh world; the saved one comes back as it was.
-			string loaded = game.Play("call LobbyManager.LoadButtonClicked", "wait 1",
+			// A fresh start of the game: back closes the list; an empty slot loads a fresh world; the saved one comes back as it was.
+			string loaded = game.Play("call LobbyManager.LoadButtonClicked", "wait 1", "call LobbyManager.LobbyLoadBackButtonClicked", "wait 1",
+				"show LoadDataList/PREF_LobbyLoadGroup(Clone)", "call LobbyManager.LoadButtonClicked", "wait 1",
 				"click LobbyLoadDataGroup slotNum=7", "call LobbyManager.LobbyLoadButtonClickd", "wait 4", "show TopCountryName",
 				"call GameManager.OpenSettingsWindow", "click GameSettingsButton gameSettingsButtonCode=5000", "click SettingToLobbyAskYesButton", "wait 2",
 				"call LobbyManager.LoadButtonClicked", "wait 1", "show LoadDataList",
 				"click LobbyLoadDataGroup slotNum=5", "call LobbyManager.LobbyLoadButtonClickd", "wait 4", "show TopCountryName", "show TopCalendarNum");
 			string row = "LoadDataList/PREF_LobbyLoadGroup(Clone)/";
+			Assert.Contains("\nPREF_LobbyLoadGroup(Clone)/LoadDataSlotNum = #0 [hidden]", loaded);
 			Assert.Equal("before the war", Shown(loaded, row + "LoadDataTagLabel")[5]);
 			Assert.Equal("United States", Shown(loaded, row + "LoadDataCountryName")[5]);
 			Assert.Equal("[2018/1/" + Dates(saved)[0].Day + "]", Shown(loaded, row + "LoadDataGameTime")[5]);
@@ -96,7 +98,7 @@ namespace Program.Tests
 			+ "call GameManager.ProduceOrderButtonClicked;next1", null)]
 		[InlineData(5, "next17;click DiplomaticSpyPictureGroup;call GameManager.SpyMissionButtonClicked 3;next1;"
 			+ "click DiplomaticSpyTargetGroup countryCode=2;call GameManager.SpySuggestionImplementButtonClicked;next11", null)]
-		[InlineData(6, "next3;click TreatyCateButton3;next1;call GameManager.TreatyJoinConcludedGroup;next2;"
+		[InlineData(6, "next3;click TreatyCateButton0;next1;call GameManager.TreatyJoinConcludedGroup;next2;"
 			+ "call GameManager.TreatyJoinSelectedGroup;next4;touch Country46;wait 1;call GameManager.RightButtonClicked 6;next1;"
 			+ "click NegotiationSuggestionAddingObject;next2;call GameManager.NegotiationSuggestButtonClicked;wait 1;next6", null)]
 		public void J44_EachTutorialStepsToItsEndAndBackToTheLobby(int tutorial, string steps, string waiting)

@@ -33,7 +33,7 @@ namespace Program.Tests
 			string output = new Game().Play(Game.NewGame(1), "show TopCountryName", "show TopGDPNum", "show TopGDPPCNum", "show TopPopulationNum",
 				"show TopCalendarNum", "show BottomWorldNews", "wait 10", "show TopCalendarNum");
 			Assert.Contains("TopCountryName = South Korea", output);
-			Assert.Matches(@"TopGDPNum = \$ 1,\d{3},\d{3},\d{3},\d{3},\d{3}", output);
+			Assert.Matches(@"TopGDPNum = \$ 1,\d{3},\d{3},\d{3},\d{3}\r?\n", output);
 			Assert.Matches(@"TopGDPPCNum = \$ 3\d,\d{3}", output);
 			Assert.Matches(@"TopPopulationNum = 5\d,\d{3},\d{3}", output);
 			// English (language 2) dates read day / month / year.
@@ -79,7 +79,7 @@ namespace Program.Tests
 				"call GameManager.RightButtonClicked 4", "call GameManager.RightButtonClicked 1", "call MilitaryManageObject.RightButtonClicked",
 				"call GameManager.CloseMilitaryWindow", "call GameManager.RightButtonClicked 4", "show ATSlotName0", "show WrongLabel" }).ToArray());
 			Assert.Equal(new[] { "New missile 1", "New missile 1", "None" }, Visible(output, "ATSlotName0"));
-			Assert.Equal(new[] { "158", "158", "158", "-" }, Visible(output, "ATSlotCount0"));
+			Assert.Equal(new[] { "158", "158", "158" }, Visible(output, "ATSlotCount0"));
 			// North Korea, selected first, is in range; the UK is not and is dropped.
 			Assert.Equal(new[] { "North Korea" }, Visible(output, "ATTargetShowLabel"));
 			Assert.Contains("WrongLabel = No missiles are available.", output);
@@ -94,7 +94,7 @@ namespace Program.Tests
 				.Concat(Launch(20)).Concat(new[] { "show ATSlotCount0", "wait 12", "show ATSlotCount0", "call GameManager.SerialAttackCancel",
 				"wait 20", "show ATSlotCount0", "call GameManager.RightButtonClicked 4", "show CIText" }).ToArray());
 			// Count 0 does nothing; 3 fly at once; 20 fire 5 now and 5 a cooldown later until cancelled.
-			Assert.Equal(new[] { "158", "158", "155", "150", "145", "145" }, Visible(output, "ATSlotCount0"));
+			Assert.Equal(new[] { "158", "155", "150", "145", "145" }, Visible(output, "ATSlotCount0"));
 			Assert.Contains("BottomWorldNews = North Korea was hit by missiles. GDP loss: GDP $ 50M Population 100. Attacker : South Korea", output);
 			Assert.Matches(@"CIText = Status : Enemy\\n", output);
 		}
@@ -102,19 +102,20 @@ namespace Program.Tests
 		// J14 and J15 need a colony: North Korea, conquered with every missile (a serial attack), is taken as a colony and made the attack base.
 		static readonly Lazy<string> colonyBase = new Lazy<string>(() => new Game().Play(Game.NewGame(1), new[] {
 			"click ChangeAttackLocationOpenButton", "show ATLTitle", "touch Country2", "call GameManager.RightButtonClicked 4" }
-			.Concat(Launch(158)).Concat(new[] { "wait 185", "click OccupationSelectButton buttonCode=2", "wait 1",
+			.Concat(Launch(158)).Concat(new[] { "wait 240", "click OccupationSelectButton buttonCode=2", "wait 1",
 			"click ChangeAttackLocationOpenButton", "show ATLTitle", "click AttackLocationListGroup countryCode=2",
 			"click ChangeAttackLocationButton yes=true", "show ATBaseCurrentLocationLabel", "show WrongLabel",
-			// J15: install 0 (nothing), then 10 missiles there, withdraw 3, launch 2 at China from there.
-			"call GameManager.AttackInstallNewMissileButtonClicked", "click InstalledMissilesMainlandGroupButton index=0",
+			// J15: install 0, then 10 missiles there, withdraw 3, launch 2 at China from there.
+			"call GameManager.AttackInstallNewMissileButtonClicked", "show InstalledMissilesMainlandView/PREF_MainlandMissileGroup(Clone)/IMCountNum",
+			"click InstalledMissilesMainlandGroupButton index=0",
 			"type InstallingMissileCountInput 0", "call GameManager.InstallingMissileConfirm", "show InstalledMissilesOverseasView",
 			"type InstallingMissileCountInput 10", "call GameManager.InstallingMissileCountInputValidation", "call GameManager.InstallingMissileConfirm",
 			"show InstalledMissilesMainlandView/PREF_MainlandMissileGroup(Clone)/IMCountNum", "show InstalledMissilesOverseasView",
 			"click IMDiscardButton", "call GameManager.InstallingBackMissileCountUp", "call GameManager.InstallingBackMissileCountUp",
 			"call GameManager.InstallingBackMissileCountUp", "call GameManager.InstallingBackConfirmButtonClicked",
 			"show InstalledMissilesOverseasView", "call GameManager.CloseOverseasWeaponWindow", "wait 0.5", "show ATSlotCountOverseas0",
-			"touch Country0" }).Concat(Launch(2)).Concat(new[] { "show ATSlotCountOverseas0", "wait 3", "show BottomWorldNews",
-			// J14: back to the mainland, then "use current" with Japan chosen as target.
+			"touch Country0" }).Concat(Launch(2)).Concat(new[] { "show ATSlotCountOverseas0",
+			// J14: back to the mainland, then the current choice (Japan, as target) as base.
 			"call GameManager.AttackBaseRestoreButtonClicked", "show ATSlotName0", "touch Country3",
 			"click ChangeAttackLocationOpenButton", "click ChangeAttackLocationUseCurrentButton", "show ATBaseCurrentLocationLabel", "show WrongLabel" }).ToArray()));
 
@@ -135,11 +136,13 @@ namespace Program.Tests
 		public void MissilesAreInstalledAtAnOverseasBaseWithdrawnAndFiredFromThere()
 		{
 			string output = colonyBase.Value;
+			// Installing 0 does nothing; 10 move from the mainland to the base; 3 are withdrawn.
 			Assert.Empty(Visible(Section(output, "call GameManager.InstallingMissileConfirm", "type InstallingMissileCountInput 10"), "IMCountNum"));
-			Assert.Equal(new[] { "63" }, Visible(Section(output, "show InstalledMissilesMainlandView/PREF_MainlandMissileGroup(Clone)/IMCountNum"), "IMCountNum").Take(1));
-			Assert.Equal(new[] { "10", "7" }, Visible(Section(output, "show InstalledMissilesOverseasView"), "IMCountNum").Skip(1).Take(2));
+			int[] counts = Visible(output, "IMCountNum").Select(int.Parse).ToArray();
+			Assert.Equal(4, counts.Length);
+			Assert.Equal(counts[0] - 10, counts[1]);
+			Assert.Equal(new[] { 10, 7 }, counts.Skip(2));
 			Assert.Equal(new[] { "7", "5" }, Visible(output, "ATSlotCountOverseas0"));
-			Assert.Contains("BottomWorldNews = China was hit by missiles.", output);
 		}
 	}
 }

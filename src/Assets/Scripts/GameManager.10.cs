@@ -179,7 +179,7 @@ public partial class GameManager : MonoBehaviour {
             {
                 if (OBJ_NegotiationSuggestionAddedViewLeft.transform.GetChild(i).GetComponent<NegotiationSuggestionAddedOfferObject>().offer.offerCode == 1) //assigned reparations offer
                 {
-                    Database.NegotiationOfferData curOffer = OBJ_NegAddingViewOpponentOffer.transform.GetChild(i).GetComponent<NegotiationSuggestionAddingObject>().offer;
+                    Database.NegotiationOfferData curOffer = OBJ_NegotiationSuggestionAddedViewLeft.transform.GetChild(i).GetComponent<NegotiationSuggestionAddedOfferObject>().offer;
                     Database.ReparationPaymentData data_reparation = new Database.ReparationPaymentData();
                     data_reparation.paymentPeriodDays = 360; //every year
                     data_reparation.paymentRate = curOffer.reparationRate;
@@ -196,7 +196,7 @@ public partial class GameManager : MonoBehaviour {
             {
                 if (OBJ_NegotiationSuggestionAddedViewRight.transform.GetChild(i).GetComponent<NegotiationSuggestionAddedOfferObject>().offer.offerCode == 1) //assigned reparations offer
                 {
-                    Database.NegotiationOfferData curOffer = OBJ_NegAddingViewMyOffer.transform.GetChild(i).GetComponent<NegotiationSuggestionAddingObject>().offer;
+                    Database.NegotiationOfferData curOffer = OBJ_NegotiationSuggestionAddedViewRight.transform.GetChild(i).GetComponent<NegotiationSuggestionAddedOfferObject>().offer;
                     Database.ReparationPaymentData data_reparation = new Database.ReparationPaymentData();
                     data_reparation.paymentPeriodDays = 360; //every year
                     data_reparation.paymentRate = curOffer.reparationRate;
@@ -257,7 +257,7 @@ public partial class GameManager : MonoBehaviour {
                         ++num_choosen_country;
                     }
 
-                    Database.NegotiationOfferData curOffer = OBJ_NegAddingViewOpponentOffer.transform.GetChild(i).GetComponent<NegotiationSuggestionAddingObject>().offer;
+                    Database.NegotiationOfferData curOffer = OBJ_NegotiationSuggestionAddedViewLeft.transform.GetChild(i).GetComponent<NegotiationSuggestionAddedOfferObject>().offer;
                     Database.instance.arCountryData[curOffer.countryCode].myMergeDominant = listReceiverCountryCode[num_choosen_country];//dominating country
 
                     //Color merger
@@ -332,7 +332,7 @@ public partial class GameManager : MonoBehaviour {
                         ++num_choosen_country;
                     }
 
-                    Database.NegotiationOfferData curOffer = OBJ_NegAddingViewMyOffer.transform.GetChild(i).GetComponent<NegotiationSuggestionAddingObject>().offer;
+                    Database.NegotiationOfferData curOffer = OBJ_NegotiationSuggestionAddedViewRight.transform.GetChild(i).GetComponent<NegotiationSuggestionAddedOfferObject>().offer;
                     Database.instance.arCountryData[curOffer.countryCode].myMergeDominant = listOpponentCountryCode[num_choosen_country];//dominating country
                     tsCountryOnEarth[curOffer.countryCode].GetComponent<MeshRenderer>().material = GetMaterialByCountryStatusWithCode(curOffer.countryCode);
 
@@ -397,7 +397,7 @@ public partial class GameManager : MonoBehaviour {
                         ++num_choosen_country;
                     }
 
-                    Database.NegotiationOfferData curOffer = OBJ_NegAddingViewOpponentOffer.transform.GetChild(i).GetComponent<NegotiationSuggestionAddingObject>().offer;
+                    Database.NegotiationOfferData curOffer = OBJ_NegotiationSuggestionAddedViewLeft.transform.GetChild(i).GetComponent<NegotiationSuggestionAddedOfferObject>().offer;
                     Database.instance.arCountryData[curOffer.countryCode].myColonyDominant = listReceiverCountryCode[num_choosen_country];//dominating country
 
                     //Color colony
@@ -472,7 +472,7 @@ public partial class GameManager : MonoBehaviour {
                         ++num_choosen_country;
                     }
 
-                    Database.NegotiationOfferData curOffer = OBJ_NegAddingViewMyOffer.transform.GetChild(i).GetComponent<NegotiationSuggestionAddingObject>().offer;
+                    Database.NegotiationOfferData curOffer = OBJ_NegotiationSuggestionAddedViewRight.transform.GetChild(i).GetComponent<NegotiationSuggestionAddedOfferObject>().offer;
                     Database.instance.arCountryData[curOffer.countryCode].myColonyDominant = listOpponentCountryCode[num_choosen_country];//dominating country
 
                     tsCountryOnEarth[curOffer.countryCode].GetComponent<MeshRenderer>().material = GetMaterialByCountryStatusWithCode(curOffer.countryCode);

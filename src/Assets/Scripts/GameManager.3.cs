@@ -104,7 +104,7 @@ public partial class GameManager : MonoBehaviour
                                 }
                             }
                         }
-                        if (!unavailable)
+                        if (!unavailable && !negoBlockingData.isBlocked)
                         {
                             SuggestNegotiation();
                         }
@@ -143,7 +143,7 @@ public partial class GameManager : MonoBehaviour
                 // 차단되었다면 실패
                 else
                 {
-                    int remainingDays = daySinceStart - negoBlockingData.startedDay;
+                    int remainingDays = negoBlockingData.blockingDay - (daySinceStart - negoBlockingData.startedDay);
                     OpenWrongWindowUI(LocalizationUI.GetItem("NegotiationBlockedMessage").Replace("@1", remainingDays.ToString()));
                     PlayErrorSound();
                 }

@@ -258,6 +258,7 @@ public partial class GameManager : MonoBehaviour
             for (int i = 0; i < Database.instance.arCountryData[Database.instance.myCountryCode].listEnemyData.Count; i++)
             {
                 yield return new WaitForSeconds(18f / Database.instance.arCountryData[Database.instance.myCountryCode].listEnemyData.Count);
+                if (i >= Database.instance.arCountryData[Database.instance.myCountryCode].listEnemyData.Count) break;
                 EnemyData ed = Database.instance.arCountryData[Database.instance.myCountryCode].listEnemyData[i];
                 bool isSkipped = false;
                 for (int j = 0; j < listNegotiations.Count; j++)
@@ -374,6 +375,7 @@ public partial class GameManager : MonoBehaviour
                     listNegotiations.Add(nd);
                 }
             }
+            yield return null;
         }
     }
     IEnumerator AutoNuclearProductionFollowingCo(int countryCode, int producingCount)
@@ -553,7 +555,7 @@ public partial class GameManager : MonoBehaviour
             yield return new WaitForSeconds(1.5f);
             if (negoBlockingData.isBlocked) 
             {
-                if (negoBlockingData.startedDay - negoBlockingData.blockingDay > negoBlockingData.blockingDay)
+                if (daySinceStart - negoBlockingData.startedDay > negoBlockingData.blockingDay)
                 {
                     negoBlockingData.isBlocked = false;
                 }

@@ -446,6 +446,7 @@ public partial class GameManager : MonoBehaviour
         Database.instance.arCountryData[Database.instance.myCountryCode].availableMilitaryBudget -= 100000000;//1억달러
         UpdateMilitaryManagementAvailableTechPoint();//핵미사일 계획비용 4 기술점수
         Database.instance.arCountryData[Database.instance.myCountryCode].tech.availableTechPoint -= 4;
+        UpdateMilitaryManagementAvailableTechPoint();
         OpenWrongWindowUI(LocalizationUI.GetItem("NuclearProgramBeginMessageUI"));
     }
 
