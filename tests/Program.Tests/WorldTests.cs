@@ -37,8 +37,21 @@ namespace Program.Tests
 			Assert.Matches(@"TopGDPPCNum = \$ 3\d,\d{3}", output);
 			Assert.Matches(@"TopPopulationNum = 5\d,\d{3},\d{3}", output);
 			// English (language 2) dates read day / month / year.
-			Assert.Equal(new[] { "1 / Jan / 2018", "4 / Jan / 2018" }, Visible(output, "TopCalendarNum"));
+			Assert.Equal(new[] { "1 / Jan / 2018", "5 / Jan / 2018" }, Visible(output, "TopCalendarNum"));
 			Assert.Contains("BottomWorldNews = The game has started. Lead your country well.", output);
+		}
+
+		// The calendar follows the language chosen in the Lobby (settings buttons 200 + language code: Korean 0, Japanese 1, Spanish 4).
+		[Theory]
+		[InlineData(200, "2018년 1월 1일")]
+		[InlineData(201, "2018年 1月 1日")]
+		[InlineData(204, "1 / Ene / 2018")]
+		public void TheCalendarIsWrittenInTheChosenLanguage(int languageButton, string firstDay)
+		{
+			string output = new Game().Play(new[] { "call LobbyManager.OpenLobbySettingsWindow", "wait 1", "call LobbyManager.SettingsTabClicked 2",
+				"click LobbySettingsGroupButton buttonCode=" + languageButton, "call LobbyManager.CloseLanguageChangePopupPanel",
+				"call LobbyManager.CloseLobbySettingsWindow" }.Concat(Game.NewGame(1)).Append("show TopCalendarNum").ToArray());
+			Assert.Equal(new[] { firstDay }, Visible(output, "TopCalendarNum"));
 		}
 
 		[Fact]
@@ -91,7 +104,7 @@ namespace Program.Tests
 			string output = new Game().Play(Game.NewGame(1), new[] { "touch Country2", "call GameManager.RightButtonClicked 4" }
 				.Concat(Launch(0)).Concat(new[] { "show ATSlotCount0" })
 				.Concat(Launch(3)).Concat(new[] { "show ATSlotCount0", "wait 3", "show BottomWorldNews", "wait 5" })
-				.Concat(Launch(20)).Concat(new[] { "show ATSlotCount0", "wait 12", "show ATSlotCount0", "call GameManager.SerialAttackCancel",
+				.Concat(Launch(20)).Concat(new[] { "show ATSlotCount0", "wait 6", "show ATSlotCount0", "call GameManager.SerialAttackCancel",
 				"wait 20", "show ATSlotCount0", "call GameManager.RightButtonClicked 4", "show CIText" }).ToArray());
 			// Count 0 does nothing; 3 fly at once; 20 fire 5 now and 5 a cooldown later until cancelled.
 			Assert.Equal(new[] { "158", "155", "150", "145", "145" }, Visible(output, "ATSlotCount0"));

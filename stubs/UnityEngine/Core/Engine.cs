@@ -238,6 +238,7 @@ namespace UnityEngine
 				}
 				object cur = top.Current;
 				if (cur is IEnumerator nested) { stack.Push(nested); continue; }
+				if (cur is WaitUntil until && until.predicate()) continue;
 				waitFor = cur;
 				yieldFrame = Engine.Frame;
 				if (cur is WaitForSeconds w) resumeAt = Time.time + w.seconds;

@@ -425,6 +425,9 @@ public partial class GameManager : MonoBehaviour
         AddNewsPuppetState(Database.instance.myCountryCode, listOccupiedCountryByPlayer[0]);
 
         Database.instance.arCountryData[listOccupiedCountryByPlayer[0]].countryStatusItself = Database.CountryStatusItself.Puppet;
+        Database.instance.arCountryData[listOccupiedCountryByPlayer[0]].countryStatus = Database.CountryStatus.Puppet;
+        tsCountryOnEarth[listOccupiedCountryByPlayer[0]].GetComponent<MeshRenderer>().material = GetMaterialByCountryStatusWithCode(listOccupiedCountryByPlayer[0]);
+        Database.instance.arCountryData[listOccupiedCountryByPlayer[0]].countryStability = 30;
 
         DestroyAllMissilesWithMD(listOccupiedCountryByPlayer[0]);
 
