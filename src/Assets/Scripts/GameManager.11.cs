@@ -366,8 +366,8 @@ public partial class GameManager : MonoBehaviour
         switch (listIntelligenceData[currentIntelligenceDataIndex].IntelligenceType)
         {
             case Database.IntelligenceType.ColonySell:
-                StartCoroutine(AutoIntelligenceStability(listIntelligenceData[currentIntelligenceDataIndex].code_weak));
-                L_IntelligenceCheckDetailText.text = LocalizationUI.GetItem("IntelligenceNoticeWeakInfo1").Replace("@1", Database.instance.arCountryData[listIntelligenceData[currentIntelligenceDataIndex].code_weak].countryName);
+                StartCoroutine(AutoIntelligenceStability(listIntelligenceData[currentIntelligenceDataIndex].code_colony));
+                L_IntelligenceCheckDetailText.text = LocalizationUI.GetItem("IntelligenceNoticeWeakInfo1").Replace("@1", Database.instance.arCountryData[listIntelligenceData[currentIntelligenceDataIndex].code_colony].countryName);
                 L_IntelligenceCheckDetailText.text += LocalizationUI.GetItem("IntelligenceNoticeWeakInfo2");
                 break;
             case Database.IntelligenceType.LowStabilityCountry:
