@@ -90,6 +90,8 @@ class Commands
 			if (made) go.SetActive(true);
 		}
 		else go = GameObject.Find(target);
+		// A hidden button can't be touched.
+		if (!go.activeInHierarchy) { output.WriteLine(target + " is hidden"); return; }
 		go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
 		go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
 		go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
