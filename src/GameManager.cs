@@ -1002,8 +1002,6 @@ public partial class GameManager : MonoBehaviour
 
         InitAttackWindow();
         InitMilitaryWindow();
-        dicTechActivation[401] = true;
-        dicTechActivation[402] = true;
         InitMissilePartSelectionWindow();
         InitMissileProductionWindow();
         InitProdWarningWindow();

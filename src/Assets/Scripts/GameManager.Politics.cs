@@ -213,6 +213,8 @@ public partial class GameManager : MonoBehaviour
 		InitTechGroups(OBJ_TechView1, new int[] { 200, 201, 202, 203, 204, 205 }, out L_TechDetail200, out L_TechReq200, out L_TechLevel200);
 		InitTechGroups(OBJ_TechView2, new int[] { 300, 301, 302, 303 }, out L_TechDetail300, out L_TechReq300, out L_TechLevel300);
 		InitTechGroups(OBJ_TechView3, new int[] { -1, 401, 402 }, out L_TechDetail400, out L_TechReq400, out L_TechLevel400);
+		dicTechActivation[401] = true;
+		dicTechActivation[402] = true;
 
 		// 핵 개발 탭
 		L_TechNuclearTitle = GameObject.Find("TechNuclearTitle").GetComponent<UILabel>();
