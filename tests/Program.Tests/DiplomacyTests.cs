@@ -115,13 +115,14 @@ namespace Program.Tests
 			}
 		}
 
-		// South Korea starts with a satellite: a report comes at 1.35 % every 6 s. At speed x5, "wait 400" is 2000 s of game time.
+		// South Korea starts with a satellite: a report comes at 1.35 % every 6 s while it lasts. At speed x5, "wait 400" is 2000 s of game time.
+		// With seed 4 one comes before the satellite's lifetime ends.
 		static readonly string[] UntilReport = { "call GameManager.SettingsRightButtonClicked 3004", "wait 400", "show IntelligenceNoticePanel" };
 
 		[Fact]
 		public void J27_SatelliteReportComesBackLaterThenOpensItsDetail()
 		{
-			string output = new Game().Play(Game.NewGame(1), UntilReport.Concat(new[] {
+			string output = new Game { Seed = "4" }.Play(Game.NewGame(1), UntilReport.Concat(new[] {
 				// "Later": the report leaves and comes back after 14 days (unless a newer report shows first).
 				"click IntelligenceNoticeButton buttonCode=2", "show IntelligenceNoticePanel", "wait 12", "show IntelligenceNoticePanel",
 				"click IntelligenceNoticeButton buttonCode=0", "show IntelligenceCheckDetailPanel",
@@ -138,7 +139,7 @@ namespace Program.Tests
 		[Fact]
 		public void J27_SatelliteReportIsSoldForAHundredMillion()
 		{
-			string output = new Game().Play(Game.NewGame(1), UntilReport.Concat(Budget).Concat(new[] { "click IntelligenceNoticeButton buttonCode=1",
+			string output = new Game { Seed = "4" }.Play(Game.NewGame(1), UntilReport.Concat(Budget).Concat(new[] { "click IntelligenceNoticeButton buttonCode=1",
 				"show IntelligenceNoticePanel" }).Concat(Budget).Concat(new[] { "wait 1", "call GameManager.OpenOverviewWindow", "show OVWorldNewsText" }).ToArray());
 			string[] budget = Values(output, "MMBudgetNum");
 			Assert.InRange(Millions(budget[1]) - Millions(budget[0]), 90, 110);

@@ -9,12 +9,13 @@ namespace Program.Tests
 	public sealed class Game
 	{
 		public string DataPath { get; } = Path.Combine(Path.GetTempPath(), "program-tests-" + Guid.NewGuid().ToString("N"));
+		public string Seed { get; init; } = "7";
 
 		/// <summary>The Lobby's new game as that country: the country row, then complete; ends in InGame.</summary>
 		public static string[] NewGame(int countryCode) => new[]
 		{
 			"call LobbyManager.NewGameButtonClicked", "wait 1",
-			"click LobbyCountrySelectionGroup coutnryCode=" + countryCode, "call LobbyManager.SelectionComplete", "wait 3",
+			"click LobbyCountrySelectionGroup coutnryCode=" + countryCode, "call LobbyManager.SelectionComplete", "wait 4.8",
 		};
 
 		public string Play(string[] first, params string[] then) => Play(System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Concat(first, then)));
@@ -29,7 +30,7 @@ namespace Program.Tests
 				WorkingDirectory = AppContext.BaseDirectory,
 			};
 			info.Environment["PROGRAM_DATA_PATH"] = DataPath;
-			info.Environment["PROGRAM_RANDOM_SEED"] = "7";
+			info.Environment["PROGRAM_RANDOM_SEED"] = Seed;
 			using var process = Process.Start(info);
 			var stderr = process.StandardError.ReadToEndAsync();
 			var stdout = process.StandardOutput.ReadToEndAsync();

@@ -22,7 +22,7 @@ namespace Program.Tests
 				"call LobbyManager.ContinentTabButtonClicked 3 ContinentTabButton3",
 				"call LobbyManager.SubContinentGroupClicked 33 SubContinentTabButton33", "show SCView",
 				"click LobbyCountrySelectionGroup coutnryCode=40", "show RightSelectedName",
-				"call LobbyManager.SelectionComplete", "wait 3", "show TopCountryName");
+				"call LobbyManager.SelectionComplete", "wait 4.8", "show TopCountryName");
 			Assert.Contains("DifficultyCurrentLevel = Very Hard", output);
 			Assert.Equal(4, Saved(game, "DifficultySetting", "difficulty").GetInt32());
 			Assert.Contains("SCName = Russia", output);
@@ -41,7 +41,7 @@ namespace Program.Tests
 		public void J3_TutorialStartsInGameAtItsFirstStep(int tutorial, string firstStep, string country)
 		{
 			string output = new Game().Play("call LobbyManager.LobbyTutorialSelectionkButtonClicked", "wait 1", "show TutorialSelectionWindow",
-				"call LobbyManager.TutorialGoButtonClicked " + tutorial, "wait 3", "show TutorialText", "show TopCountryName");
+				"call LobbyManager.TutorialGoButtonClicked " + tutorial, "wait 4.8", "show TutorialText", "show TopCountryName");
 			Assert.Contains("TutorialSelectionWindow/TutorialSelectionTitle = Tutorial\n", output.Replace("\r", ""));
 			Assert.Contains("TutorialText = " + firstStep, output);
 			if (country != null) Assert.Contains("TopCountryName = " + country, output);

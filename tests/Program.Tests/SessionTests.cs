@@ -37,10 +37,10 @@ namespace Program.Tests
 			// A fresh start of the game: back closes the list; an empty slot loads a fresh world; the saved one comes back as it was.
 			string loaded = game.Play("call LobbyManager.LoadButtonClicked", "wait 1", "call LobbyManager.LobbyLoadBackButtonClicked", "wait 1",
 				"show LoadDataList/PREF_LobbyLoadGroup(Clone)", "call LobbyManager.LoadButtonClicked", "wait 1",
-				"click LobbyLoadDataGroup slotNum=7", "call LobbyManager.LobbyLoadButtonClickd", "wait 4", "show TopCountryName",
+				"click LobbyLoadDataGroup slotNum=7", "call LobbyManager.LobbyLoadButtonClickd", "wait 5.8", "show TopCountryName",
 				"call GameManager.OpenSettingsWindow", "click GameSettingsButton gameSettingsButtonCode=5000", "click SettingToLobbyAskYesButton", "wait 2",
 				"call LobbyManager.LoadButtonClicked", "wait 1", "show LoadDataList",
-				"click LobbyLoadDataGroup slotNum=5", "call LobbyManager.LobbyLoadButtonClickd", "wait 4", "show TopCountryName", "show TopCalendarNum");
+				"click LobbyLoadDataGroup slotNum=5", "call LobbyManager.LobbyLoadButtonClickd", "wait 5.8", "show TopCountryName", "show TopCalendarNum");
 			string row = "LoadDataList/PREF_LobbyLoadGroup(Clone)/";
 			Assert.Contains("\nPREF_LobbyLoadGroup(Clone)/LoadDataSlotNum = #0 [hidden]", loaded);
 			Assert.Equal("before the war", Shown(loaded, row + "LoadDataTagLabel")[5]);
@@ -104,7 +104,7 @@ namespace Program.Tests
 		public void J44_EachTutorialStepsToItsEndAndBackToTheLobby(int tutorial, string steps, string waiting)
 		{
 			string output = new Game().Play(new[] { "call LobbyManager.LobbyTutorialSelectionkButtonClicked", "wait 1",
-				"call LobbyManager.TutorialGoButtonClicked " + tutorial, "wait 3", "show TutorialText" }.Concat(steps.Split(';').SelectMany(s =>
+				"call LobbyManager.TutorialGoButtonClicked " + tutorial, "wait 4.8", "show TutorialText" }.Concat(steps.Split(';').SelectMany(s =>
 				s.StartsWith("next") ? Enumerable.Repeat("click TutorialNextButton", int.Parse(s.Substring(4))) : new[] { s })).Append("wait 3").ToArray());
 			string[] texts = Shown(output, "TutorialText");
 			if (waiting != null) Assert.Equal(waiting, texts[1]);

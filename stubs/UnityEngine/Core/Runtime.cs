@@ -101,18 +101,18 @@ namespace UnityEngine.SceneManagement
 
 namespace UnityEngine
 {
-	// Loads report progress up to 0.9 and wait there for allowSceneActivation, as Unity's do.
+	// Loads report progress up to 0.9 (over 2.25 s) and wait there for allowSceneActivation, as Unity's do.
 	public class AsyncOperation : YieldInstruction
 	{
 		readonly string scene;
 		int steps;
 		public bool allowSceneActivation = true;
 		public bool isDone { get; private set; }
-		public float progress => isDone ? 1f : Math.Min(steps, 9) / 10f;
+		public float progress => isDone ? 1f : Math.Min(steps, 45) / 50f;
 		internal AsyncOperation(string scene) { this.scene = scene; }
 		internal void Tick()
 		{
-			if (steps < 9) { steps++; return; }
+			if (steps < 45) { steps++; return; }
 			if (!allowSceneActivation) return;
 			isDone = true;
 			Engine.pendingScene = scene;
