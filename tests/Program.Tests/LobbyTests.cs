@@ -31,12 +31,10 @@ namespace Program.Tests
 			Assert.Contains("TopCountryName = Russia", output);
 		}
 
+		// The start country: tutorial 1 a random one, 2-5 South Korea, 6 the United States (J44 steps each tutorial from here).
 		[Theory]
 		[InlineData(1, "Welcome to the tutorial.", null)]
 		[InlineData(2, "In this tutorial you learn about politics.", "South Korea")]
-		[InlineData(3, "In this tutorial you occupy another country.", "South Korea")]
-		[InlineData(4, "In this tutorial you manage your military.", "South Korea")]
-		[InlineData(5, "In this tutorial you learn about the budget, spies and technology.", "South Korea")]
 		[InlineData(6, "In this tutorial you learn about treaties and negotiation.", "United States")]
 		public void J3_TutorialStartsInGameAtItsFirstStep(int tutorial, string firstStep, string country)
 		{

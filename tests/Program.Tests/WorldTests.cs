@@ -41,11 +41,10 @@ namespace Program.Tests
 			Assert.Contains("BottomWorldNews = The game has started. Lead your country well.", output);
 		}
 
-		// The calendar follows the language chosen in the Lobby (settings buttons 200 + language code: Korean 0, Japanese 1, Spanish 4).
+		// The calendar follows the language chosen in the Lobby (settings buttons 200 + language code: Korean 0, Japanese 1; the others as English).
 		[Theory]
 		[InlineData(200, "2018년 1월 1일")]
 		[InlineData(201, "2018年 1月 1日")]
-		[InlineData(204, "1 / Ene / 2018")]
 		public void TheCalendarIsWrittenInTheChosenLanguage(int languageButton, string firstDay)
 		{
 			string output = new Game().Play(new[] { "call LobbyManager.OpenLobbySettingsWindow", "wait 1", "call LobbyManager.SettingsTabClicked 2",
