@@ -71,7 +71,7 @@ class Commands
 				return Equals(o, Convert(f.Split('=', 2)[1], fi.FieldType));
 			}
 			Component c = Engine.AllComponents().Where(x => x.GetType() == type && fields.All(f => Carries(x, f)))
-				.OrderByDescending(x => x.gameObject.activeInHierarchy).FirstOrDefault() ?? (fields.Length == 0 ? FindComponent(target) : null);
+				.OrderByDescending(x => x.gameObject.activeInHierarchy).FirstOrDefault();
 			bool made = c == null;
 			if (made)
 			{

@@ -44,12 +44,7 @@ namespace UnityEngine
 		bool Play(AnimationClip c)
 		{
 			int id = ++played;
-			foreach (var e in c.events)
-			{
-				var co = new Coroutine(null, Fire(e, id));
-				Engine.coroutines.Add(co);
-				co.Resume();
-			}
+			foreach (var e in c.events) Coroutine.Start(null, Fire(e, id));
 			return true;
 		}
 		IEnumerator Fire(AnimationEvent e, int id)

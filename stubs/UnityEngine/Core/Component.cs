@@ -64,13 +64,7 @@ namespace UnityEngine
 	{
 		internal bool started;
 
-		public Coroutine StartCoroutine(IEnumerator routine)
-		{
-			var co = new Coroutine(this, routine);
-			Engine.coroutines.Add(co);
-			co.Resume();
-			return co;
-		}
+		public Coroutine StartCoroutine(IEnumerator routine) => Coroutine.Start(this, routine);
 		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
 		public void StopCoroutine(IEnumerator routine)
 		{

@@ -207,7 +207,16 @@ namespace UnityEngine
 		int yieldFrame;
 		float resumeAt;
 
-		internal Coroutine(MonoBehaviour owner, IEnumerator routine) { this.owner = owner; root = routine; stack.Push(routine); }
+		Coroutine(MonoBehaviour owner, IEnumerator routine) { this.owner = owner; root = routine; stack.Push(routine); }
+
+		// Runs to its first yield at once; an owner's deactivation or destruction stops it.
+		internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine)
+		{
+			var co = new Coroutine(owner, routine);
+			Engine.coroutines.Add(co);
+			co.Resume();
+			return co;
+		}
 
 		internal bool Ready(int frame)
 		{
