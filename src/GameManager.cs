@@ -1197,6 +1197,7 @@ public partial class GameManager : MonoBehaviour
                 {
                     Database.instance.arCountryData[i].countryName = cstmcntNmSet[i].customName;
                 }
+                InitLeftTop();
             }
 
             StartCoroutine(UpdateLawsCo());

@@ -27,7 +27,7 @@ namespace Program.Tests
 		{
 			string output = new Game().Play(Game.NewGame(1), "show TopCalendarNum", Open, "wait 6", "show TopCalendarNum",
 				"call GameManager.DiplomaticTabButtonClicked 1", "show DiFriendshipView1",
-				"click DiplomaticFriendshipGroup countryCode=3 right=false", "show DiFBack2",
+				"click DiplomaticFriendshipGroup countryCode=3 right=false", "show DiFBack2", "show DiFriendshipTitle2",
 				// The mistake: a row of the right list only shows numbers; pressing it changes nothing.
 				"click DiplomaticFriendshipGroup countryCode=5 right=true", "show DiFBack2",
 				"call GameManager.DiplomaticTabButtonClicked 2", "click IntelligenceAchievementHelpButton", "show DiHelpText",
@@ -38,6 +38,7 @@ namespace Program.Tests
 			Assert.NotEqual(calendar[1], calendar[2]);
 			string[] names = Values(output, "DiFriendshipName"), numbers = Values(output, "DiFriendshipNum");
 			Assert.Equal(new[] { "China", "South Korea", "North Korea", "Japan" }, names.Take(4));
+			Assert.Equal("Friendship toward : Japan", Values(output, "DiFriendshipTitle2").Last());
 			Assert.Equal("-", numbers[1]);
 			// The right list: friendship of Japan with each country, "-" for Japan itself; unchanged by the right-list press.
 			Assert.Equal("-", numbers[123 + 3]);
@@ -52,7 +53,7 @@ namespace Program.Tests
 		{
 			// Seed 7: the first military alliance has India (14), Moldova, Ethiopia and Somalia, hosted by another member.
 			string output = new Game().Play(Game.NewGame(1), Cmds(Open, "click TreatyCategoryButton treatyCode=3", "show TreatyStatus", "show TreatyReqFriendship",
-				"call GameManager.TreatyJoinConcludedGroup", "click TreatyConcludedGroup groupIndex=0", "show TreatyJoinedCountryTitle",
+				"call GameManager.TreatyJoinConcludedGroup", "show TreatyConName", "click TreatyConcludedGroup groupIndex=0", "show TreatyJoinedCountryTitle",
 				"call GameManager.TreatyJoinSelectedGroup", "show WrongLabelUI", "show TreatyStatus", "show TreatyExitSubTitleBack2", "show TreatyCateButton3", Close,
 				// Negotiation inside the alliance: not with an ally, and with others only through the alliance's host.
 				"select 14", "call GameManager.RightButtonClicked 6", "show WrongLabelUI", "select 3", "call GameManager.RightButtonClicked 6", "show WrongLabel",
@@ -66,17 +67,18 @@ namespace Program.Tests
 				"show TreatyStatus", "show TreatyExitSubTitleBack2", Close, "wait 1", "show BottomWorldNews"));
 			Assert.Equal(new[] { "Not joined", "Joined", "Joined", "Not joined", "Joined" }, Values(output, "TreatyStatus").Where(s => !s.EndsWith("[hidden]")).Take(5));
 			Assert.Equal("Friendship of 30 or more with the members", Values(output, "TreatyReqFriendship")[0]);
+			Assert.Equal("Military Alliance Treaty 1", Values(output, "TreatyConName")[0]);
 			Assert.Equal("Member countries(4)", Values(output, "TreatyJoinedCountryTitle")[0]);
 			Assert.Equal(new[] { "Member countries(5)", "Member countries(2)" }, Values(output, "TreatyExitSubTitleBack2").Where(s => !s.EndsWith("[hidden]")));
 			Assert.Equal("(Joined)", Values(output, "TreatyCateStatus")[0]);
-			Assert.Equal(new[] { "You joined the Military Alliance.", "You cannot negotiate with an ally.", "You left the Military Alliance." },
+			Assert.Equal(new[] { "You joined the Military Alliance Treaty.", "You cannot negotiate with an ally.", "You left the Military Alliance Treaty." },
 				Values(output, "WrongLabelUI").Select(s => s.Replace(" [hidden]", "")).Distinct());
 			Assert.Equal("Only the host country of your alliance can negotiate.", Values(output, "WrongLabel")[0]);
 			Assert.Equal(new[] { "Leave this treaty?", "Leave this treaty? [hidden]" }, Values(output, "TreatyExitAskText"));
 			// Leaving costs 8 friendship each way with every member.
 			string[] numbers = Values(output, "DiFriendshipNum");
 			Assert.Equal(int.Parse(numbers[14]) - 16, int.Parse(numbers[123 + 14]));
-			Assert.Equal("South Korea left the Military Alliance.", Values(output, "BottomWorldNews")[0]);
+			Assert.Equal("South Korea left the Military Alliance Treaty.", Values(output, "BottomWorldNews")[0]);
 		}
 
 		[Fact]

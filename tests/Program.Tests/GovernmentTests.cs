@@ -56,7 +56,8 @@ namespace Program.Tests
 		{
 			string[] holdAllButMilitary = new[] { 1, 2, 4, 5, 6 }.Select(i => "click CountryDetailBudgetHoldButton budgetCode=" + i).ToArray();
 			string output = new Game().Play(Game.NewGame(1), new[] {
-				"call GameManager.RightButtonClicked 0", "call GameManager.ShareArrowClicked 2",
+				"call GameManager.RightButtonClicked 0", "show CDBudgetNum", "wait 7", "call GameManager.RightButtonClicked 0", "show CDBudgetNum",
+				"call GameManager.ShareArrowClicked 2",
 				"call GameManager.CountryDetailTabButtonClicked 1", "show CDBudgetGraph",
 				"click CountryDetailBudgetGroup budgetCode=3", "call GameManager.ShareArrowClicked 2", "show CDBudgetGraph",
 				"click CountryDetailBudgetHoldButton budgetCode=3", "call GameManager.ShareArrowClicked 6", "show CDBudgetGraph",
@@ -67,6 +68,9 @@ namespace Program.Tests
 				"click CountryDetailBudgetGroup budgetCode=0", "call GameManager.ShareArrowClicked 5", "show CDBudgetGraph",
 				"call GameManager.BudgetTaxUpButtonClicked 0.01", "show CDBudgetTaxRateLabel" })
 				.Concat(Enumerable.Repeat("call GameManager.BudgetTaxDownButtonClicked 0.01", 20)).Append("show CDBudgetTaxRateLabel").ToArray());
+			// The detail window pauses the game: the daily tick pays nothing meanwhile.
+			string[] budget = Shown(output, "CDBudgetNum");
+			Assert.Equal(budget[0], budget[1]);
 			double[][] shares = Shares(output);
 			Assert.Equal(7, shares.Length);
 			foreach (double[] s in shares)

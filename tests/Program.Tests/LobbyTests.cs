@@ -56,13 +56,14 @@ namespace Program.Tests
 				"click LobbyCustomNameCountryGroup countryCode=1", "type ChangeIntoInput Hanguk", "call LobbyManager.CustomNameChange",
 				"click LobbyCustomNameCountryGroup countryCode=2", "type ChangeIntoInput Joseon", "call LobbyManager.CustomNameChange",
 				"click LobbyCustomNameCountryGroup countryCode=2", "call LobbyManager.ResetCustomName", "show CustomCountryView",
-				"call LobbyManager.CustomBackButtonClicked", "wait 1" }, Game.NewGame(1).Concat(new[] { "touch Country1", "wait 0.1", "show CIName" }).ToArray());
+				"call LobbyManager.CustomBackButtonClicked", "wait 1" }, Game.NewGame(1).Concat(new[] { "touch Country1", "wait 0.1", "show CIName", "show TopCountryName" }).ToArray());
 			string[] lists = output.Split("> call LobbyManager.ResetCustomAllNames");
 			Assert.Contains("CustomCountryName = Nippon", lists[0]);
 			Assert.DoesNotContain("CustomCountryName = Nippon", lists[1]);
 			Assert.DoesNotContain("CustomCountryName = Joseon", lists[1]);
 			Assert.Contains("CustomCountryName = Hanguk", lists[1]);
 			Assert.Contains("CIName = Hanguk", output);
+			Assert.Contains("TopCountryName = Hanguk", output);
 		}
 
 		[Fact]

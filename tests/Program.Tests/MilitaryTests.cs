@@ -21,9 +21,11 @@ namespace Program.Tests
 		[Fact]
 		public void J16_MissilesActivateReorderAndShowTheirDetail()
 		{
-			string output = new Game().Play(Game.NewGame(1), Open, "show MilitaryWindow/MMBudgetNum", "show " + Card + "MMName",
+			// A serial attack runs (20 missiles at North Korea) until the missile's slot changes.
+			string output = new Game().Play(Game.NewGame(1), "touch Country2", "call GameManager.RightButtonClicked 4", "type ATLaunchingCountInput 20",
+				"call GameManager.AttackInputChanged", "call GameManager.AttackInputCompleted", "call GameManager.LaunchButtonClicked", Open, "show MilitaryWindow/MMBudgetNum", "show " + Card + "MMName",
 				// With one missile the order button does nothing, so a click on the next card swaps nothing.
-				"click MilitaryManageObjectButton left=true", "click MilitaryManageObject orderNum=1",
+				"click MilitaryManageObjectButton left=true", "show WrongLabelUI", "click MilitaryManageObject orderNum=1",
 				"click MilitaryManageObjectButton left=false", "show " + Card + "MMMSlotTag", "click MilitaryManageObjectButton left=false", "show " + Card + "MMMSlotTag",
 				"click MMDetailOpenButton", "show MilitaryMissileDetailPanel", "show MilitaryMissileDetailText", "click MilitaryMissileDetailBack", "show MilitaryMissileDetailPanel",
 				"call GameManager.MilitaryTabButtonClicked 2", "click DesignGroupObject type=1", "call GameManager.MilitaryTabButtonClicked 0",
@@ -31,6 +33,7 @@ namespace Program.Tests
 				Close, "show MilitaryWindow/MMBudgetNum");
 			Assert.Matches(@"^M\$ [\d,]+\.\d+$", Values(output, "MMBudgetNum")[0]);
 			Assert.EndsWith("[hidden]", Values(output, "MMBudgetNum")[1]);
+			Assert.Equal("The serial attack stopped because the missile slot changed.", Values(output, "WrongLabelUI")[0]);
 			Assert.Equal(new[] { "-", "1" }, Values(output, "MMMSlotNum"));
 			Assert.Equal(new[] { "New missile 1", "New missile 1 [hidden]" }, Values(output, "MMissileDetailName"));
 			Assert.Matches(@"^Damage : 100\\nRange : 1200 km\\n", Values(output, "MilitaryMissileDetailText")[0]);
@@ -133,16 +136,17 @@ namespace Program.Tests
 				"show " + Group + "MTechLevelGroup", "show " + Group + "MTechDetail",
 				"click MilitaryTechApplyButton", "click MilitaryTechApplyButton", "click MilitaryTechArrowButton isUp=true",
 				"show " + Group + "MTechLevelGroup", "show " + Group + "MTechLevelLabel", "show MilitaryWindow/MMTechPointNum",
-				"click MilitaryTechInnerTabButton buttonCode=400", "click MilitaryTechGroup techCode=401", "show TechView3/PREF_TechGroup(Clone)/MTechTitle");
+				"click MilitaryTechInnerTabButton buttonCode=400", "click MilitaryTechGroup techCode=401", "click MilitaryTechGroup techCode=402", "show TechView3");
 			Assert.Equal(new[] { "2", "0" }, Values(output, "MMTechPointNum"));
 			Assert.Equal(new[] { "+1p : 0/1000", "+1p : 0/1000 [hidden]" }, Values(output, "TechPointShowerLabel"));
 			string[] science = Values(output, "ScienceLevelShowerMilitaryLabel");
 			Assert.Matches(@"^\+1p : \d+/600$", science[0]);
 			Assert.EndsWith("[hidden]", science[1]);
-			Assert.Equal(new[] { "LEVEL 0", "LEVEL 0 + [FF7800FF]2[-]", "LEVEL [FF7800FF]2[-]" }, Values(output, "MTechLevelTitle"));
+			Assert.Equal(new[] { "LEVEL 0", "LEVEL 0 + [FF7800FF]2[-]", "LEVEL [FF7800FF]2[-]" }, Values(output, "MTechLevelTitle").Take(3));
 			Assert.Equal("Reduces the missile launch cooldown by [FF7800FF]0.6[-] s.", Values(output, "MTechDetail")[0]);
 			Assert.Equal("LEVEL 2", Values(output, "MTechLevelLabel")[0]);
-			Assert.Equal("Cyber Defence(Inactive)", Values(output, "MTechTitle").Last());
+			// Each switch turns off its own tech.
+			Assert.Equal(new[] { "Cyber Defence(Inactive)", "Missile Hacking(Inactive)" }, Values(output, "MTechTitle").TakeLast(2));
 		}
 
 		[Fact]

@@ -96,8 +96,8 @@ namespace Program.Tests
 		[InlineData(3, "next5;show TutorialText;touch Country2;wait 1;next1;wait 30;next11", "Tap the target country.")]
 		[InlineData(4, "next12;call GameManager.OpenMissileProductionWindow;next1;click MissileProduceCountButton num=10;"
 			+ "call GameManager.ProduceOrderButtonClicked;next1", null)]
-		[InlineData(5, "next17;click DiplomaticSpyPictureGroup;call GameManager.SpyMissionButtonClicked 3;next1;"
-			+ "click DiplomaticSpyTargetGroup countryCode=2;call GameManager.SpySuggestionImplementButtonClicked;next11", null)]
+		[InlineData(5, "next18;show TutorialText;click DiplomaticSpyPictureGroup;call GameManager.SpyMissionButtonClicked 3;next1;"
+			+ "click DiplomaticSpyTargetGroup countryCode=2;call GameManager.SpySuggestionImplementButtonClicked;next11", "Select your spy.")]
 		[InlineData(6, "next3;click TreatyCateButton0;next1;call GameManager.TreatyJoinConcludedGroup;next2;"
 			+ "call GameManager.TreatyJoinSelectedGroup;next4;touch Country46;wait 1;call GameManager.RightButtonClicked 6;next1;"
 			+ "click NegotiationSuggestionAddingObject;next2;call GameManager.NegotiationSuggestButtonClicked;wait 1;next6", null)]

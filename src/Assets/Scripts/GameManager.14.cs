@@ -19,6 +19,7 @@ public partial class GameManager : MonoBehaviour
         yield return new WaitUntil(() => GameManager.db.isDataLoad);
 
         for (int i = 0 ; i < db.arCountryData.Length; i++)   {
+            yield return new WaitUntil(() => gameIsRunning == true);
         GameManager.main.updateLawsCoCurrently++;
 
             if(db.arCountryData[i].countryCode == db.myCountryCode)    {

@@ -21,6 +21,7 @@ public class DiplomaticFriendshipGroup : MonoBehaviour {
             GM.SetFriendshipHighlight1(gameObject);
             GM.OpenFriendshipRightPanel();
             GM.UpdateFriendshipRight(countryCode);
+            GM.FriendshipGroupClicked(countryCode);
         }
     }
 }

@@ -499,7 +499,7 @@ public partial class GameManager : MonoBehaviour {
             }
         }
     }
-    private void FriendshipGroupClicked(int cCode) {
+    public void FriendshipGroupClicked(int cCode) {
         OBJ_FriendshipRightSet.SetActive(true);
         L_FriendshipTitle2.text = LocalizationUI.GetItem("FriendshipOneToOther") + " : " + Database.instance.arCountryData[cCode].countryName;
     }

@@ -242,12 +242,12 @@ public class MilitaryTechGroup : MonoBehaviour
 	void OnClick ()
 	{
 		if (techCode == 401 || techCode == 402) {
-			if (GM.dicTechActivation [401]) {
-				GM.dicTechActivation [401] = false;
+			if (GM.dicTechActivation [techCode]) {
+				GM.dicTechActivation [techCode] = false;
 
 				SetDeactivate ();
 			}  else {
-				GM.dicTechActivation [401] = true;
+				GM.dicTechActivation [techCode] = true;
 
 				SetActivate ();
 			}

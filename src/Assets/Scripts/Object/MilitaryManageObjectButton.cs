@@ -34,7 +34,6 @@ public class MilitaryManageObjectButton : MonoBehaviour {
         else
             mmo.RightButtonClicked();
 
-        GM.SerialAttackCancel();
         GM.MilitaryManagementSerialAttackCancelBySlotChange();
     }
 }

@@ -33,5 +33,10 @@ public class DiplomaticSpyPictureGroup : MonoBehaviour
     {
         GM.SpyPictureClicked(spyID);
         LightOn();
+
+        if (StaticData.isTutorial && StaticData.loadingTutorialSceneNumber == 5)
+        {
+            GM.Tut5019();
+        }
     }
 }

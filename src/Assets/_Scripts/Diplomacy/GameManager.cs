@@ -307,11 +307,6 @@ public partial class GameManager : MonoBehaviour
 
 
         UpdateSpyProfile(foundIndex);
-
-        if (StaticData.isTutorial && StaticData.loadingTutorialSceneNumber == 5)
-        {
-            Tut5019();
-        }
     }
 
     void UpdateSpyProfile(int foundIndex)
