@@ -13,7 +13,7 @@ public class UIProgressBar : MonoBehaviour
 	UIWidget foreground;
 	public float value { get => current; set => current = Mathf.Clamp01(value); }
 	// As NGUI's default bar: the "Foreground" child sprite.
-	public UIWidget foregroundWidget { get => foreground ??= transform.Find("Foreground").GetComponent<UISprite>(); set => foreground = value; }
+	public UIWidget foregroundWidget { get => foreground ??= transform.Find("Foreground").GetComponent<UISprite>(); }
 }
 
 public class UISlider : UIProgressBar { }

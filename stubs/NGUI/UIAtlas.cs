@@ -3,7 +3,6 @@ using UnityEngine;
 
 public class UISpriteData
 {
-	public string name;
 	public int x, y, width, height;
 }
 
@@ -20,7 +19,6 @@ public class UIAtlas : Object
 		if (!int.TryParse(name, out int code) || code < 0 || code > 122) return null;
 		return new UISpriteData
 		{
-			name = name,
 			x = Padding + code % Columns * (CellWidth + 2 * Padding),
 			y = Padding + code / Columns * (CellHeight + 2 * Padding),
 			width = CellWidth,

@@ -15,9 +15,8 @@ namespace UnityEngine
 		float vol = 1f;
 		public float volume { get => vol; set => vol = Mathf.Clamp01(value); }
 		public bool loop { get; set; }
-		public bool isPlaying { get; private set; }
-		public void Play() => isPlaying = true;
-		public void Pause() => isPlaying = false;
+		public void Play() { }
+		public void Pause() { }
 	}
 
 	// A clip moves nothing; its events send their function to the playing object at their time (Unity's animation events).

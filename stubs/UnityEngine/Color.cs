@@ -24,9 +24,6 @@ namespace UnityEngine
 			return dr * dr + dg * dg + db * db + da * da < 9.99999944E-11f;
 		}
 		public static bool operator !=(Color x, Color y) => !(x == y);
-		public override bool Equals(object o) => o is Color c && r == c.r && g == c.g && b == c.b && a == c.a;
-		public override int GetHashCode() => HashCode.Combine(r, g, b, a);
-		public override string ToString() => $"RGBA({r:F3}, {g:F3}, {b:F3}, {a:F3})";
 	}
 
 	public struct Color32
@@ -36,6 +33,5 @@ namespace UnityEngine
 		public static implicit operator Color(Color32 c) => new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f);
 		public static implicit operator Color32(Color c) => new Color32(ToByte(c.r), ToByte(c.g), ToByte(c.b), ToByte(c.a));
 		static byte ToByte(float f) => (byte)Math.Round(Math.Clamp(f, 0f, 1f) * 255f);
-		public override string ToString() => $"RGBA({r}, {g}, {b}, {a})";
 	}
 }

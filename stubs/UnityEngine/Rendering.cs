@@ -33,7 +33,7 @@ namespace UnityEngine
 
 	public class Camera : Behaviour
 	{
-		public float nearClipPlane { get; set; } = 0.3f;
+		public float nearClipPlane { get; } = 0.3f;
 		public RenderTexture targetTexture { get; set; }
 
 		// The camera tagged "MainCamera", else the object named "Main Camera".

@@ -10,7 +10,6 @@ namespace UnityEngine
 	{
 		public GameObject gameObject { get; internal set; }
 		public Transform transform => gameObject.transform;
-		public string tag { get => gameObject.tag; set => gameObject.tag = value; }
 		internal bool awoken;
 
 		public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
@@ -26,11 +25,8 @@ namespace UnityEngine
 			list.AddRange(t.gameObject.Existing<T>());
 			foreach (var c in t.children) Collect(c, list);
 		}
-		public bool CompareTag(string t) => gameObject.tag == t;
 		public void SendMessage(string methodName) => gameObject.SendMessage(methodName);
 		public void SendMessage(string methodName, SendMessageOptions options) => gameObject.SendMessage(methodName, options);
-		public void SendMessage(string methodName, object value) => gameObject.SendMessage(methodName, value);
-		public void SendMessage(string methodName, object value, SendMessageOptions options) => gameObject.SendMessage(methodName, value, options);
 
 		internal bool Live => !m_destroyed && gameObject.activeInHierarchy && (!(this is Behaviour b) || b.enabledValue);
 
@@ -65,11 +61,6 @@ namespace UnityEngine
 		internal bool started;
 
 		public Coroutine StartCoroutine(IEnumerator routine) => Coroutine.Start(this, routine);
-		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
-		public void StopCoroutine(IEnumerator routine)
-		{
-			foreach (var co in Engine.coroutines.Where(c => c.owner == this && c.root == routine)) co.done = true;
-		}
 		public void StopAllCoroutines()
 		{
 			foreach (var co in Engine.coroutines.Where(c => c.owner == this)) co.done = true;

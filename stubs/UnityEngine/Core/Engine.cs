@@ -12,9 +12,7 @@ namespace UnityEngine
 	{
 		public static float FrameLength = 0.05f;
 		public static TextWriter Output = Console.Out;
-		public static int ExceptionCount;
 		public static bool QuitRequested;
-		public static string ActiveScene = "";
 		public static readonly List<string> SceneOrder = new List<string>();
 		static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
 
@@ -55,8 +53,7 @@ namespace UnityEngine
 		{
 			pendingScene = null;
 			pendingAsync = null;
-			foreach (var r in roots.ToArray()) if (!r.persistent) DestroyNow(r);
-			ActiveScene = name;
+			foreach (var r in roots.ToArray()) DestroyNow(r);
 			Output.WriteLine("[Scene] " + name);
 			building = true;
 			pendingAwake.Clear();
@@ -190,7 +187,6 @@ namespace UnityEngine
 
 		public static void LogException(Exception e)
 		{
-			ExceptionCount++;
 			Output.WriteLine("[Exception] " + e.GetType().Name + ": " + e.Message + Environment.NewLine + e.StackTrace);
 		}
 	}
@@ -200,14 +196,13 @@ namespace UnityEngine
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal readonly MonoBehaviour owner;
-		internal readonly IEnumerator root;
 		readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal object waitFor;
 		internal bool done;
 		int yieldFrame;
 		float resumeAt;
 
-		Coroutine(MonoBehaviour owner, IEnumerator routine) { this.owner = owner; root = routine; stack.Push(routine); }
+		Coroutine(MonoBehaviour owner, IEnumerator routine) { this.owner = owner; stack.Push(routine); }
 
 		// Runs to its first yield at once; an owner's deactivation or destruction stops it.
 		internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine)

@@ -12,7 +12,6 @@ namespace UnityEngine
 	{
 		internal readonly List<Component> components = new List<Component>();
 		internal bool activeSelfValue = true;
-		internal bool persistent;
 		internal bool isAsset;
 		public string tag = "Untagged";
 		public int layer;
@@ -73,8 +72,6 @@ namespace UnityEngine
 			if (was != now) Engine.PropagateActive(this, now);
 		}
 
-		public bool CompareTag(string t) => tag == t;
-
 		public void SendMessage(string methodName) => SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
 		public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
 		public void SendMessage(string methodName, object value) => SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
@@ -103,7 +100,6 @@ namespace UnityEngine
 		}
 
 		public static GameObject FindWithTag(string tag) => Engine.AllObjects().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
-		public static GameObject FindGameObjectWithTag(string tag) => FindWithTag(tag);
 		public static GameObject[] FindGameObjectsWithTag(string tag) => Engine.AllObjects().Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
 	}
 }

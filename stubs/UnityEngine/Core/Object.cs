@@ -26,15 +26,9 @@ namespace UnityEngine
 		public static implicit operator bool(Object o) => o != null;
 		public override bool Equals(object o) => o is Object other ? this == other : o is null && m_destroyed;
 		public override int GetHashCode() => base.GetHashCode();
-		public override string ToString() => m_destroyed ? "null" : name + " (" + GetType().Name + ")";
 
 		public static void Destroy(Object obj) { if (obj != null) Engine.destroyQueue.Add(obj); }
 		public static void DestroyImmediate(Object obj) { if (obj != null) Engine.DestroyNow(obj); }
-		public static void DontDestroyOnLoad(Object target)
-		{
-			GameObject go = target as GameObject ?? (target as Component)?.gameObject;
-			if (go != null) go.transform.root.gameObject.persistent = true;
-		}
 
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
 		{
@@ -49,8 +43,6 @@ namespace UnityEngine
 			foreach (var c in created) c.TryAwake();
 			return map[original] as T;
 		}
-		public static T Instantiate<T>(T original) where T : Object =>
-			Instantiate(original, (original as GameObject ?? (original as Component).gameObject).transform.position, Quaternion.identity);
 
 		static GameObject Clone(GameObject src, Transform parent, Dictionary<Object, Object> map, List<Component> created)
 		{

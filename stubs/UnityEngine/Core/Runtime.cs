@@ -27,9 +27,7 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) => Engine.Output.WriteLine(message?.ToString() ?? "Null");
-		public static void LogWarning(object message) => Engine.Output.WriteLine("[Warning] " + message);
 		public static void LogError(object message) => Engine.Output.WriteLine("[Error] " + message);
-		public static void LogException(Exception exception) => Engine.LogException(exception);
 	}
 
 
@@ -82,10 +80,8 @@ namespace UnityEngine
 	public static class Random
 	{
 		static System.Random rng = int.TryParse(Environment.GetEnvironmentVariable("PROGRAM_RANDOM_SEED"), out int s) ? new System.Random(s) : new System.Random();
-		public static void InitState(int seed) => rng = new System.Random(seed);
 		public static int Range(int minInclusive, int maxExclusive) => minInclusive >= maxExclusive ? minInclusive : rng.Next(minInclusive, maxExclusive);
 		public static float Range(float minInclusive, float maxInclusive) => minInclusive + (float)rng.NextDouble() * (maxInclusive - minInclusive);
-		public static float value => (float)rng.NextDouble();
 	}
 }
 

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum Space { World, Self }
+	public enum Space { Self }
 
 	public sealed class Transform : Component
 	{
@@ -38,7 +38,6 @@ namespace UnityEngine
 
 		static float Div(float a, float b) => b == 0 ? a : a / b;
 
-		public Transform root => parentValue == null ? this : parentValue.root;
 		public int childCount => children.Count;
 		public Vector3 lossyScale => parentValue == null ? localScale : Vector3.Scale(parentValue.lossyScale, localScale);
 
@@ -59,7 +58,7 @@ namespace UnityEngine
 			set => localRotation = parentValue == null ? value : Quaternion.Inverse(parentValue.rotation) * value;
 		}
 
-		public Vector3 forward { get => rotation * Vector3.forward; set => rotation = Quaternion.LookRotation(value, Vector3.up); }
+		public Vector3 forward { get => rotation * Vector3.forward; }
 
 		public void LookAt(Transform target) => LookAt(target.position, Vector3.up);
 		public void LookAt(Vector3 worldPosition) => LookAt(worldPosition, Vector3.up);
@@ -68,7 +67,6 @@ namespace UnityEngine
 		public void Rotate(Vector3 axis, float angle, Space relativeTo)
 		{
 			if (relativeTo == Space.Self) localRotation = localRotation * Quaternion.AngleAxis(angle, axis);
-			else rotation = Quaternion.AngleAxis(angle, axis) * rotation;
 		}
 
 		public void SetSiblingIndex(int index)
