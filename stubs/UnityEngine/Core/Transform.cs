@@ -66,7 +66,7 @@ namespace UnityEngine
 
 		public void Rotate(Vector3 axis, float angle, Space relativeTo)
 		{
-			if (relativeTo == Space.Self) localRotation = localRotation * Quaternion.AngleAxis(angle, axis);
+			localRotation = localRotation * Quaternion.AngleAxis(angle, axis);
 		}
 
 		public void SetSiblingIndex(int index)
