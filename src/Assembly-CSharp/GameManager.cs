@@ -44,7 +44,7 @@ public partial class GameManager : MonoBehaviour
 			{
 				for (int l = list.Count; l < 5; l++)
 				{
-					list.Add(l);
+					list.Add(l % childCount2);
 				}
 			}
 			int index = list[0];
@@ -96,18 +96,18 @@ public partial class GameManager : MonoBehaviour
 		}
 		else if (attackerCode == Database.instance.myCountryCode)
 		{
-			if (Database.instance.arCountryData[Database.instance.myCountryCode].listMyMissiles[Database.instance.selectedMissileSlotNumber].count < launchingCount)
+			if (Database.instance.arCountryData[Database.instance.myCountryCode].listMyMissiles[listIndexMyMissilesActivated[Database.instance.selectedMissileSlotNumber]].count < launchingCount)
 			{
 				return;
 			}
-			CustomStructure.stMissileData stMissileData = Database.instance.arCountryData[Database.instance.myCountryCode].listMyMissiles[Database.instance.selectedMissileSlotNumber];
+			CustomStructure.stMissileData stMissileData = Database.instance.arCountryData[Database.instance.myCountryCode].listMyMissiles[listIndexMyMissilesActivated[Database.instance.selectedMissileSlotNumber]];
 			stMissileData.count -= launchingCount;
-			Database.instance.arCountryData[Database.instance.myCountryCode].listMyMissiles[Database.instance.selectedMissileSlotNumber] = stMissileData;
+			Database.instance.arCountryData[Database.instance.myCountryCode].listMyMissiles[listIndexMyMissilesActivated[Database.instance.selectedMissileSlotNumber]] = stMissileData;
 			LoadAttackSlot();
 		}
 		else
 		{
-			if (Database.instance.arCountryData[Database.instance.myCountryCode].listMyMissiles[0].count < launchingCount)
+			if (Database.instance.arCountryData[attackerCode].listMyMissiles[0].count < launchingCount)
 			{
 				return;
 			}
@@ -119,7 +119,7 @@ public partial class GameManager : MonoBehaviour
 		{
 			CustomStructure.stMissileData stMissileData3 = new CustomStructure.stMissileData();
 			int num6 = UnityEngine.Random.Range(0, 2100000000);
-			stMissileData3 = ((attackerCode != Database.instance.myCountryCode) ? Database.instance.arCountryData[attackerCode].listMyMissiles[0] : Database.instance.arCountryData[attackerCode].listMyMissiles[listIndexMyMissilesActivated[Database.instance.selectedMissileSlotNumber]]);
+			stMissileData3 = (overseasAttack ? Database.instance.arCountryData[attackerCode].overseasAttackPoint.listInstalledMissiles[Database.instance.arCountryData[attackerCode].overseasAttackPoint.selectedSlotIndex] : ((attackerCode != Database.instance.myCountryCode) ? Database.instance.arCountryData[attackerCode].listMyMissiles[0] : Database.instance.arCountryData[attackerCode].listMyMissiles[listIndexMyMissilesActivated[Database.instance.selectedMissileSlotNumber]]));
 			trMissile = AssemblePartsTest(RO.GetPartPrefabByCode(stMissileData3.PartHead.code), RO.GetPartPrefabByCode(stMissileData3.PartFuel.code), RO.GetPartPrefabByCode(stMissileData3.PartEngine.code)).transform;
 			trMissile.position = tsCountryOnEarth[attackerCode].transform.GetChild(0).GetChild(UnityEngine.Random.Range(0, tsCountryOnEarth[attackerCode].transform.GetChild(0).childCount)).position;
 			Animation animation = trMissile.Find("MissileParts").gameObject.AddComponent<Animation>();
@@ -530,7 +530,7 @@ public partial class GameManager : MonoBehaviour
 				{
 					OBJ_ATSlotRadIcon[num3].SetActive(false);
 				}
-				AttackSlotScript[num3].mySlotNum = activatedMissileList[j];
+				AttackSlotScript[num3].mySlotNum = j;
 			}
 			else
 			{
