@@ -48,7 +48,7 @@ public partial class GameManager : MonoBehaviour
 
             Vector3 clickPos = Input.GetTouch(0).position;
             Ray clickRay = new Ray(Camera.main.ScreenToWorldPoint(new Vector3(clickPos.x, clickPos.y, Camera.main.nearClipPlane)), Camera.main.transform.forward);
-            bool bHit = Physics.Raycast(clickRay, out touchHit, LayerMask.NameToLayer("Country"));
+            bool bHit = Physics.Raycast(clickRay, out touchHit, Mathf.Infinity, LayerMask.GetMask("Country"));
 
             if (bHit)
             {

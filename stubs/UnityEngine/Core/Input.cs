@@ -1,4 +1,4 @@
-// Stand-ins for Unity's Input, Touch and Physics: the host presses a key or touches an object for one frame; a touch's ray hits that object.
+// Stand-ins for Unity's Input, Touch and Physics: the host presses a key or touches an object for one frame; a touch's ray hits that object when its layer is in the mask.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -42,14 +42,20 @@ namespace UnityEngine
 			if (!layers.Contains(layerName)) layers.Add(layerName);
 			return layers.IndexOf(layerName);
 		}
+		public static int GetMask(params string[] layerNames)
+		{
+			int mask = 0;
+			foreach (string layerName in layerNames) mask |= 1 << NameToLayer(layerName);
+			return mask;
+		}
 	}
 
 	public static class Physics
 	{
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
 		{
 			hitInfo = default;
-			if (Input.touched == null) return false;
+			if (Input.touched == null || (layerMask & 1 << Input.touched.layer) == 0) return false;
 			hitInfo.collider = Input.touched.GetComponent<Collider>();
 			return true;
 		}
