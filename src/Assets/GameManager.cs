@@ -266,9 +266,9 @@ public partial class GameManager : MonoBehaviour
         if (selectedAttackLocationCode == Database.instance.myCountryCode)
         {
             launchingCount += value;
-            if (launchingCount > Database.instance.arCountryData[Database.instance.myCountryCode].listMyMissiles[Database.instance.selectedMissileSlotNumber].count)
+            if (launchingCount > Database.instance.arCountryData[Database.instance.myCountryCode].listMyMissiles[GetActivatedMissileList()[Database.instance.selectedMissileSlotNumber]].count)
             {
-                launchingCount = Database.instance.arCountryData[Database.instance.myCountryCode].listMyMissiles[Database.instance.selectedMissileSlotNumber].count;
+                launchingCount = Database.instance.arCountryData[Database.instance.myCountryCode].listMyMissiles[GetActivatedMissileList()[Database.instance.selectedMissileSlotNumber]].count;
             }
             if (launchingCount < 1)
             {
@@ -323,6 +323,7 @@ public partial class GameManager : MonoBehaviour
             if (listSerialAttackData[ii].attackerCode == Database.instance.myCountryCode)
             {
                 listSerialAttackData.RemoveAt(ii);
+                ii--;
             }
         }
     }
@@ -351,6 +352,7 @@ public partial class GameManager : MonoBehaviour
             if (listSerialAttackData[ii].attackerCode == selectedAttackLocationCode)
             {
                 listSerialAttackData.RemoveAt(ii);
+                ii--;
             }
         }
     }
@@ -416,8 +418,10 @@ public partial class GameManager : MonoBehaviour
         // 기술이 적용된 쿨타임
         float cooltime = 4.5f - StaticData.dicTechTable[100].listTechEffectByLevel[Database.instance.arCountryData[Database.instance.myCountryCode].tech.dicCountryTechData[100].currentTechLevel];
         // 핵 미사일 발사 시 경고음과 뉴스
-        stMissileData tempLaunched = Database.instance.arCountryData[Database.instance.myCountryCode].listMyMissiles[activatedMissiles[Database.instance.selectedMissileSlotNumber]];
-        if (tempLaunched.PartHead.nuclear)
+        bool launchedNuclear = selectedAttackLocationCode == Database.instance.myCountryCode
+            ? Database.instance.arCountryData[Database.instance.myCountryCode].listMyMissiles[activatedMissiles[Database.instance.selectedMissileSlotNumber]].PartHead.nuclear
+            : Database.instance.arCountryData[selectedAttackLocationCode].overseasAttackPoint.listInstalledMissiles[Database.instance.arCountryData[selectedAttackLocationCode].overseasAttackPoint.selectedSlotIndex].PartHead.nuclear;
+        if (launchedNuclear)
         {
             PlayWarningSound();
             AddNews(Database.instance.myCountryCode, LocalizationUI.GetItem("NuclearLaunched").Replace("@1", Database.instance.arCountryData[Database.instance.myCountryCode].countryName));
@@ -478,7 +482,7 @@ public partial class GameManager : MonoBehaviour
                 // 사거리 조건에 따라 대상에서 제외
                 for (int ii = 0; ii < nuclearAttacked.Count; ii++)
                 {
-                    if (Vector3.Angle(tsCountryOnEarth[Database.instance.myCountryCode].position, tsCountryOnEarth[nuclearAttacked[ii]].position) < Database.instance.arCountryData[nuclearAttacked[ii]].listMyMissiles[1].GetConvertedRange())
+                    if (Vector3.Angle(tsCountryOnEarth[Database.instance.myCountryCode].position, tsCountryOnEarth[nuclearAttacked[ii]].position) > Database.instance.arCountryData[nuclearAttacked[ii]].listMyMissiles[1].GetConvertedRange())
                     {
                         nuclearAttacked.Remove(nuclearAttacked[ii]);
                         ii--;
