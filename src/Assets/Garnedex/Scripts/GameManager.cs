@@ -24,6 +24,7 @@ public partial class GameManager : MonoBehaviour {
 				Database.instance.arCountryData[Database.instance.myCountryCode].availableMilitaryBudget += returningDollar3 * 1000000;
 				
 				long finalInvestingAmount = amountInt - (long) Mathf.Abs (balanceLong);
+				Database.instance.arCountryData[Database.instance.myCountryCode].availableMilitaryBudget -= finalInvestingAmount * 1000000;
 				Database.instance.arCountryData[selectedStockMarket].stockMarket.averageBuyPrice = nowIdx;
 				Database.instance.arCountryData[selectedStockMarket].stockMarket.investmentBalanceContracts = -finalInvestingAmount;
 				
@@ -65,13 +66,14 @@ public partial class GameManager : MonoBehaviour {
 			}
 		} else if (Database.instance.arCountryData [selectedStockMarket].stockMarket.investmentBalanceContracts == 0) {
 			Database.instance.arCountryData [selectedStockMarket].stockMarket.investmentBalanceContracts = -amountInt;
+			Database.instance.arCountryData [selectedStockMarket].stockMarket.averageBuyPrice = Database.instance.arCountryData [selectedStockMarket].stockMarket.listLastFourDays [Database.instance.arCountryData [selectedStockMarket].stockMarket.listLastFourDays.Count - 1].indexValue;
 			Database.instance.arCountryData [Database.instance.myCountryCode].availableMilitaryBudget -= amountInt * 1000000;
 			
 			OpenWrongWindowUI (LocalizationUI.GetItem("InvestmentTradeDoneMessage").Replace("@1", "M$ " + amountInt.ToString("N2")));
 		} else {
-			double prevDollarAmount = Database.instance.arCountryData [selectedStockMarket].stockMarket.investmentBalanceContracts * Database.instance.arCountryData [selectedStockMarket].stockMarket.averageBuyPrice;
+			double prevDollarAmount = -Database.instance.arCountryData [selectedStockMarket].stockMarket.investmentBalanceContracts * Database.instance.arCountryData [selectedStockMarket].stockMarket.averageBuyPrice;
 			double upwardDollarAmount = amountInt * Database.instance.arCountryData [selectedStockMarket].stockMarket.listLastFourDays [Database.instance.arCountryData [selectedStockMarket].stockMarket.listLastFourDays.Count - 1].indexValue;
-			double totalContractCount = Database.instance.arCountryData [selectedStockMarket].stockMarket.investmentBalanceContracts + amountInt;
+			double totalContractCount = -Database.instance.arCountryData [selectedStockMarket].stockMarket.investmentBalanceContracts + amountInt;
 			
 			Database.instance.arCountryData[selectedStockMarket].stockMarket.averageBuyPrice = (float) ((prevDollarAmount + upwardDollarAmount) / totalContractCount);
 			
@@ -252,16 +254,16 @@ public partial class GameManager : MonoBehaviour {
 			int territorySizeMerge = 0;
 			
 			for (int i = 0; i < 123; i ++) {
-				if (Database.instance.arCountryData [i].myMergeDominant == Database.instance.myCountryCode) {
+				if (Database.instance.arCountryData [i].countryStatusItself == Database.CountryStatusItself.Merged && Database.instance.arCountryData [i].myMergeDominant == Database.instance.myCountryCode) {
 					gdpMerge += Database.instance.arCountryData [i].GetGDP ();
 					populationMerge += Database.instance.arCountryData [i].countryPopulation;
 					territorySizeMerge += (int) Database.instance.arCountryData [i].territorySize;
 				}
 			}
 			
-			gdpMerge = Database.instance.arCountryData [Database.instance.myCountryCode].GetGDP ();
-			populationMerge = Database.instance.arCountryData [Database.instance.myCountryCode].countryPopulation;
-			territorySizeMerge = (int) Database.instance.arCountryData [Database.instance.myCountryCode].territorySize;
+			gdpMerge += Database.instance.arCountryData [Database.instance.myCountryCode].GetGDP ();
+			populationMerge += Database.instance.arCountryData [Database.instance.myCountryCode].countryPopulation;
+			territorySizeMerge += (int) Database.instance.arCountryData [Database.instance.myCountryCode].territorySize;
 			
 			L_SearchWindowLeftDetail.text = LocalizationUI.GetItem("CountryStatus") + " : " + GetCountryStatusString (cData.countryStatus) + "\n"
 				+ LocalizationUI.GetItem("CountryStability") + " : " + cData.countryStability.ToString ("N1") + "\n"
@@ -286,7 +288,7 @@ public partial class GameManager : MonoBehaviour {
 			int territorySizeMerge = 0;
 			
 			for (int i = 0; i < 123; i ++) {
-				if (Database.instance.arCountryData [i].myMergeDominant == searchSelectedCountryCode) {
+				if (Database.instance.arCountryData [i].countryStatusItself == Database.CountryStatusItself.Merged && Database.instance.arCountryData [i].myMergeDominant == searchSelectedCountryCode) {
 					gdpMerge += Database.instance.arCountryData [i].GetGDP ();
 					populationMerge += Database.instance.arCountryData [i].countryPopulation;
 					territorySizeMerge += (int) Database.instance.arCountryData [i].territorySize;
@@ -370,6 +372,7 @@ public partial class GameManager : MonoBehaviour {
 				
 				L_SearchGroupCountryName [i].text = Database.instance.arCountryData [i].countryName;
 				S_SearchGroupFlag [i].spriteName = i.ToString ();
+				OBJ_SearchCountryGroup [i].GetComponent<SearchCountryGroup> ().countryCode = i;
 			}
 			
 			return;
