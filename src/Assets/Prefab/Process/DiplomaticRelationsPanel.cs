@@ -92,6 +92,9 @@ public partial class GameManager : MonoBehaviour {
             if (selectedTreaty == 4 || selectedTreaty == 5)
             {
                 TreatyJoinConcludedGroup();
+                L_TreatyStatus.text = LocalizationUI.GetItem("NotJoined");
+                L_TreatyName.text = LocalizationUI.dicTreatyData["Name_" + selectedTreaty.ToString()];
+                L_TreatyText.text = LocalizationUI.dicTreatyData["Content_" + selectedTreaty.ToString()];
                 OBJ_TreatyJoinButton.SetActive(false);
                 OBJ_TreatyNewTreatyButton.SetActive(false);
             }
