@@ -38,7 +38,7 @@ public class TutorialRaycaster1012 : MonoBehaviour {
     {
         Vector3 clickPos = Input.GetTouch(0).position;
         Ray clickRay = new Ray(Camera.main.ScreenToWorldPoint(new Vector3(clickPos.x, clickPos.y, Camera.main.nearClipPlane)), Camera.main.transform.forward);
-        if (Physics.Raycast(clickRay, out hit, LayerMask.NameToLayer("Country")) && hit.collider.gameObject.tag == "CountryCollider")
+        if (Physics.Raycast(clickRay, out hit, Mathf.Infinity, LayerMask.GetMask("Country")) && hit.collider.gameObject.tag == "CountryCollider")
         {
             CountryCollider country = hit.collider.gameObject.transform.parent.parent.gameObject.GetComponent<CountryCollider>();
             if (country != null)
