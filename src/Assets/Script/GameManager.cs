@@ -97,7 +97,8 @@ public partial class GameManager : MonoBehaviour
                     plusAmountForSub -= Database.instance.arCountryData[Database.instance.myCountryCode].arBudget[targetIndexList[i]].budgetShare;
                     Database.instance.arCountryData[Database.instance.myCountryCode].arBudget[targetIndexList[i]].budgetShare = 0;
                     targetIndexList.Remove(targetIndexList[i]);
-                    i--;
+                    subForEach = (subAmount + plusAmountForSub) / targetIndexList.Count;
+                    i = -1;
                 }
             }
 
