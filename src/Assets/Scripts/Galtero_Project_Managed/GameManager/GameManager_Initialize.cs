@@ -612,6 +612,7 @@ public partial class GameManager : MonoBehaviour
 		effectGo.SetActive(true);
 		effectGo.transform.position = pos;	
 		StartCoroutine(AutoEffectFalse(8f,effectGo,listOccupationEffect));
+		listOccupationEffect.RemoveAt(0);
 		effectGo.transform.LookAt (OBJ_Earth.transform);
 	}
 	
