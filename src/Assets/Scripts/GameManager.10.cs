@@ -10,6 +10,10 @@ public partial class GameManager : MonoBehaviour {
         if (Random.Range(0f, 1f) < negotiationSuccessRateTemp)//proposal accepted
         {
             listNegotiationRecords.Add(true);
+            if (listNegotiationRecords.Count > 10)
+            {
+                listNegotiationRecords.RemoveAt(0);
+            }
 
             for (int i = 0; i < OBJ_NegotiationSuggestionAddedViewRight.transform.childCount; i++)
             {
@@ -250,7 +254,7 @@ public partial class GameManager : MonoBehaviour {
                     {
                         cumulativeTotal += listReceiverCountryScore[j];
 
-                        if (cumulativeTotal - listReceiverCountryScore[j] < random && random < cumulativeTotal)
+                        if ((cumulativeTotal - listReceiverCountryScore[j] < random && random < cumulativeTotal) || j == listReceiverCountryCode.Count - 1)
                         {
                             break;
                         }
@@ -286,7 +290,7 @@ public partial class GameManager : MonoBehaviour {
                         }
                     }
 
-                    for (int k = 0; k < listSerialAttackData.Count; k++)
+                    for (int k = listSerialAttackData.Count - 1; k >= 0; k--)
                     {
                         if (listSerialAttackData[k].targetCode == curOffer.countryCode)
                         {
@@ -325,7 +329,7 @@ public partial class GameManager : MonoBehaviour {
                     {
                         cumulativeTotal += listOpponentCountryScore[j];
 
-                        if (cumulativeTotal - listOpponentCountryScore[j] < random && random < cumulativeTotal)
+                        if ((cumulativeTotal - listOpponentCountryScore[j] < random && random < cumulativeTotal) || j == listOpponentCountryCode.Count - 1)
                         {
                             break;
                         }
@@ -351,7 +355,7 @@ public partial class GameManager : MonoBehaviour {
                         }
                     }
 
-                    for (int k = 0; k < listSerialAttackData.Count; k++)
+                    for (int k = listSerialAttackData.Count - 1; k >= 0; k--)
                     {
                         if (listSerialAttackData[k].targetCode == curOffer.countryCode)
                         {
@@ -390,7 +394,7 @@ public partial class GameManager : MonoBehaviour {
                     {
                         cumulativeTotal += listReceiverCountryScore[j];
 
-                        if (cumulativeTotal - listReceiverCountryScore[j] < random && random < cumulativeTotal)
+                        if ((cumulativeTotal - listReceiverCountryScore[j] < random && random < cumulativeTotal) || j == listReceiverCountryCode.Count - 1)
                         {
                             break;
                         }
@@ -426,7 +430,7 @@ public partial class GameManager : MonoBehaviour {
                         }
                     }
 
-                    for (int k = 0; k < listSerialAttackData.Count; k++)
+                    for (int k = listSerialAttackData.Count - 1; k >= 0; k--)
                     {
                         if (listSerialAttackData[k].targetCode == curOffer.countryCode)
                         {
@@ -465,7 +469,7 @@ public partial class GameManager : MonoBehaviour {
                     {
                         cumulativeTotal += listOpponentCountryScore[j];
 
-                        if (cumulativeTotal - listOpponentCountryScore[j] < random && random < cumulativeTotal)
+                        if ((cumulativeTotal - listOpponentCountryScore[j] < random && random < cumulativeTotal) || j == listOpponentCountryCode.Count - 1)
                         {
                             break;
                         }
@@ -492,7 +496,7 @@ public partial class GameManager : MonoBehaviour {
                         }
                     }
 
-                    for (int k = 0; k < listSerialAttackData.Count; k++)
+                    for (int k = listSerialAttackData.Count - 1; k >= 0; k--)
                     {
                         if (listSerialAttackData[k].targetCode == curOffer.countryCode)
                         {
@@ -530,7 +534,7 @@ public partial class GameManager : MonoBehaviour {
                     for (int j = 0; j < listReceiverCountryCode.Count; j++)
                     {
                         cumulativeTotal += listReceiverCountryScore[j];
-                        if (cumulativeTotal - listReceiverCountryScore[j] < random && random < cumulativeTotal)
+                        if ((cumulativeTotal - listReceiverCountryScore[j] < random && random < cumulativeTotal) || j == listReceiverCountryCode.Count - 1)
                         {
                             num_choosen_country = listReceiverCountryCode[j];
                             break;
@@ -592,7 +596,7 @@ public partial class GameManager : MonoBehaviour {
                     for (int j = 0; j < listOpponentCountryCode.Count; j++)
                     {
                         cumulativeTotal += listOpponentCountryScore[j];
-                        if (cumulativeTotal - listOpponentCountryScore[j] < random && random < cumulativeTotal)
+                        if ((cumulativeTotal - listOpponentCountryScore[j] < random && random < cumulativeTotal) || j == listOpponentCountryCode.Count - 1)
                         {
                             num_choosen_country = listOpponentCountryCode[j];
                             break;
