@@ -392,7 +392,7 @@ public partial class GameManager : MonoBehaviour
             yield return new WaitUntil(() => gameIsRunning == true);
         }
 
-        Database.instance.arCountryData[countryCode].countryStability += original;
+        Database.instance.arCountryData[countryCode].countryStability += original - 20f;
         if (Database.instance.arCountryData[countryCode].countryStability > 100)
         {
             Database.instance.arCountryData[countryCode].countryStability = 100;
