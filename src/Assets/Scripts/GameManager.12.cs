@@ -269,7 +269,7 @@ public partial class GameManager : MonoBehaviour {
 					{
 						for (int y = spr.height; y > 0; y--)
 						{
-							tex_flags_using.SetPixel(x, y, atlasTex.GetPixel(atlasTempTexPos.x + x, atlasTempTexPos.y + y - spr.height));
+							tex_flags_using.SetPixel(atlasTempTexPos.x + x, atlasTempTexPos.y + y - spr.height, savedTex.GetPixel(x, y));
 						}
 					}
 					tex_flags_using.Apply();
