@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml;
 using UnityEngine;
 
@@ -75,16 +76,16 @@ public partial class GameManager : MonoBehaviour
 				pd.code = int.Parse(grid_data[0, i]);
 				pd.name = grid_name[languageCode2, i];
 				pd.level = int.Parse(grid_data[2, i]);
-				pd.damage = float.Parse(grid_data[3, i]);
-				pd.range = float.Parse(grid_data[4, i]);
-				pd.thrust = float.Parse(grid_data[5, i]);
-				pd.weight = float.Parse(grid_data[6, i]);
-				pd.radiation = float.Parse(grid_data[7, i]);
-				pd.price = float.Parse(grid_data[8, i]);
+				pd.damage = float.Parse(grid_data[3, i], CultureInfo.InvariantCulture);
+				pd.range = float.Parse(grid_data[4, i], CultureInfo.InvariantCulture);
+				pd.thrust = float.Parse(grid_data[5, i], CultureInfo.InvariantCulture);
+				pd.weight = float.Parse(grid_data[6, i], CultureInfo.InvariantCulture);
+				pd.radiation = float.Parse(grid_data[7, i], CultureInfo.InvariantCulture);
+				pd.price = float.Parse(grid_data[8, i], CultureInfo.InvariantCulture);
 				pd.nuclear = int.Parse(grid_data[9, i]) == 1 ? true : false;
 					
-				pd.duration = float.Parse(grid_data[10, i]);
-				pd.maintenance = float.Parse(grid_data[11, i]);
+				pd.duration = float.Parse(grid_data[10, i], CultureInfo.InvariantCulture);
+				pd.maintenance = float.Parse(grid_data[11, i], CultureInfo.InvariantCulture);
 
 				dicPartData.Add(pd.code, pd);
 			}
