@@ -278,6 +278,7 @@ public partial class GameManager : MonoBehaviour
                                 }
 
                                 listTargetCountry.Remove(listTargetCountry[i]);
+                                i--;
                             }
                             #endregion
                         }
@@ -718,12 +719,14 @@ public partial class GameManager : MonoBehaviour
                                 if (dnsRandWarDecVal == 0)
                                 {
                                     List<int> dnsRandomTarget = new List<int>();
+                                    int dnsStart = UnityEngine.Random.Range(0, 123);
                                     for (int j = 0; j < 123; j++)
                                     {
-                                        if (Database.instance.arCountryData[j].countryStatusItself == Database.CountryStatusItself.Independent ||
-                                            Database.instance.arCountryData[j].countryStatusItself == Database.CountryStatusItself.Puppet)
+                                        int c = (dnsStart + j) % 123;
+                                        if (c != i && (Database.instance.arCountryData[c].countryStatusItself == Database.CountryStatusItself.Independent ||
+                                            Database.instance.arCountryData[c].countryStatusItself == Database.CountryStatusItself.Puppet))
                                         {
-                                            dnsRandomTarget.Add(j);
+                                            dnsRandomTarget.Add(c);
                                         }
                                         if (dnsRandomTarget.Count > 1) break;
                                     }
@@ -755,6 +758,7 @@ public partial class GameManager : MonoBehaviour
                                             if (Database.instance.listWorldTreaty[3][m].listTreatyMembers.Contains(dnsRandomTarget[a]))
                                             {
                                                 dnsRandomTarget.Remove(dnsRandomTarget[a]);
+                                                a--;
                                             }
                                         }
                                     }
@@ -780,6 +784,7 @@ public partial class GameManager : MonoBehaviour
                                             if (Database.instance.listWorldTreaty[1][n].listTreatyMembers.Contains(dnsRandomTarget[a]))
                                             {
                                                 dnsRandomTarget.Remove(dnsRandomTarget[a]);
+                                                a--;
                                             }
                                         }
                                     }
@@ -845,6 +850,7 @@ public partial class GameManager : MonoBehaviour
                                         }
                                     }
                                     listEnemy.Remove(Database.instance.myCountryCode);
+                                    listEnemy.Remove(i);
 
 
 
@@ -860,6 +866,8 @@ public partial class GameManager : MonoBehaviour
                                                 if (Database.instance.listWorldTreaty[3][k].listTreatyMembers.Contains(listEnemy[j]))
                                                 {
                                                     listEnemy.Remove(listEnemy[j]);
+                                                    j--;
+                                                    break;
                                                 }
                                             }
                                         }
@@ -878,6 +886,8 @@ public partial class GameManager : MonoBehaviour
                                                 if (Database.instance.listWorldTreaty[1][k].listTreatyMembers.Contains(listEnemy[j]))
                                                 {
                                                     listEnemy.Remove(listEnemy[j]);
+                                                    j--;
+                                                    break;
                                                 }
                                             }
                                         }
