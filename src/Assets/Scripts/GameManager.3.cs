@@ -389,6 +389,7 @@ public partial class GameManager : MonoBehaviour
                     {
                         stData.count += 1;
                         stData.countToProduce -= 1;
+                        stData.productionTimeElapsedEach -= 1f;
 
                         if (OBJ_AttackWindow.activeSelf)
                         {
