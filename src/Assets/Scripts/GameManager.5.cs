@@ -30,6 +30,7 @@ public partial class GameManager : MonoBehaviour
                     if (Database.instance.listWorldTreaty[i][j].listTreatyMembers.Count < 2)
                     {
                         Database.instance.listWorldTreaty[i].RemoveAt(j);
+                        j--;
                     }
                 }
             }
@@ -145,6 +146,7 @@ public partial class GameManager : MonoBehaviour
                 if (listSerialAttackData[i].attackerCode == targetCountry)
                 {
                     listSerialAttackData.RemoveAt(i);
+                    i--;
                 }
             }
 
@@ -207,15 +209,23 @@ public partial class GameManager : MonoBehaviour
                                 if (listSerialAttackData[i].attackerCode == targetCountry)
                                 {
                                     listSerialAttackData.RemoveAt(i);
+                                    i--;
+                                    continue;
                                 }
 
                                 if (i < listSerialAttackData.Count && listSerialAttackData[i].targetCode == targetCountry)
                                 {
                                     if (listSerialAttackData[i].attackerCode == Database.instance.myCountryCode)
                                     {
+                                        listSerialAttackData.RemoveAt(i);
+                                        i--;
                                         SerialAttackCancel();
                                     }
-                                    listSerialAttackData.RemoveAt(i);
+                                    else
+                                    {
+                                        listSerialAttackData.RemoveAt(i);
+                                        i--;
+                                    }
                                 }
                             }
 
@@ -244,11 +254,13 @@ public partial class GameManager : MonoBehaviour
                                     if (listSerialAttackData[i].attackerCode == Database.instance.myCountryCode)
                                     {
                                         listSerialAttackData.RemoveAt(i);
+                                        i--;
                                         SerialAttackCancel();
                                     }
                                     else
                                     {
                                         listSerialAttackData.RemoveAt(i);
+                                        i--;
                                     }
                                 }
                             }
@@ -582,11 +594,14 @@ public partial class GameManager : MonoBehaviour
                     if (listSerialAttackData[i].attackerCode == targetCountry)
                     {
                         listSerialAttackData.RemoveAt(i);
+                        i--;
+                        continue;
                     }
 
                     if (i < listSerialAttackData.Count && listSerialAttackData[i].targetCode == targetCountry)
                     {
                         listSerialAttackData.RemoveAt(i);
+                        i--;
                     }
                 }
 
