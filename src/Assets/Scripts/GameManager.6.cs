@@ -199,7 +199,7 @@ public partial class GameManager : MonoBehaviour
     public void InitialMissileRenderTextureSetting()
     {
         GameObject goRenderStart = GameObject.Find("MilitaryManageRenderStartPosition");
-        List<CustomStructure.stMissileData> tempListMyMissiles = Database.instance.arCountryData[Database.instance.myCountryCode].listMyMissiles;
+        List<CustomStructure.stMissileData> tempListMyMissiles = new List<CustomStructure.stMissileData>(Database.instance.arCountryData[Database.instance.myCountryCode].listMyMissiles);
         tempListMyMissiles.RemoveAll(md =>
         {
             if (md.isActivated == true)
