@@ -617,13 +617,14 @@ public partial class GameManager : MonoBehaviour
 
                         //world
                         Database.instance.arCountryData[i].countryStatus = Database.CountryStatus.Normal;
+                        tsCountryOnEarth[i].GetComponent<MeshRenderer>().material = Mat_Nation_Normal;
                         for (int j = 0; j < Database.instance.arCountryData[i].listMyMergedCountry.Count; j++)
                         {
-                            tsCountryOnEarth[i].GetComponent<MeshRenderer>().material = Mat_Nation_Normal;
+                            tsCountryOnEarth[Database.instance.arCountryData[i].listMyMergedCountry[j]].GetComponent<MeshRenderer>().material = Mat_Nation_Normal;
                         }
                         for (int j = 0; j < Database.instance.arCountryData[i].listMyColony.Count; j++)
                         {
-                            tsCountryOnEarth[i].GetComponent<MeshRenderer>().material = Mat_Nation_Normal;
+                            tsCountryOnEarth[Database.instance.arCountryData[i].listMyColony[j]].GetComponent<MeshRenderer>().material = Mat_Nation_Normal;
                         }
                     }
                 }
