@@ -60,7 +60,7 @@ public class MilitaryTechGroup : MonoBehaviour
 	public void SetDevelopProgress (float rate)
 	{
 		for (int i = 0; i < OBJ_DevelopProgressGuageGroup.transform.childCount; i++) {
-			OBJ_DevelopProgressGuageGroup.transform.GetChild (i).gameObject.SetActive (false);
+			OBJ_DevelopProgressGuageGroup.transform.GetChild (i).gameObject.SetActive (true);
 		}
 		OBJ_DevelopProgressGroup.SetActive (true);
 
@@ -156,10 +156,10 @@ public class MilitaryTechGroup : MonoBehaviour
 			return;
 		}
 
-		if (diff_techPoints + StaticData.dicTechTable [techCode].listRequiredPointsByLevel [diff_level] > Database.instance.arCountryData [Database.instance.myCountryCode].tech.availableTechPoint) {
+		if (diff_techPoints + StaticData.dicTechTable [techCode].listRequiredPointsByLevel [Database.instance.arCountryData [Database.instance.myCountryCode].tech.dicCountryTechData [techCode].currentTechLevel + diff_level] > Database.instance.arCountryData [Database.instance.myCountryCode].tech.availableTechPoint) {
 			return;
 		}
-		diff_techPoints += StaticData.dicTechTable [techCode].listRequiredPointsByLevel [Database.instance.arCountryData [Database.instance.myCountryCode].tech.dicCountryTechData [techCode].currentTechLevel];
+		diff_techPoints += StaticData.dicTechTable [techCode].listRequiredPointsByLevel [Database.instance.arCountryData [Database.instance.myCountryCode].tech.dicCountryTechData [techCode].currentTechLevel + diff_level];
 		diff_level++;
 		L_TempLevel.text = "LEVEL " + Database.instance.arCountryData [Database.instance.myCountryCode].tech.dicCountryTechData [techCode].currentTechLevel.ToString () + " + [FF7800FF]" + diff_level.ToString () + "[-]";
 		if (diff_level + Database.instance.arCountryData [Database.instance.myCountryCode].tech.dicCountryTechData [techCode].currentTechLevel == StaticData.dicTechTable [techCode].maxLevel) {
@@ -192,7 +192,7 @@ public class MilitaryTechGroup : MonoBehaviour
 			return;
 		} else {
 			diff_level--;
-			diff_techPoints -= StaticData.dicTechTable [techCode].listRequiredPointsByLevel [Database.instance.arCountryData [Database.instance.myCountryCode].tech.dicCountryTechData [techCode].currentTechLevel];
+			diff_techPoints -= StaticData.dicTechTable [techCode].listRequiredPointsByLevel [Database.instance.arCountryData [Database.instance.myCountryCode].tech.dicCountryTechData [techCode].currentTechLevel + diff_level];
 			L_TempLevel.text = "LEVEL " + Database.instance.arCountryData[Database.instance.myCountryCode].tech.dicCountryTechData[techCode].currentTechLevel.ToString()+ " + [FF7800FF]" + diff_level.ToString () + "[-]";
 			L_TempReq.text = GameManager.LocalizationUI.GetItem ("RequiredTechPoint").ToUpper () + " : " + StaticData.dicTechTable [techCode].listRequiredPointsByLevel [Database.instance.arCountryData [Database.instance.myCountryCode].tech.dicCountryTechData [techCode].currentTechLevel];
 
