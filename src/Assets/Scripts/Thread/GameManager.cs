@@ -17,7 +17,7 @@ public partial class GameManager : MonoBehaviour
             yield return new WaitUntil(() => gameIsRunning);
             for (int i = 0; i < Database.instance.listWorldTreaty[6].Count; i++)
             {
-                if (Database.instance.listWorldTreaty[6][i].treatyStartedDay >= daySinceStart + 180)
+                if (daySinceStart >= Database.instance.listWorldTreaty[6][i].treatyStartedDay + 180)
                 {
                     AddNews(Database.instance.listWorldTreaty[6][i].listTreatyMembers[0], GameManager.LocalizationUI.GetItem("ExpiredTreatyMessage").Replace("@1", GameManager.LocalizationUI.GetItem("TreatyName6")));
                     if (Database.instance.listWorldTreaty[6][i].listTreatyMembers.Contains(Database.instance.myCountryCode))
@@ -337,7 +337,7 @@ public partial class GameManager : MonoBehaviour
                 {
                     for (int j = 0; j < listDamPlayer.Count; j++)
                     {
-                        if (listDamPlayer[j].attackerCode == Database.instance.myCountryCode)
+                        if (listDamPlayer[j].attackerCode == ed.enemyCode)
                         {
                             damSumPlayer += listDamPlayer[j].damage;
                         }
@@ -704,6 +704,7 @@ public partial class GameManager : MonoBehaviour
                     yield return new WaitForSeconds(0.2f);
                 }
             }
+            yield return null;
         }
     }
     IEnumerator AutoAINuclearAttack()
