@@ -119,7 +119,7 @@ public partial class GameManager : MonoBehaviour
 
             tempAllText = LocalizationUI.GetItem("Latest") + " : " + listWorldNewsLogForSummary[listWorldNewsLogForSummary.Count - 1].text + "\n";
 
-            for (int i = listWorldNewsLogForSummary.Count - 2; i > 0; i--)
+            for (int i = listWorldNewsLogForSummary.Count - 2; i >= 0; i--)
             {
                 tempAllText = tempAllText + listWorldNewsLogForSummary[i].text + "\n";
             }
@@ -157,7 +157,7 @@ public partial class GameManager : MonoBehaviour
 
             tempAllText = LocalizationUI.GetItem("Latest") + " : " + listDomesticNewsLogForSummary[listDomesticNewsLogForSummary.Count - 1].text + "\n";
 
-            for (int i = listDomesticNewsLogForSummary.Count - 2; i > 0; i--)
+            for (int i = listDomesticNewsLogForSummary.Count - 2; i >= 0; i--)
             {
                 tempAllText = tempAllText + listDomesticNewsLogForSummary[i].text + "\n";
             }
