@@ -557,7 +557,10 @@ public partial class GameManager : MonoBehaviour
         sd.hasMission = true;
         sd.missionPeriod = 14;
         Database.instance.arCountryData[Database.instance.myCountryCode].listSpy[selectedSpyIndex] = sd;
-        Database.instance.arCountryData[Database.instance.myCountryCode].availableMilitaryBudget -= 5000000;
+        if (spyAdditionalSupportOn == true)
+        {
+            Database.instance.arCountryData[Database.instance.myCountryCode].availableMilitaryBudget -= 5000000;
+        }
 
         UpdateSpyProfile(selectedSpyIndex);
 
