@@ -72,7 +72,7 @@ public partial class GameManager : MonoBehaviour
             List<int> allTarget = new List<int>();
             for (int i = 0; i < levelTargetChildCount; i++) allTarget.Add(i);
 
-            if (allTarget.Count < 5) for (int i = allTarget.Count; i < 5; i++) allTarget.Add(i);
+            if (allTarget.Count < 5) for (int i = allTarget.Count; i < 5; i++) allTarget.Add(i % levelTargetChildCount);
 
             int closePick = allTarget[0];
             float closePickValue = Vector3.Distance(tsCountryOnEarth[attackerCode].position, tsCountryOnEarth[targetCountryCode].GetChild(0).GetChild(allTarget[0]).position);
@@ -103,6 +103,7 @@ public partial class GameManager : MonoBehaviour
 
 
         List<int> activatedMissileSlotCode = GetActivatedMissileList();
+        bool playerOverseasAttack = thisAttackIsPlayerAttack;
 
         while(pickedPointsInInt.Count > launchingCount)
         {
@@ -132,7 +133,7 @@ public partial class GameManager : MonoBehaviour
             if (Database.instance.arCountryData[Database.instance.myCountryCode].listMyMissiles[activatedMissileSlotCode[Database.instance.selectedMissileSlotNumber]].count < launchingCount) return; // 미사일 수량이 발사개수보다 적을 경우
             CustomStructure.stMissileData tempTemp = Database.instance.arCountryData[Database.instance.myCountryCode].listMyMissiles[activatedMissileSlotCode[Database.instance.selectedMissileSlotNumber]];
             tempTemp.count -= launchingCount; // 무기고의 미사일 수 차감
-            Database.instance.arCountryData[Database.instance.myCountryCode].listMyMissiles[Database.instance.selectedMissileSlotNumber] = tempTemp;
+            Database.instance.arCountryData[Database.instance.myCountryCode].listMyMissiles[activatedMissileSlotCode[Database.instance.selectedMissileSlotNumber]] = tempTemp;
             LoadAttackSlot();
         }
         else
@@ -151,7 +152,7 @@ public partial class GameManager : MonoBehaviour
             if(attackerCode == Database.instance.myCountryCode) missileData = Database.instance.arCountryData[attackerCode].listMyMissiles[activatedMissileSlotCode[Database.instance.selectedMissileSlotNumber]];
             else if( overseasAttack ) 
             {
-                if(thisAttackIsPlayerAttack)
+                if(playerOverseasAttack)
                 {
                     int selectedSlot = Database.instance.arCountryData[attackerCode].overseasAttackPoint.selectedSlotIndex;
                     missileData = Database.instance.arCountryData[attackerCode].overseasAttackPoint.listInstalledMissiles[selectedSlot];
@@ -342,6 +343,7 @@ public partial class GameManager : MonoBehaviour
         {
             List<int> allTarget = new List<int>();
             for (int i = 0; i < levelTargetChildCount; i++) allTarget.Add(i);
+            if (allTarget.Count < 5) for (int i = allTarget.Count; i < 5; i++) allTarget.Add(i % levelTargetChildCount);
 
             int closePick = allTarget[0];
             float closePickValue = Vector3.Distance(tsCountryOnEarth[attackerCode].position, tsCountryOnEarth[targetCountryCode].GetChild(0).GetChild(allTarget[0]).position);
@@ -370,6 +372,7 @@ public partial class GameManager : MonoBehaviour
             }
 
         List<int> activatedMissileSlotCode = GetActivatedMissileList();
+        bool playerOverseasAttack = thisAttackIsPlayerAttack;
 
         while(pickedPointsInInt.Count > launchingCount)
         {
@@ -397,9 +400,9 @@ public partial class GameManager : MonoBehaviour
         else if (attackerCode == Database.instance.myCountryCode)
         {
             if (Database.instance.arCountryData[Database.instance.myCountryCode].listMyMissiles[activatedMissileSlotCode[Database.instance.selectedMissileSlotNumber]].count < launchingCount) return; // 미사일 수량이 발사개수보다 적을 경우
-            CustomStructure.stMissileData tempTemp = Database.instance.arCountryData[Database.instance.myCountryCode].listMyMissiles[Database.instance.selectedMissileSlotNumber];
+            CustomStructure.stMissileData tempTemp = Database.instance.arCountryData[Database.instance.myCountryCode].listMyMissiles[activatedMissileSlotCode[Database.instance.selectedMissileSlotNumber]];
             tempTemp.count -= launchingCount; // 무기고의 미사일 수 차감
-            Database.instance.arCountryData[Database.instance.myCountryCode].listMyMissiles[Database.instance.selectedMissileSlotNumber] = tempTemp;
+            Database.instance.arCountryData[Database.instance.myCountryCode].listMyMissiles[activatedMissileSlotCode[Database.instance.selectedMissileSlotNumber]] = tempTemp;
             LoadAttackSlot();
         }
         else
@@ -418,6 +421,7 @@ public partial class GameManager : MonoBehaviour
             int randomize = UnityEngine.Random.Range(0, 2100000000);
 
             if(attackerCode == Database.instance.myCountryCode) missileData = Database.instance.arCountryData[attackerCode].listMyMissiles[activatedMissileSlotCode[Database.instance.selectedMissileSlotNumber]];
+            else if(overseasAttack && playerOverseasAttack) missileData = Database.instance.arCountryData[attackerCode].overseasAttackPoint.listInstalledMissiles[Database.instance.arCountryData[attackerCode].overseasAttackPoint.selectedSlotIndex];
             else missileData = Database.instance.arCountryData[attackerCode].listMyMissiles[1];            
             trMissile = AssemblePartsTest(RO.GetPartPrefabByCode(missileData.PartHead.code), RO.GetPartPrefabByCode(missileData.PartFuel.code), RO.GetPartPrefabByCode(missileData.PartEngine.code)).transform;
 
