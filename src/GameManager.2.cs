@@ -145,7 +145,7 @@ public partial class GameManager : MonoBehaviour
 
 	public void NegotiationReparationSettingNumberButtonClicked(float updownValue)
 	{
-		if ((tempNegoReparationRate + updownValue) > 100f || (tempNegoReparationRate + updownValue) < 0f)
+		if ((tempNegoReparationRate + updownValue) > 1.001f || (tempNegoReparationRate + updownValue) < 0f)
 			return;
 
 		tempNegoReparationRate += updownValue;       
