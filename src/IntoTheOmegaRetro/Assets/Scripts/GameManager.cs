@@ -21,14 +21,14 @@ public partial class GameManager : MonoBehaviour {
                 numPop += (Database.instance.arCountryData[Database.instance.arCountryData[Database.instance.myCountryCode].listMyMergedCountry[i]].countryPopulation);
                 planetSize += (int)(Database.instance.arCountryData[Database.instance.arCountryData[Database.instance.myCountryCode].listMyMergedCountry[i]].territorySize);
             }
-            gdp = Database.instance.arCountryData[Database.instance.myCountryCode].GetGDP();
-            numPop = Database.instance.arCountryData[Database.instance.myCountryCode].countryPopulation;
-            planetSize = (int)(Database.instance.arCountryData[Database.instance.myCountryCode].territorySize);
+            gdp += Database.instance.arCountryData[Database.instance.myCountryCode].GetGDP();
+            numPop += Database.instance.arCountryData[Database.instance.myCountryCode].countryPopulation;
+            planetSize += (int)(Database.instance.arCountryData[Database.instance.myCountryCode].territorySize);
             ga = (int)(gdp / numPop);
 			strCurrPopulation = numPop.ToString("N0");
 
 			bool investigationComplete = false;
-			if (Database.instance.arCountryData[Database.instance.myCountryCode].listArtificialSatellite.Count > 0 && selectedCountry.scienceLevel >= Database.instance.arCountryData[Database.instance.myCountryCode].scienceLevel + 1) {
+			if (Database.instance.arCountryData[Database.instance.myCountryCode].listArtificialSatellite.Count > 0 && selectedCountry.scienceLevel <= Database.instance.arCountryData[Database.instance.myCountryCode].scienceLevel + 1) {
 				investigationComplete = true;
 			}
 
