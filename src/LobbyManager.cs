@@ -775,7 +775,7 @@ public class LobbyManager : MonoBehaviour
 
 		CustomNameChangeCountrySelected (OBJ_CustomNameGroup [0]);
 
-		if (ES3.FileExists ("CustomCountryname.dat")) {
+		if (ES3.FileExists ("CustomCountryName.dat")) {
 			Database.CustomCountryNameSet[] temp = ES3.Load<Database.CustomCountryNameSet[]> ("nameset", "CustomCountryName.dat");
 			for (int i = 0; i < OBJ_CustomNameGroup.Length; i++) {
 				if (OBJ_CustomNameGroup [i].GetComponent<LobbyCustomNameCountryGroup> ().countryCode > -1) {
@@ -809,7 +809,7 @@ public class LobbyManager : MonoBehaviour
 
 		S_CustomNameSelectedCountryFlag.spriteName = selectedChangeCountryCode.ToString();
 
-		if (ES3.FileExists ("CustomCountryname.dat")) {
+		if (ES3.FileExists ("CustomCountryName.dat")) {
 			Database.CustomCountryNameSet[] temp = ES3.Load<Database.CustomCountryNameSet[]> ("nameset", "CustomCountryName.dat");
 
 			if (temp [selectedChangeCountryCode].changed) {
@@ -835,7 +835,7 @@ public class LobbyManager : MonoBehaviour
 				temp [i].customName = StaticData.dicInitialCountryData [i].countryName;
 			}
 
-			ES3.Save ("nameset", temp, "CustomCountryname.dat");
+			ES3.Save ("nameset", temp, "CustomCountryName.dat");
 		}
 		OpenCustomNamePanel ();
 	}
@@ -847,7 +847,7 @@ public class LobbyManager : MonoBehaviour
 			temp [selectedChangeCountryCode].changed = false;
 			temp [selectedChangeCountryCode].customName = StaticData.dicInitialCountryData [selectedChangeCountryCode].countryName;
 			
-			ES3.Save ("nameset", temp, "CustomCountryname.dat");
+			ES3.Save ("nameset", temp, "CustomCountryName.dat");
 		} else {
 			Database.CustomCountryNameSet[] temp = new Database.CustomCountryNameSet[123];
 			for (int i = 0; i < 123; i++) {
@@ -855,7 +855,7 @@ public class LobbyManager : MonoBehaviour
 				temp [i].customName = StaticData.dicInitialCountryData [i].countryName;
 			}
 
-			ES3.Save ("nameset", temp, "CustomCountryname.dat");
+			ES3.Save ("nameset", temp, "CustomCountryName.dat");
 		}
 		OpenCustomNamePanel ();
 	}
@@ -867,7 +867,7 @@ public class LobbyManager : MonoBehaviour
 			temp [selectedChangeCountryCode].customName = Input_ChangeName.value;
 			temp [selectedChangeCountryCode].changed = true;
 
-			ES3.Save ("nameset", temp, "CustomCountryname.dat");
+			ES3.Save ("nameset", temp, "CustomCountryName.dat");
 		} else {
 			Database.CustomCountryNameSet[] temp = new Database.CustomCountryNameSet[123];
 			for (int i = 0; i < temp.Length; i++) {
@@ -877,7 +877,7 @@ public class LobbyManager : MonoBehaviour
 
 			temp [selectedChangeCountryCode].customName = Input_ChangeName.value;
 			temp [selectedChangeCountryCode].changed = true;
-			ES3.Save ("nameset", temp, "CustomCountryname.dat");
+			ES3.Save ("nameset", temp, "CustomCountryName.dat");
 		}
 		OpenCustomNamePanel ();
 	}
@@ -1916,7 +1916,7 @@ public class LobbyManager : MonoBehaviour
 
 		string[,] spreadRow = CSVReader.SplitCsvGrid (countryNameCSV.text);
 
-		for (int i = 1; i < 123; i++) {
+		for (int i = 1; i <= 123; i++) {
 			Database.stCountryData temp = StaticData.dicInitialCountryData [i - 1];
 			temp.countryName = spreadRow [(StaticData.gameLanguageCode * 2) + 1, i];
 			temp.countryCapitalName = spreadRow [(StaticData.gameLanguageCode * 2) + 2, i];
