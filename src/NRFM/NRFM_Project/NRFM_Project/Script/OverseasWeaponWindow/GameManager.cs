@@ -214,7 +214,7 @@ public partial class GameManager : MonoBehaviour {
 	}
 
 	private void OverseasMissileRendering() {
-		List<CustomStructure.stMissileData> m = Database.instance.arCountryData [selectedAttackLocationCode].overseasAttackPoint.listInstalledMissiles;
+		List<CustomStructure.stMissileData> m = Database.instance.arCountryData [OBJ_OverseasWeaponWindow.activeSelf ? selectedOverseasCountryCode : selectedAttackLocationCode].overseasAttackPoint.listInstalledMissiles;
 
 		for (int i = 0; i < m.Count; i++) {
 			NGUITools.DestroyChildren (OBJ_OverseasMissileRenderPoint[i].transform);
@@ -306,7 +306,7 @@ public partial class GameManager : MonoBehaviour {
 		if (!int.TryParse (Input_InstallingMissileCount.value, out ins_m))
 			return;
 
-		if (ins_m == 0) {
+		if (ins_m <= 0 || ins_m > Database.instance.arCountryData [Database.instance.myCountryCode].listMyMissiles [installingMyMissileIndex].count) {
 			return;
 		}
 		// 선택된 미사일
