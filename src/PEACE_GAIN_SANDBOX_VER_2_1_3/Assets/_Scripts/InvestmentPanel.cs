@@ -459,11 +459,12 @@ public partial class GameManager : MonoBehaviour
                 float curPrice = Database.instance.arCountryData[selectedStockMarket].stockMarket.listLastFourDays[Database.instance.arCountryData[selectedStockMarket].stockMarket.listLastFourDays.Count - 1].indexValue;
                 float price_ratio = curPrice/shortAverPrice;
                 price_ratio -= 1f;
-                price_ratio *= 0.5f;
+                price_ratio *= -0.5f;
                 double liquidateAmount = Mathf.Abs((float)shortIB) * price_ratio;
                 double deliveredAmount =Mathf.Abs((float) shortIB) + liquidateAmount;
                 Database.instance.arCountryData[Database.instance.myCountryCode].availableMilitaryBudget += (deliveredAmount *1000000f);
                 long available = turnedValue - (long)Mathf.Abs((float)shortIB);
+                Database.instance.arCountryData[Database.instance.myCountryCode].availableMilitaryBudget -= available * 1000000.0;
                 Database.instance.arCountryData[selectedStockMarket].stockMarket.averageBuyPrice = curPrice;
                 Database.instance.arCountryData[selectedStockMarket].stockMarket.investmentBalanceContracts = available;
                 OpenWrongWindowUI(LocalizationUI.GetItem("InvestmentManualLiquidationMessage").Replace("@1", "M$ " + liquidateAmount.ToString("N2")));
@@ -473,7 +474,7 @@ public partial class GameManager : MonoBehaviour
                 float curPrice = Database.instance.arCountryData[selectedStockMarket].stockMarket.listLastFourDays[Database.instance.arCountryData[selectedStockMarket].stockMarket.listLastFourDays.Count - 1].indexValue;
                 float price_ratio = curPrice / shortAverPrice;
                 price_ratio -= 1f;
-                price_ratio *= 0.5f;
+                price_ratio *= -0.5f;
                 double liquidateAmount = Mathf.Abs((float)shortIB) * price_ratio;
                 double deliveredAmount = Mathf.Abs((float)shortIB) + liquidateAmount;
                 Database.instance.arCountryData[Database.instance.myCountryCode].availableMilitaryBudget += (deliveredAmount * 1000000f);
@@ -485,7 +486,7 @@ public partial class GameManager : MonoBehaviour
                 float curPrice = Database.instance.arCountryData[selectedStockMarket].stockMarket.listLastFourDays[Database.instance.arCountryData[selectedStockMarket].stockMarket.listLastFourDays.Count - 1].indexValue;
                 float price_ratio = curPrice / shortAverPrice;
                 price_ratio -= 1f;
-                price_ratio *= 0.5f;
+                price_ratio *= -0.5f;
                 double liquidateAmount = turnedValue * price_ratio;
                 double deliveredAmount = turnedValue + liquidateAmount;
                 Database.instance.arCountryData[Database.instance.myCountryCode].availableMilitaryBudget += (deliveredAmount * 1000000f);
