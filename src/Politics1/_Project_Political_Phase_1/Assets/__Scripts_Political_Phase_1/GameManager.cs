@@ -401,7 +401,7 @@ public partial class GameManager : MonoBehaviour
                     L_TechNuclearProgressPercent.text = ((int)((float)(daySinceStart - Database.instance.arCountryData[Database.instance.myCountryCode].nuclearProgram.startedDateCalendar) / 80f * 100f)).ToString("N0") + "%";
                     L_TechNuclearRequiredTechPoint.gameObject.SetActive(false);
                     L_TechNuclearDevelopmentCost.gameObject.SetActive(false);
-                    int td = ((daySinceStart - Database.instance.arCountryData[Database.instance.myCountryCode].nuclearProgram.startedDateCalendar));
+                    int td = 80 - ((daySinceStart - Database.instance.arCountryData[Database.instance.myCountryCode].nuclearProgram.startedDateCalendar));
                     L_TechNuclearRemainingTime.text = LocalizationUI.GetItem("NuclearTechRemainingTime").Replace("@1", td.ToString("N0"));
                     L_TechNuclearRemainingTime.gameObject.SetActive(true);
                 }
