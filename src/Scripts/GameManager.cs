@@ -228,20 +228,21 @@ public partial class GameManager : MonoBehaviour
                 tempObj.transform.SetSiblingIndex(0);
                 tempObj.transform.Find("NegAddedOfferName").GetComponent<UILabel>().text = LocalizationUI.dicNegotiationName[0];/////평화 선언
 
-                for (int i = 0; i < OBJ_NegotiationSuggestionAddedViewLeft.transform.childCount; i++)
+                for (int j = 0; j < OBJ_NegAddingViewOpponentOffer.transform.childCount; j++)
                 {
-                    for (int j = 0; j < OBJ_NegAddingViewOpponentOffer.transform.childCount; j++)
+                    for (int i = 0; i < OBJ_NegotiationSuggestionAddedViewLeft.transform.childCount; i++)
                     {
                         if (OBJ_NegAddingViewOpponentOffer.transform.GetChild(j).GetComponent<NegotiationSuggestionAddingObject>().offer.offerUID
                             == OBJ_NegotiationSuggestionAddedViewLeft.transform.GetChild(i).GetComponent<NegotiationSuggestionAddedOfferObject>().offer.offerUID)
                         {
-                            OBJ_NegAddingViewOpponentOffer.transform.GetChild(i).GetChild(0).GetComponent<UILabel>().color = ColorGrayFont;
-                            OBJ_NegAddingViewOpponentOffer.transform.GetChild(i).GetComponent<NegotiationSuggestionAddingObject>().activated = false;
+                            OBJ_NegAddingViewOpponentOffer.transform.GetChild(j).GetChild(0).GetComponent<UILabel>().color = ColorGrayFont;
+                            OBJ_NegAddingViewOpponentOffer.transform.GetChild(j).GetComponent<NegotiationSuggestionAddingObject>().activated = false;
+                            break;
                         }
                         else
                         {
-                            OBJ_NegAddingViewOpponentOffer.transform.GetChild(i).GetChild(0).GetComponent<UILabel>().color = ColorBeigeFont;
-                            OBJ_NegAddingViewOpponentOffer.transform.GetChild(i).GetComponent<NegotiationSuggestionAddingObject>().activated = true;
+                            OBJ_NegAddingViewOpponentOffer.transform.GetChild(j).GetChild(0).GetComponent<UILabel>().color = ColorBeigeFont;
+                            OBJ_NegAddingViewOpponentOffer.transform.GetChild(j).GetComponent<NegotiationSuggestionAddingObject>().activated = true;
                         }
                     }
                 }
@@ -378,20 +379,21 @@ public partial class GameManager : MonoBehaviour
                 tempObj.transform.SetSiblingIndex(0);
                 tempObj.transform.Find("NegAddedOfferName").GetComponent<UILabel>().text = LocalizationUI.dicNegotiationName[0];/////평화 선언
 
-                for (int i = 0; i < OBJ_NegotiationSuggestionAddedViewRight.transform.childCount; i++)
+                for (int j = 0; j < OBJ_NegAddingViewMyOffer.transform.childCount; j++)
                 {
-                    for (int j = 0; j < OBJ_NegAddingViewMyOffer.transform.childCount; j++)
+                    for (int i = 0; i < OBJ_NegotiationSuggestionAddedViewRight.transform.childCount; i++)
                     {
                         if (OBJ_NegAddingViewMyOffer.transform.GetChild(j).GetComponent<NegotiationSuggestionAddingObject>().offer.offerUID
                             == OBJ_NegotiationSuggestionAddedViewRight.transform.GetChild(i).GetComponent<NegotiationSuggestionAddedOfferObject>().offer.offerUID)
                         {
-                            OBJ_NegAddingViewMyOffer.transform.GetChild(i).GetChild(0).GetComponent<UILabel>().color = ColorGrayFont;
-                            OBJ_NegAddingViewMyOffer.transform.GetChild(i).GetComponent<NegotiationSuggestionAddingObject>().activated = false;
+                            OBJ_NegAddingViewMyOffer.transform.GetChild(j).GetChild(0).GetComponent<UILabel>().color = ColorGrayFont;
+                            OBJ_NegAddingViewMyOffer.transform.GetChild(j).GetComponent<NegotiationSuggestionAddingObject>().activated = false;
+                            break;
                         }
                         else
                         {
-                            OBJ_NegAddingViewMyOffer.transform.GetChild(i).GetChild(0).GetComponent<UILabel>().color = ColorBeigeFont;
-                            OBJ_NegAddingViewMyOffer.transform.GetChild(i).GetComponent<NegotiationSuggestionAddingObject>().activated = true;
+                            OBJ_NegAddingViewMyOffer.transform.GetChild(j).GetChild(0).GetComponent<UILabel>().color = ColorBeigeFont;
+                            OBJ_NegAddingViewMyOffer.transform.GetChild(j).GetComponent<NegotiationSuggestionAddingObject>().activated = true;
                         }
                     }
                 }
