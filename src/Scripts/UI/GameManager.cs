@@ -33,15 +33,15 @@ public partial class GameManager : MonoBehaviour
                     totalPopulation = totalPopulation + Database.instance.arCountryData[Database.instance.arCountryData[Database.instance.myCountryCode].listMyMergedCountry[i]].countryPopulation;
                     totalTerritory = totalTerritory + (int)Database.instance.arCountryData[Database.instance.arCountryData[Database.instance.myCountryCode].listMyMergedCountry[i]].territorySize;
                 }
-                totalGDP = Database.instance.arCountryData[Database.instance.myCountryCode].GetGDP();
-                totalPopulation = Database.instance.arCountryData[Database.instance.myCountryCode].countryPopulation;
-                totalTerritory = (int)Database.instance.arCountryData[Database.instance.myCountryCode].territorySize;
+                totalGDP = totalGDP + Database.instance.arCountryData[Database.instance.myCountryCode].GetGDP();
+                totalPopulation = totalPopulation + Database.instance.arCountryData[Database.instance.myCountryCode].countryPopulation;
+                totalTerritory = totalTerritory + (int)Database.instance.arCountryData[Database.instance.myCountryCode].territorySize;
                 avgGDPPC = (int)(totalGDP / totalPopulation);
 
                 //얼만큼 보여줄 것인지 true or false
                 bool barInfomationView = false;
 
-                if (Database.instance.arCountryData[Database.instance.myCountryCode].listArtificialSatellite.Count > 0 && selectedCountry.scienceLevel >= Database.instance.arCountryData[Database.instance.myCountryCode].scienceLevel + 1)
+                if (Database.instance.arCountryData[Database.instance.myCountryCode].listArtificialSatellite.Count > 0 && selectedCountry.scienceLevel <= Database.instance.arCountryData[Database.instance.myCountryCode].scienceLevel + 1)
                 {
                     barInfomationView = true;
                 }
