@@ -87,6 +87,10 @@ public partial class GameManager : MonoBehaviour {
 
         int AssistedCountry = Database.instance.arCountryData[Database.instance.myCountryCode].listAssistingCountry.Count;
 
+        for (int i = AssistedCountry; i < 123; i++) {
+            OBJ_AssistanceRightGroup[i].SetActive(false);
+        }
+
         for (int i = 0; i < AssistedCountry; i++) {
             OBJ_AssistanceRightGroup[i].SetActive(true);
             OBJ_AssistanceRightGroup[i].GetComponent<DiAssistanceRightGroup>().countryCode = Database.instance.arCountryData[Database.instance.myCountryCode].listAssistingCountry[i].countryCode;
@@ -190,6 +194,10 @@ public partial class GameManager : MonoBehaviour {
                 index = i;
                 break;
             }
+        }
+
+        if (index < 0) {
+            return;
         }
 
         Database.AssistanceData data = Database.instance.arCountryData[Database.instance.myCountryCode].listAssistingCountry[index];
