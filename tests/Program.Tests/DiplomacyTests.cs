@@ -64,8 +64,12 @@ namespace Program.Tests
 				"call GameManager.TreatyExitButtonClicked", "call GameManager.TreatyExitYes", "show WrongLabelUI", "show TreatyStatus",
 				"call GameManager.DiplomaticTabButtonClicked 1", "show DiFriendshipView1", "call GameManager.DiplomaticTabButtonClicked 0",
 				"click TreatyCategoryButton treatyCode=0", "call GameManager.TreatyCreateNewTreaty", "click TreatySuggestGroup", "call GameManager.TreatySuggestButtonClicked",
-				"show TreatyStatus", "show TreatyExitSubTitleBack2", Close, "wait 1", "show BottomWorldNews"));
+				"show TreatyStatus", "show TreatyExitSubTitleBack2", "click TreatyCategoryButton treatyCode=4", "show TreatyStatus", "show TreatyName",
+				Close, "wait 1", "show BottomWorldNews"));
 			Assert.Equal(new[] { "Not joined", "Joined", "Joined", "Not joined", "Joined" }, Values(output, "TreatyStatus").Where(s => !s.EndsWith("[hidden]")).Take(5));
+			// Colonial treaties are made by negotiation: not joined, under their own name.
+			Assert.Equal("Not joined", Values(output, "TreatyStatus").Last());
+			Assert.Equal("Colonial", Values(output, "TreatyName").Last());
 			Assert.Equal("Friendship of 30 or more with the members", Values(output, "TreatyReqFriendship")[0]);
 			Assert.Equal("Military Alliance Treaty 1", Values(output, "TreatyConName")[0]);
 			Assert.Equal("Member countries(4)", Values(output, "TreatyJoinedCountryTitle")[0]);
@@ -176,7 +180,11 @@ namespace Program.Tests
 				"type DiInvestmentContractCountInput 50", "call GameManager.UpdateInvestmentAmount", "call GameManager.InvestmentLongButtonClicked", "show InvestBuyAskText",
 				"call GameManager.InvestmentProccedLong", "show InvestBuyAskText", "show DiInvestmentBalanceLabel", "show WrongLabelUI",
 				"type DiInvestmentContractCountInput 20", "call GameManager.UpdateInvestmentAmount", "call GameManager.InvestmentShortButtonClicked", "show InvestSellAskText",
-				"call GameManager.InvestmentProceedShort", "show DiInvestmentBalanceLabel", Close }).Concat(Budget).ToArray());
+				"call GameManager.InvestmentProceedShort", "show DiInvestmentBalanceLabel", Close }).Concat(Budget).Concat(new[] {
+				// A short on the Kospi from nothing, covered 20 s later: it pays back what its profit shows.
+				Open, "call GameManager.DiplomaticTabButtonClicked 4", "click DiplomaticInvestmentCountryGroup countryCode=1", "call GameManager.UpdateInvestmentAmount",
+				"call GameManager.InvestmentProceedShort", Close, "wait 20", Open, "call GameManager.DiplomaticTabButtonClicked 4",
+				"click DiplomaticInvestmentCountryGroup countryCode=1", "show DiInvestmentProfitLabel", "call GameManager.InvestmentProccedLong", "show WrongLabelUI" }).ToArray());
 			Assert.Equal("Nikkei 225", Values(output, "DiInvestmentIndexTitle")[0]);
 			string[] ask = Values(output, "InvestBuyAskText");
 			Assert.EndsWith("[hidden]", ask[0]);
@@ -187,13 +195,16 @@ namespace Program.Tests
 			Assert.Equal("Trade done: M$ 50.00.", Values(output, "WrongLabelUI")[0]);
 			string[] budget = Values(output, "MMBudgetNum");
 			Assert.Equal(Millions(budget[0]) - 30, Millions(budget[1]), 2);
+			string profit = Values(output, "DiInvestmentProfitLabel").Last();
+			Assert.Matches(@"^-?\d+\.\d\dM \(", profit);
+			Assert.Equal("Position closed. M$ " + profit.Substring(0, profit.IndexOf('M')) + " returned to the military budget.", Values(output, "WrongLabelUI").Last());
 		}
 
 		[Fact]
 		public void J30_NegotiationTradesReparationsForOurSatellite()
 		{
 			const string Offer = "click NegotiationSuggestionAddingObject offer.offerCode=";
-			string output = new Game().Play(Game.NewGame(1), Cmds(
+			string output = new Game().Play(Game.NewGame(1), Cmds(new[] {
 				// The mistake: not with our own country.
 				"select 1", "call GameManager.RightButtonClicked 6", "show WrongLabelUI", "select 3", "call GameManager.RightButtonClicked 6", "show NegSugTabOpponentName",
 				// Japan pays reparations: a rate of 0 % is not taken, 10 % is.
@@ -206,10 +217,14 @@ namespace Program.Tests
 				Offer + "1", "click NegotiationReparationDoneButton", Offer + "4", "show NegSugAddedPlayerOfferView", "show NegSucSuccessRateLabel",
 				"click NegotiationSuggestButton", "show NegSugTabOpponentName", "wait 1", "call GameManager.OpenOverviewWindow", "show OVWorldNewsText",
 				"call GameManager.CloseOverviewWindow", "select 3", "call GameManager.RightButtonClicked 6",
-				"show NegSugSelectableViewOpponent", "show NegSugSelectableViewPlayer", "click NegotiationSuggestionWindowCloseButton", "show NegSugTabOpponentName"));
+				"show NegSugSelectableViewOpponent", "show NegSugSelectableViewPlayer", "click NegotiationSuggestionWindowCloseButton", "show NegSugTabOpponentName",
+				// Reparations go up in steps of 10 % to 100 % at most.
+				"select 3", "call GameManager.RightButtonClicked 6", Offer + "1" }.Concat(Enumerable.Repeat("click NegotiationReparationRateButton myRate=0.1", 11))
+				.Append("show NegReparationRateLabel").ToArray()));
 			Assert.Equal("You cannot negotiate with this country.", Values(output, "WrongLabelUI")[0]);
 			Assert.Equal("Japan", Values(output, "NegSugTabOpponentName")[0]);
-			Assert.Equal(new[] { "Reparations: 0.0% of GDP for 360 days", "Reparations: 10.0% of GDP for 360 days [hidden]" }, Values(output, "NegReparationRateLabel"));
+			Assert.Equal(new[] { "Reparations: 0.0% of GDP for 360 days", "Reparations: 10.0% of GDP for 360 days [hidden]", "Reparations: 100.0% of GDP for 360 days" },
+				Values(output, "NegReparationRateLabel"));
 			string[] added = Values(output, "NegAddedOfferName");
 			Assert.Equal("War Reparations(10.0%)", added[0]);
 			Assert.Equal(new[] { "South Korea hands over its satellites", "War Reparations(10%)" }, added.Skip(1).OrderBy(s => s));
@@ -253,6 +268,17 @@ namespace Program.Tests
 			Assert.Equal(new[] { "Peace Agreement", "Peace Agreement" }, Values(output, "NegAddedOfferName"));
 			// Accepted (90 %, seed 7): no more enemies, friendship -1 each way then +2 for the agreement.
 			Assert.Matches(@"^Status : Normal\\nStability : [\d.]+\\nFriendship : 2\\n", info[1]);
+		}
+
+		[Fact]
+		public void AnOfferAlreadyAddedStaysGreyedWhenPeaceIsAdded()
+		{
+			const string Offer = "click NegotiationSuggestionAddingObject offer.offerCode=";
+			// At war: our satellite, reparations, then peace (added on both sides); the satellite can't be added a second time.
+			string output = new Game().Play(Game.NewGame(1), Cmds(War.Concat(new[] { "select 2", "call GameManager.RightButtonClicked 6",
+				"click NegotiationSuggestionCentralTabButton isOpponents=false", Offer + "4", Offer + "1", "click NegotiationReparationDoneButton", Offer + "0", Offer + "4",
+				"show NegSugAddedPlayerOfferView", "click NegotiationSuggestButton", "wait 1" }).ToArray()));
+			Assert.Equal(new[] { "Peace Agreement", "South Korea hands over its satellites", "War Reparations(10%)" }, Values(output, "NegAddedOfferName").OrderBy(s => s));
 		}
 
 		[Fact]

@@ -95,6 +95,16 @@ namespace Program.Tests
 		}
 
 		[Fact]
+		public void RaisingAShareCutsTheUnheldOnesToZeroAtMost()
+		{
+			// Military +20 %, science and welfare held: anti-corruption (5 %) and aid (2 %) give what they have, education and environment the rest.
+			string output = new Game().Play(Game.NewGame(1), "call GameManager.RightButtonClicked 0", "call GameManager.CountryDetailTabButtonClicked 1",
+				"click CountryDetailBudgetGroup budgetCode=0", "click CountryDetailBudgetHoldButton budgetCode=3", "click CountryDetailBudgetHoldButton budgetCode=5",
+				"call GameManager.ShareArrowClicked 3", "show CDBudgetGraph");
+			Assert.Equal(new[] { 43.0, 8.5, 8.5, 20, 0, 20, 0 }, Shares(output)[0]);
+		}
+
+		[Fact]
 		public void J36_AdoptingAPoliticalSystemAsksThenChangesItWithNews()
 		{
 			string output = new Game().Play(Game.NewGame(1),
@@ -117,6 +127,8 @@ namespace Program.Tests
 			string[] buttons = Shown(output, "PSystemView/PREF_PoliticalSystemGroup(Clone)/PSystemAdoptButton/PSystemAdoptButtonLabel");
 			Assert.Equal(Enumerable.Repeat("Adopt", 8).Prepend("Adopted"), buttons);
 			Assert.StartsWith("Latest : Political system changed : Constitutional Monarchy\\nPolitical system changed : Liberal Democracy", Shown(output, "OVDomesticNewsText")[0]);
+			// The oldest news is listed too.
+			Assert.EndsWith("The game has started. Lead your country well.\\n", Shown(output, "OVDomesticNewsText")[0]);
 		}
 
 		[Fact]

@@ -30,7 +30,10 @@ namespace Program.Tests
 				"click MMDetailOpenButton", "show MilitaryMissileDetailPanel", "show MilitaryMissileDetailText", "click MilitaryMissileDetailBack", "show MilitaryMissileDetailPanel",
 				"call GameManager.MilitaryTabButtonClicked 2", "click DesignGroupObject type=1", "call GameManager.MilitaryTabButtonClicked 0",
 				"click MilitaryManageObjectButton left=true", "click MilitaryManageObject orderNum=1", "show " + Card + "MMName",
-				Close, "show MilitaryWindow/MMBudgetNum");
+				Close, "show MilitaryWindow/MMBudgetNum",
+				// The new design, not active, now comes first: launches (3, then 3 more) take from the active missile only.
+				"touch Country2", "call GameManager.RightButtonClicked 4", "type ATLaunchingCountInput 3", "call GameManager.AttackInputChanged",
+				"call GameManager.AttackInputCompleted", "call GameManager.LaunchButtonClicked", "wait 6", "call GameManager.LaunchButtonClicked", "show ATSlotCount0", Open, "show " + Card + "MMCountNum");
 			Assert.Matches(@"^M\$ [\d,]+\.\d+$", Values(output, "MMBudgetNum")[0]);
 			Assert.EndsWith("[hidden]", Values(output, "MMBudgetNum")[1]);
 			Assert.Equal("The serial attack stopped because the missile slot changed.", Values(output, "WrongLabelUI")[0]);
@@ -38,6 +41,8 @@ namespace Program.Tests
 			Assert.Equal(new[] { "New missile 1", "New missile 1 [hidden]" }, Values(output, "MMissileDetailName"));
 			Assert.Matches(@"^Damage : 100\\nRange : 1200 km\\n", Values(output, "MilitaryMissileDetailText")[0]);
 			Assert.Equal(new[] { "New missile 1", "New missile" }, Values(output, "MMName"));
+			Assert.Equal("147", Values(output, "ATSlotCount0").Last());
+			Assert.Equal("0", Values(output, "MMCountNum")[0]);
 		}
 
 		[Fact]
@@ -77,7 +82,9 @@ namespace Program.Tests
 				Close, "wait 25", Open, "show " + Card + "MMProductionStatus", "show " + Card + "MMCountNum", "show MilitaryWindow/MMBudgetNum",
 				"call GameManager.MilitaryTabButtonClicked 2", "call GameManager.OpenMissileProductionWindow",
 				"type MPInputButton 60000", "call GameManager.UpdateProductionCountByDirectInput", "click MissileProduceOrderButton orderButton=true",
-				"click MissileProduceWarningProceedButton", "show MilitaryWindow/MMBudgetNum", "show " + Design + "DesignScheduledNum");
+				"click MissileProduceWarningProceedButton", "show MilitaryWindow/MMBudgetNum", "show " + Design + "DesignScheduledNum",
+				// Each missile takes its own production time: one more in 20 s.
+				Close, "wait 20", Open, "show " + Card + "MMCountNum", "show " + Card + "MMProductionStatus");
 			Assert.Equal(@"15 units\nOrder", Values(output, "MPOrderButtonLabel")[0]);
 			Assert.Equal(@"Cost per missile : M$ 5.00\nCount : 15\nTotal cost : M$ 75.00", Values(output, "MPInfo")[0]);
 			Assert.Equal(new[] { "This order costs more than 10% of GDP. Proceed?", "This order costs more than 15% of GDP. Proceed?" },
@@ -88,6 +95,8 @@ namespace Program.Tests
 			Assert.Equal(new[] { "2", "60,000" }, Values(output, "DesignScheduledNum"));
 			Assert.Equal("Not producing", Values(output, "MMProductionStatus")[0]);
 			Assert.Equal(Millions(Values(output, "DesignCountNum")[0]) + 2, Millions(Values(output, "MMCountNum")[0]));
+			Assert.Equal(Millions(Values(output, "MMCountNum")[0]) + 1, Millions(Values(output, "MMCountNum")[1]));
+			Assert.Equal("Producing : 59999", Values(output, "MMProductionStatus")[1]);
 		}
 
 		[Fact]

@@ -68,7 +68,7 @@ namespace Program.Tests
 		[Fact]
 		public void SearchFindsACountryAndGoesToIt()
 		{
-			string output = new Game().Play(Game.NewGame(1), "click SearchOpenButton", "show SWCountryName",
+			string output = new Game().Play(Game.NewGame(1), "click SearchOpenButton", "show SWCountryName", "click SearchCountryGroup countryCode=0", "show SWCountryDetail",
 				"call GameManager.SearchCountryByKeyword Narnia", "show SWRightCountryListView",
 				"call GameManager.SearchCountryByKeyword Korea", "show SWRightCountryListView",
 				"click SearchCountryGroup countryCode=2", "show SWCountryName", "click SearchTopButton buttonCode=2", "show CIName", "show SWCountryName");
@@ -77,6 +77,8 @@ namespace Program.Tests
 			Assert.Equal(new[] { "South Korea", "North Korea" }, Visible(output, "SWCountryName"));
 			Assert.Contains("SWCountryName = North Korea [hidden]", output);
 			Assert.Equal(new[] { "North Korea" }, Visible(output, "CIName"));
+			// China's own people only: no country is merged into it yet.
+			Assert.Matches(@"\\nPopulation : 1,39\d,\d{3},\d{3}\\n", Visible(output, "SWCountryDetail")[0]);
 		}
 
 		[Fact]
@@ -120,7 +122,8 @@ namespace Program.Tests
 			// J15: install 0, then 10 missiles there, withdraw 3, launch 2 at China from there.
 			"call GameManager.AttackInstallNewMissileButtonClicked", "show InstalledMissilesMainlandView/PREF_MainlandMissileGroup(Clone)/IMCountNum",
 			"click InstalledMissilesMainlandGroupButton index=0",
-			"type InstallingMissileCountInput 0", "call GameManager.InstallingMissileConfirm", "show InstalledMissilesOverseasView",
+			"type InstallingMissileCountInput 0", "call GameManager.InstallingMissileConfirm", "type InstallingMissileCountInput 9999", "call GameManager.InstallingMissileConfirm",
+			"show InstalledMissilesOverseasView",
 			"type InstallingMissileCountInput 10", "call GameManager.InstallingMissileCountInputValidation", "call GameManager.InstallingMissileConfirm",
 			"show InstalledMissilesMainlandView/PREF_MainlandMissileGroup(Clone)/IMCountNum", "show InstalledMissilesOverseasView",
 			"click IMDiscardButton", "call GameManager.InstallingBackMissileCountUp", "call GameManager.InstallingBackMissileCountUp",
@@ -148,7 +151,7 @@ namespace Program.Tests
 		public void MissilesAreInstalledAtAnOverseasBaseWithdrawnAndFiredFromThere()
 		{
 			string output = colonyBase.Value;
-			// Installing 0 does nothing; 10 move from the mainland to the base; 3 are withdrawn.
+			// Installing 0, or more than we have, does nothing; 10 move from the mainland to the base; 3 are withdrawn.
 			Assert.Empty(Visible(Section(output, "call GameManager.InstallingMissileConfirm", "type InstallingMissileCountInput 10"), "IMCountNum"));
 			int[] counts = Visible(output, "IMCountNum").Select(int.Parse).ToArray();
 			Assert.Equal(4, counts.Length);
