@@ -31,6 +31,7 @@ public partial class GameManager : MonoBehaviour
                     SerialAttackData tempSerialAttackData = listSerialAttackData[i];
                     if (tempSerialAttackData.elapsedInterval >= tempSerialAttackData.interval)
                     {
+                        thisAttackIsPlayerAttack = tempSerialAttackData.isOverseasAttack;
                         if (listSerialAttackData[i].remainingCount > 5)
                         {
                             SetMissileMultiple(tempSerialAttackData.targetCode, 5, tempSerialAttackData.attackerCode,
