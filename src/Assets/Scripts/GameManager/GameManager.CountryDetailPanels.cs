@@ -16,14 +16,14 @@ public partial class GameManager : MonoBehaviour
 		OBJ_CountryDetailCountryGroupHighlgiht = GameObject.Find("CountryDetailCountryGroupHighlight");		
 		for (int i = 0; i < 123; i++)
 		{
-			GameObject newValue2 = Instantiate(
-PREF_CoutnryDetailCountryGroup, Vector3.zero, Quaternion.Euler(0f, 0f, 0f));
-			newValue2.transform.parent = OBJ_CountryDetailCountryListView.transform;
-			newValue2.transform.localPosition = new Vector3(0, 365 - (i * 90), 0);
-			newValue2.transform.localScale = Vector3.one;
+			GameObject countryGroup = Instantiate(
+PREF_CoutnryDetailCountryGroup, Vector3.zero, Quaternion.identity);
+			countryGroup.transform.parent = OBJ_CountryDetailCountryListView.transform;
+			countryGroup.transform.localPosition = new Vector3(0, 365 - (i * 90), 0);
+			countryGroup.transform.localScale = Vector3.one;
 
-			newValue2.transform.Find("CountryDetailCountryFlag").GetComponent<UISprite>().spriteName = i.ToString();
-			L_CountryDetailCountryName[i] = newValue2.transform.Find("CountryDetailCountryName").GetComponent<UILabel>();
+			countryGroup.transform.Find("CountryDetailCountryFlag").GetComponent<UISprite>().spriteName = i.ToString();
+			L_CountryDetailCountryName[i] = countryGroup.transform.Find("CountryDetailCountryName").GetComponent<UILabel>();
 			L_CountryDetailCountryName[i].text = Database.instance.arCountryData[i].countryName;
 
 			switch (Database.instance.arCountryData[i].countryStatusItself)
@@ -37,12 +37,12 @@ PREF_CoutnryDetailCountryGroup, Vector3.zero, Quaternion.Euler(0f, 0f, 0f));
 					break;
 			}
 
-			newValue2.GetComponent<CountryDetailCountryGroup>().countryCode = i;
+			countryGroup.GetComponent<CountryDetailCountryGroup>().countryCode = i;
 		}
 
 		// 상세 페이지 초기화
-		Color32 color = new Color32(29, 29, 29, 128);
-		Color32 color2 = new Color32(0, 0, 0, 128);
+		Color32 alternateRowBackColor = new Color32(29, 29, 29, 128);
+		Color32 countryGroupCBackColor = new Color32(0, 0, 0, 128);
 
 		
 		this.selectedCountryDetailCountry = Database.instance.myCountryCode;
@@ -65,166 +65,166 @@ PREF_CoutnryDetailCountryGroup, Vector3.zero, Quaternion.Euler(0f, 0f, 0f));
 
 		GameObject.Find("CountryDetailDetailGroupFlag").transform.Find("CountryDetailDetailTitle").GetComponent<UILabel>().text =
 			GameManager.LocalizationUI.GetItem("CountryDetailTitleFlag");
-		GameObject gameObject = Instantiate(PREF_CountryDetailDetailGroup, Vector3.zero, Quaternion.Euler(0, 0, 0));
-		gameObject.transform.Find("CountryDetailDetailTitle").GetComponent<UILabel>().text = GameManager.LocalizationUI.GetItem("CountryDetailTitleCountryName");
-		L_CountryDetailDetail[0] = gameObject.transform.Find("CountryDetailDetailLabel").GetComponent<UILabel>();
-		gameObject.transform.parent = OBJ_CountryDetailDetailView.transform;
-		gameObject.transform.localPosition = new Vector3(0, 265, 0);
-		gameObject.transform.localScale = Vector3.one;
+		GameObject countryNameGroup = Instantiate(PREF_CountryDetailDetailGroup, Vector3.zero, Quaternion.identity);
+		countryNameGroup.transform.Find("CountryDetailDetailTitle").GetComponent<UILabel>().text = GameManager.LocalizationUI.GetItem("CountryDetailTitleCountryName");
+		L_CountryDetailDetail[0] = countryNameGroup.transform.Find("CountryDetailDetailLabel").GetComponent<UILabel>();
+		countryNameGroup.transform.parent = OBJ_CountryDetailDetailView.transform;
+		countryNameGroup.transform.localPosition = new Vector3(0, 265, 0);
+		countryNameGroup.transform.localScale = Vector3.one;
 
-		GameObject gameObject2 = Instantiate(PREF_CountryDetailDetailGroup, Vector3.zero, Quaternion.Euler(0, 0, 0));
-		gameObject2.transform.Find("CountryDetailDetailTitle").GetComponent<UILabel>().text = GameManager.LocalizationUI.GetItem("CountryDetailTitleCapitalCity");
-		L_CountryDetailDetail[1] = gameObject2.transform.Find("CountryDetailDetailLabel").GetComponent<UILabel>();
-		gameObject2.transform.parent = OBJ_CountryDetailDetailView.transform;
-		gameObject2.transform.localPosition = new Vector3(0, 190, 0);
-		gameObject2.transform.localScale = Vector3.one;
-		gameObject2.transform.Find("Back").GetComponent<UISprite>().color = color;
+		GameObject capitalCityGroup = Instantiate(PREF_CountryDetailDetailGroup, Vector3.zero, Quaternion.identity);
+		capitalCityGroup.transform.Find("CountryDetailDetailTitle").GetComponent<UILabel>().text = GameManager.LocalizationUI.GetItem("CountryDetailTitleCapitalCity");
+		L_CountryDetailDetail[1] = capitalCityGroup.transform.Find("CountryDetailDetailLabel").GetComponent<UILabel>();
+		capitalCityGroup.transform.parent = OBJ_CountryDetailDetailView.transform;
+		capitalCityGroup.transform.localPosition = new Vector3(0, 190, 0);
+		capitalCityGroup.transform.localScale = Vector3.one;
+		capitalCityGroup.transform.Find("Back").GetComponent<UISprite>().color = alternateRowBackColor;
 
-		GameObject gameObject3 = Instantiate(PREF_CountryDetailDetailGroup, Vector3.zero, Quaternion.Euler(0, 0, 0));
-		gameObject3.transform.Find("CountryDetailDetailTitle").GetComponent<UILabel>().text = GameManager.LocalizationUI.GetItem("CountryDetailTitleCountryStatus");
-		L_CountryDetailDetail[2] = gameObject3.transform.Find("CountryDetailDetailLabel").GetComponent<UILabel>();
-		gameObject3.transform.Find("CountryDetailDetailLabel").GetComponent<UILabel>().text =
+		GameObject countryStatusGroup = Instantiate(PREF_CountryDetailDetailGroup, Vector3.zero, Quaternion.identity);
+		countryStatusGroup.transform.Find("CountryDetailDetailTitle").GetComponent<UILabel>().text = GameManager.LocalizationUI.GetItem("CountryDetailTitleCountryStatus");
+		L_CountryDetailDetail[2] = countryStatusGroup.transform.Find("CountryDetailDetailLabel").GetComponent<UILabel>();
+		countryStatusGroup.transform.Find("CountryDetailDetailLabel").GetComponent<UILabel>().text =
 			GetCountryStatusString(Database.instance.arCountryData[selectedCountryDetailCountry].countryStatus);
-		gameObject3.transform.parent = OBJ_CountryDetailDetailView.transform;
-		gameObject3.transform.localPosition = new Vector3(0, 115, 0);
-		gameObject3.transform.localScale = Vector3.one;
+		countryStatusGroup.transform.parent = OBJ_CountryDetailDetailView.transform;
+		countryStatusGroup.transform.localPosition = new Vector3(0, 115, 0);
+		countryStatusGroup.transform.localScale = Vector3.one;
 
-		GameObject gameObject4 = Instantiate(PREF_CountryDetailDetailGroup, Vector3.zero, Quaternion.Euler(0, 0, 0));
-		gameObject4.transform.Find("CountryDetailDetailTitle").GetComponent<UILabel>().text = GameManager.LocalizationUI.GetItem("CountryDetailTitleFriendship");
-		L_CountryDetailDetail[3] = gameObject4.transform.Find("CountryDetailDetailLabel").GetComponent<UILabel>();
-		gameObject4.transform.parent = OBJ_CountryDetailDetailView.transform;
-		gameObject4.transform.localPosition = new Vector3(0, 40, 0);
-		gameObject4.transform.localScale = Vector3.one;
-		gameObject4.transform.Find("Back").GetComponent<UISprite>().color = color;
+		GameObject friendshipGroup = Instantiate(PREF_CountryDetailDetailGroup, Vector3.zero, Quaternion.identity);
+		friendshipGroup.transform.Find("CountryDetailDetailTitle").GetComponent<UILabel>().text = GameManager.LocalizationUI.GetItem("CountryDetailTitleFriendship");
+		L_CountryDetailDetail[3] = friendshipGroup.transform.Find("CountryDetailDetailLabel").GetComponent<UILabel>();
+		friendshipGroup.transform.parent = OBJ_CountryDetailDetailView.transform;
+		friendshipGroup.transform.localPosition = new Vector3(0, 40, 0);
+		friendshipGroup.transform.localScale = Vector3.one;
+		friendshipGroup.transform.Find("Back").GetComponent<UISprite>().color = alternateRowBackColor;
 		
-		GameObject gameObject5 = Instantiate(PREF_CountryDetailDetailGroup, Vector3.zero, Quaternion.Euler(0, 0, 0));
-		gameObject5.transform.Find("CountryDetailDetailTitle").GetComponent<UILabel>().text = GameManager.LocalizationUI.GetItem("Population");
-		L_CountryDetailDetail[4] = gameObject5.transform.Find("CountryDetailDetailLabel").GetComponent<UILabel>();
-		gameObject5.transform.parent = OBJ_CountryDetailDetailView.transform;
-		gameObject5.transform.localPosition = new Vector3(0, -35, 0);
-		gameObject5.transform.localScale = Vector3.one;
+		GameObject populationGroup = Instantiate(PREF_CountryDetailDetailGroup, Vector3.zero, Quaternion.identity);
+		populationGroup.transform.Find("CountryDetailDetailTitle").GetComponent<UILabel>().text = GameManager.LocalizationUI.GetItem("Population");
+		L_CountryDetailDetail[4] = populationGroup.transform.Find("CountryDetailDetailLabel").GetComponent<UILabel>();
+		populationGroup.transform.parent = OBJ_CountryDetailDetailView.transform;
+		populationGroup.transform.localPosition = new Vector3(0, -35, 0);
+		populationGroup.transform.localScale = Vector3.one;
 		
-		GameObject gameObject6 = Instantiate(PREF_CountryDetailDetailGroup, Vector3.zero, Quaternion.Euler(0, 0, 0));
-		gameObject6.transform.Find("CountryDetailDetailTitle").GetComponent<UILabel>().text = GameManager.LocalizationUI.GetItem("CountryDetailTitleGDP");
-		L_CountryDetailDetail[5] = gameObject6.transform.Find("CountryDetailDetailLabel").GetComponent<UILabel>();
-		gameObject6.transform.parent = OBJ_CountryDetailDetailView.transform;
-		gameObject6.transform.localPosition = new Vector3(0, -110, 0);
-		gameObject6.transform.localScale = Vector3.one;
-		gameObject6.transform.Find("Back").GetComponent<UISprite>().color = color;
+		GameObject gdpGroup = Instantiate(PREF_CountryDetailDetailGroup, Vector3.zero, Quaternion.identity);
+		gdpGroup.transform.Find("CountryDetailDetailTitle").GetComponent<UILabel>().text = GameManager.LocalizationUI.GetItem("CountryDetailTitleGDP");
+		L_CountryDetailDetail[5] = gdpGroup.transform.Find("CountryDetailDetailLabel").GetComponent<UILabel>();
+		gdpGroup.transform.parent = OBJ_CountryDetailDetailView.transform;
+		gdpGroup.transform.localPosition = new Vector3(0, -110, 0);
+		gdpGroup.transform.localScale = Vector3.one;
+		gdpGroup.transform.Find("Back").GetComponent<UISprite>().color = alternateRowBackColor;
 		
-		GameObject gameObject7 = Instantiate(PREF_CountryDetailDetailGroup, Vector3.zero, Quaternion.Euler(0, 0, 0));
-		gameObject7.transform.Find("CountryDetailDetailTitle").GetComponent<UILabel>().text = GameManager.LocalizationUI.GetItem("CountryDetailTitleGDPPC");
-		L_CountryDetailDetail[6] = gameObject7.transform.Find("CountryDetailDetailLabel").GetComponent<UILabel>();
-		gameObject7.transform.parent = OBJ_CountryDetailDetailView.transform;
-		gameObject7.transform.localPosition = new Vector3(0, -185, 0);
-		gameObject7.transform.localScale = Vector3.one;
+		GameObject gdpPerCapitaGroup = Instantiate(PREF_CountryDetailDetailGroup, Vector3.zero, Quaternion.identity);
+		gdpPerCapitaGroup.transform.Find("CountryDetailDetailTitle").GetComponent<UILabel>().text = GameManager.LocalizationUI.GetItem("CountryDetailTitleGDPPC");
+		L_CountryDetailDetail[6] = gdpPerCapitaGroup.transform.Find("CountryDetailDetailLabel").GetComponent<UILabel>();
+		gdpPerCapitaGroup.transform.parent = OBJ_CountryDetailDetailView.transform;
+		gdpPerCapitaGroup.transform.localPosition = new Vector3(0, -185, 0);
+		gdpPerCapitaGroup.transform.localScale = Vector3.one;
 		
-		GameObject gameObject8 = Instantiate(PREF_CountryDetailDetailGroup, Vector3.zero, Quaternion.Euler(0, 0, 0));
-		gameObject8.transform.Find("CountryDetailDetailTitle").GetComponent<UILabel>().text = GameManager.LocalizationUI.GetItem("CountryDetailTitleScienceLevel");
-		L_CountryDetailDetail[7] = gameObject8.transform.Find("CountryDetailDetailLabel").GetComponent<UILabel>();
-		gameObject8.transform.parent = OBJ_CountryDetailDetailView.transform;
-		gameObject8.transform.localPosition = new Vector3(0, -260, 0);
-		gameObject8.transform.localScale = Vector3.one;
-		gameObject8.transform.Find("Back").GetComponent<UISprite>().color = color;
+		GameObject scienceLevelGroup = Instantiate(PREF_CountryDetailDetailGroup, Vector3.zero, Quaternion.identity);
+		scienceLevelGroup.transform.Find("CountryDetailDetailTitle").GetComponent<UILabel>().text = GameManager.LocalizationUI.GetItem("CountryDetailTitleScienceLevel");
+		L_CountryDetailDetail[7] = scienceLevelGroup.transform.Find("CountryDetailDetailLabel").GetComponent<UILabel>();
+		scienceLevelGroup.transform.parent = OBJ_CountryDetailDetailView.transform;
+		scienceLevelGroup.transform.localPosition = new Vector3(0, -260, 0);
+		scienceLevelGroup.transform.localScale = Vector3.one;
+		scienceLevelGroup.transform.Find("Back").GetComponent<UISprite>().color = alternateRowBackColor;
 
-		GameObject gameObject9 = Instantiate(PREF_CountryDetailDetailGroup, Vector3.zero, Quaternion.Euler(0, 0, 0));
-		gameObject9.transform.Find("CountryDetailDetailTitle").GetComponent<UILabel>().text = GameManager.LocalizationUI.GetItem("CountryDetailTitleMissileCount");
-		L_CountryDetailDetail[8] = gameObject9.transform.Find("CountryDetailDetailLabel").GetComponent<UILabel>();
-		gameObject9.transform.parent = OBJ_CountryDetailDetailView.transform;
-		gameObject9.transform.localPosition = new Vector3(0, -335, 0);
-		gameObject9.transform.localScale = Vector3.one;
+		GameObject missileCountGroup = Instantiate(PREF_CountryDetailDetailGroup, Vector3.zero, Quaternion.identity);
+		missileCountGroup.transform.Find("CountryDetailDetailTitle").GetComponent<UILabel>().text = GameManager.LocalizationUI.GetItem("CountryDetailTitleMissileCount");
+		L_CountryDetailDetail[8] = missileCountGroup.transform.Find("CountryDetailDetailLabel").GetComponent<UILabel>();
+		missileCountGroup.transform.parent = OBJ_CountryDetailDetailView.transform;
+		missileCountGroup.transform.localPosition = new Vector3(0, -335, 0);
+		missileCountGroup.transform.localScale = Vector3.one;
 		
-		GameObject gameObject10 = Instantiate(PREF_CountryDetailDetailGroup, Vector3.zero, Quaternion.Euler(0, 0, 0));
-		gameObject10.transform.Find("CountryDetailDetailTitle").GetComponent<UILabel>().text = GameManager.LocalizationUI.GetItem("CountryDetailTitleMDMissileCount");
-		L_CountryDetailDetail[9] = gameObject10.transform.Find("CountryDetailDetailLabel").GetComponent<UILabel>();
-		gameObject10.transform.parent = OBJ_CountryDetailDetailView.transform;
-		gameObject10.transform.localPosition = new Vector3(0, -410, 0);
-		gameObject10.transform.localScale = Vector3.one;
-		gameObject10.transform.Find("Back").GetComponent<UISprite>().color = color;
+		GameObject mdMissileCountGroup = Instantiate(PREF_CountryDetailDetailGroup, Vector3.zero, Quaternion.identity);
+		mdMissileCountGroup.transform.Find("CountryDetailDetailTitle").GetComponent<UILabel>().text = GameManager.LocalizationUI.GetItem("CountryDetailTitleMDMissileCount");
+		L_CountryDetailDetail[9] = mdMissileCountGroup.transform.Find("CountryDetailDetailLabel").GetComponent<UILabel>();
+		mdMissileCountGroup.transform.parent = OBJ_CountryDetailDetailView.transform;
+		mdMissileCountGroup.transform.localPosition = new Vector3(0, -410, 0);
+		mdMissileCountGroup.transform.localScale = Vector3.one;
+		mdMissileCountGroup.transform.Find("Back").GetComponent<UISprite>().color = alternateRowBackColor;
 
 		
-		GameObject gameObject11 = Instantiate(PREF_CountryDetailDetailGroup, Vector3.zero, Quaternion.Euler(0, 0, 0));
-		gameObject11.transform.Find("CountryDetailDetailTitle").GetComponent<UILabel>().text = GameManager.LocalizationUI.GetItem("CountryDetailTitleNuclearCount");
-		L_CountryDetailDetail[10] = gameObject11.transform.Find("CountryDetailDetailLabel").GetComponent<UILabel>();
-		gameObject11.transform.parent = OBJ_CountryDetailDetailView.transform;
-		gameObject11.transform.localPosition = new Vector3(0, -485, 0);
-		gameObject11.transform.localScale = Vector3.one;
+		GameObject nuclearCountGroup = Instantiate(PREF_CountryDetailDetailGroup, Vector3.zero, Quaternion.identity);
+		nuclearCountGroup.transform.Find("CountryDetailDetailTitle").GetComponent<UILabel>().text = GameManager.LocalizationUI.GetItem("CountryDetailTitleNuclearCount");
+		L_CountryDetailDetail[10] = nuclearCountGroup.transform.Find("CountryDetailDetailLabel").GetComponent<UILabel>();
+		nuclearCountGroup.transform.parent = OBJ_CountryDetailDetailView.transform;
+		nuclearCountGroup.transform.localPosition = new Vector3(0, -485, 0);
+		nuclearCountGroup.transform.localScale = Vector3.one;
 		
-		GameObject gameObject12 = Instantiate(PREF_CountryDetailDetailGroup, Vector3.zero, Quaternion.Euler(0, 0, 0));
-		gameObject12.transform.Find("CountryDetailDetailTitle").GetComponent<UILabel>().text = GameManager.LocalizationUI.GetItem("CountryDetailTitleSatelliteCount");
-		L_CountryDetailDetail[11] = gameObject12.transform.Find("CountryDetailDetailLabel").GetComponent<UILabel>();
-		gameObject12.transform.parent = OBJ_CountryDetailDetailView.transform;
-		gameObject12.transform.localPosition = new Vector3(0, -560, 0);
-		gameObject12.transform.localScale = Vector3.one;
-		gameObject12.transform.Find("Back").GetComponent<UISprite>().color = color;
+		GameObject satelliteCountGroup = Instantiate(PREF_CountryDetailDetailGroup, Vector3.zero, Quaternion.identity);
+		satelliteCountGroup.transform.Find("CountryDetailDetailTitle").GetComponent<UILabel>().text = GameManager.LocalizationUI.GetItem("CountryDetailTitleSatelliteCount");
+		L_CountryDetailDetail[11] = satelliteCountGroup.transform.Find("CountryDetailDetailLabel").GetComponent<UILabel>();
+		satelliteCountGroup.transform.parent = OBJ_CountryDetailDetailView.transform;
+		satelliteCountGroup.transform.localPosition = new Vector3(0, -560, 0);
+		satelliteCountGroup.transform.localScale = Vector3.one;
+		satelliteCountGroup.transform.Find("Back").GetComponent<UISprite>().color = alternateRowBackColor;
 
-		GameObject gameObject13 = Instantiate(PREF_CountryDetailDetailGroup, Vector3.zero, Quaternion.Euler(0, 0, 0));
-		gameObject13.transform.Find("CountryDetailDetailTitle").GetComponent<UILabel>().text = GameManager.LocalizationUI.GetItem("CountryDetailTitleWholeTerritorySize");
-		L_CountryDetailDetail[12] = gameObject13.transform.Find("CountryDetailDetailLabel").GetComponent<UILabel>();
-		gameObject13.transform.parent = OBJ_CountryDetailDetailView.transform;
-		gameObject13.transform.localPosition = new Vector3(0, -635, 0);
-		gameObject13.transform.localScale = Vector3.one;
+		GameObject wholeTerritorySizeGroup = Instantiate(PREF_CountryDetailDetailGroup, Vector3.zero, Quaternion.identity);
+		wholeTerritorySizeGroup.transform.Find("CountryDetailDetailTitle").GetComponent<UILabel>().text = GameManager.LocalizationUI.GetItem("CountryDetailTitleWholeTerritorySize");
+		L_CountryDetailDetail[12] = wholeTerritorySizeGroup.transform.Find("CountryDetailDetailLabel").GetComponent<UILabel>();
+		wholeTerritorySizeGroup.transform.parent = OBJ_CountryDetailDetailView.transform;
+		wholeTerritorySizeGroup.transform.localPosition = new Vector3(0, -635, 0);
+		wholeTerritorySizeGroup.transform.localScale = Vector3.one;
 		
-		GameObject gameObject14 = Instantiate(PREF_CountryDetailDetailGroup, Vector3.zero, Quaternion.Euler(0, 0, 0));
-		gameObject14.transform.Find("CountryDetailDetailTitle").GetComponent<UILabel>().text = GameManager.LocalizationUI.GetItem("CountryDetailTitleOfficialLanguage");
-		L_CountryDetailDetail[13] = gameObject14.transform.Find("CountryDetailDetailLabel").GetComponent<UILabel>();
-		gameObject14.transform.parent = OBJ_CountryDetailDetailView.transform;
-		gameObject14.transform.localPosition = new Vector3(0, -710, 0);
-		gameObject14.transform.localScale = Vector3.one;
-		gameObject14.transform.Find("Back").GetComponent<UISprite>().color = color;
+		GameObject officialLanguageGroup = Instantiate(PREF_CountryDetailDetailGroup, Vector3.zero, Quaternion.identity);
+		officialLanguageGroup.transform.Find("CountryDetailDetailTitle").GetComponent<UILabel>().text = GameManager.LocalizationUI.GetItem("CountryDetailTitleOfficialLanguage");
+		L_CountryDetailDetail[13] = officialLanguageGroup.transform.Find("CountryDetailDetailLabel").GetComponent<UILabel>();
+		officialLanguageGroup.transform.parent = OBJ_CountryDetailDetailView.transform;
+		officialLanguageGroup.transform.localPosition = new Vector3(0, -710, 0);
+		officialLanguageGroup.transform.localScale = Vector3.one;
+		officialLanguageGroup.transform.Find("Back").GetComponent<UISprite>().color = alternateRowBackColor;
 		
-		GameObject gameObject15 = Instantiate(PREF_CountryDetailDetailGroup, Vector3.zero, Quaternion.Euler(0, 0, 0));
-		gameObject15.transform.Find("CountryDetailDetailTitle").GetComponent<UILabel>().text = GameManager.LocalizationUI.GetItem("CountryDetailTitleEconomicGrowthRate");
-		L_CountryDetailDetail[14] = gameObject15.transform.Find("CountryDetailDetailLabel").GetComponent<UILabel>();
-		gameObject15.transform.parent = OBJ_CountryDetailDetailView.transform;
-		gameObject15.transform.localPosition = new Vector3(0, -785, 0);
-		gameObject15.transform.localScale = Vector3.one;
+		GameObject economicGrowthRateGroup = Instantiate(PREF_CountryDetailDetailGroup, Vector3.zero, Quaternion.identity);
+		economicGrowthRateGroup.transform.Find("CountryDetailDetailTitle").GetComponent<UILabel>().text = GameManager.LocalizationUI.GetItem("CountryDetailTitleEconomicGrowthRate");
+		L_CountryDetailDetail[14] = economicGrowthRateGroup.transform.Find("CountryDetailDetailLabel").GetComponent<UILabel>();
+		economicGrowthRateGroup.transform.parent = OBJ_CountryDetailDetailView.transform;
+		economicGrowthRateGroup.transform.localPosition = new Vector3(0, -785, 0);
+		economicGrowthRateGroup.transform.localScale = Vector3.one;
 		
-		GameObject gameObject16 = Instantiate(PREF_CountryDetailDetailGroup, Vector3.zero, Quaternion.Euler(0, 0, 0));
-		gameObject16.transform.Find("CountryDetailDetailTitle").GetComponent<UILabel>().text = GameManager.LocalizationUI.GetItem("CountryDetailTitlePopulationGrowthRate");
-		L_CountryDetailDetail[15] = gameObject16.transform.Find("CountryDetailDetailLabel").GetComponent<UILabel>();
-		gameObject16.transform.parent = OBJ_CountryDetailDetailView.transform;
-		gameObject16.transform.localPosition = new Vector3(0, -860, 0);
-		gameObject16.transform.localScale = Vector3.one;
-		gameObject16.transform.Find("Back").GetComponent<UISprite>().color = color;
+		GameObject populationGrowthRateGroup = Instantiate(PREF_CountryDetailDetailGroup, Vector3.zero, Quaternion.identity);
+		populationGrowthRateGroup.transform.Find("CountryDetailDetailTitle").GetComponent<UILabel>().text = GameManager.LocalizationUI.GetItem("CountryDetailTitlePopulationGrowthRate");
+		L_CountryDetailDetail[15] = populationGrowthRateGroup.transform.Find("CountryDetailDetailLabel").GetComponent<UILabel>();
+		populationGrowthRateGroup.transform.parent = OBJ_CountryDetailDetailView.transform;
+		populationGrowthRateGroup.transform.localPosition = new Vector3(0, -860, 0);
+		populationGrowthRateGroup.transform.localScale = Vector3.one;
+		populationGrowthRateGroup.transform.Find("Back").GetComponent<UISprite>().color = alternateRowBackColor;
 		
-		GameObject gameObject17 = Instantiate(PREF_CountryDetailDetailGroup, Vector3.zero, Quaternion.Euler(0, 0, 0));
-		gameObject17.transform.Find("CountryDetailDetailTitle").GetComponent<UILabel>().text = GameManager.LocalizationUI.GetItem("CountryDetailTitlePoliticalSystem");
-		L_CountryDetailDetail[16] = gameObject17.transform.Find("CountryDetailDetailLabel").GetComponent<UILabel>();
-		gameObject17.transform.parent = OBJ_CountryDetailDetailView.transform;
-		gameObject17.transform.localPosition = new Vector3(0, -935, 0);
-		gameObject17.transform.localScale = Vector3.one;
+		GameObject politicalSystemGroup = Instantiate(PREF_CountryDetailDetailGroup, Vector3.zero, Quaternion.identity);
+		politicalSystemGroup.transform.Find("CountryDetailDetailTitle").GetComponent<UILabel>().text = GameManager.LocalizationUI.GetItem("CountryDetailTitlePoliticalSystem");
+		L_CountryDetailDetail[16] = politicalSystemGroup.transform.Find("CountryDetailDetailLabel").GetComponent<UILabel>();
+		politicalSystemGroup.transform.parent = OBJ_CountryDetailDetailView.transform;
+		politicalSystemGroup.transform.localPosition = new Vector3(0, -935, 0);
+		politicalSystemGroup.transform.localScale = Vector3.one;
 		
-		GameObject gameObject18 = Instantiate(PREF_CountryDetailDetailGroup, Vector3.zero, Quaternion.Euler(0, 0, 0));
-		gameObject18.transform.Find("CountryDetailDetailTitle").GetComponent<UILabel>().text = GameManager.LocalizationUI.GetItem("CountryDetailTitleDictatorshipPoint");
-		L_CountryDetailDetail[17] = gameObject18.transform.Find("CountryDetailDetailLabel").GetComponent<UILabel>();
-		gameObject18.transform.parent = OBJ_CountryDetailDetailView.transform;
-		gameObject18.transform.localPosition = new Vector3(0, -1010, 0);
-		gameObject18.transform.localScale = Vector3.one;
-		gameObject18.transform.Find("Back").GetComponent<UISprite>().color = color;
+		GameObject dictatorshipPointGroup = Instantiate(PREF_CountryDetailDetailGroup, Vector3.zero, Quaternion.identity);
+		dictatorshipPointGroup.transform.Find("CountryDetailDetailTitle").GetComponent<UILabel>().text = GameManager.LocalizationUI.GetItem("CountryDetailTitleDictatorshipPoint");
+		L_CountryDetailDetail[17] = dictatorshipPointGroup.transform.Find("CountryDetailDetailLabel").GetComponent<UILabel>();
+		dictatorshipPointGroup.transform.parent = OBJ_CountryDetailDetailView.transform;
+		dictatorshipPointGroup.transform.localPosition = new Vector3(0, -1010, 0);
+		dictatorshipPointGroup.transform.localScale = Vector3.one;
+		dictatorshipPointGroup.transform.Find("Back").GetComponent<UISprite>().color = alternateRowBackColor;
 
-		GameObject gameObject19 = Instantiate(PREF_CountryDetailDetailGroup, Vector3.zero, Quaternion.Euler(0, 0, 0));
-		gameObject19.transform.Find("CountryDetailDetailTitle").GetComponent<UILabel>().text = GameManager.LocalizationUI.GetItem("CountryDetailTitleRadiation");
-		L_CountryDetailDetail[18] = gameObject19.transform.Find("CountryDetailDetailLabel").GetComponent<UILabel>();
-		gameObject19.transform.parent = OBJ_CountryDetailDetailView.transform;
-		gameObject19.transform.localPosition = new Vector3(0, -1085, 0);
-		gameObject19.transform.localScale = Vector3.one;
+		GameObject radiationGroup = Instantiate(PREF_CountryDetailDetailGroup, Vector3.zero, Quaternion.identity);
+		radiationGroup.transform.Find("CountryDetailDetailTitle").GetComponent<UILabel>().text = GameManager.LocalizationUI.GetItem("CountryDetailTitleRadiation");
+		L_CountryDetailDetail[18] = radiationGroup.transform.Find("CountryDetailDetailLabel").GetComponent<UILabel>();
+		radiationGroup.transform.parent = OBJ_CountryDetailDetailView.transform;
+		radiationGroup.transform.localPosition = new Vector3(0, -1085, 0);
+		radiationGroup.transform.localScale = Vector3.one;
 
-		GameObject gameObject20 = Instantiate(PREF_CountryDetailDetailGroup, Vector3.zero, Quaternion.Euler(0, 0, 0));
-		gameObject20.transform.Find("CountryDetailDetailTitle").GetComponent<UILabel>().text = GameManager.LocalizationUI.GetItem("CountryDetailTitlePollution");
-		L_CountryDetailDetail[19] = gameObject20.transform.Find("CountryDetailDetailLabel").GetComponent<UILabel>();
-		gameObject20.transform.parent = OBJ_CountryDetailDetailView.transform;
-		gameObject20.transform.localPosition = new Vector3(0, -1160, 0);
-		gameObject20.transform.localScale = Vector3.one;
-		gameObject20.transform.Find("Back").GetComponent<UISprite>().color = color;
+		GameObject pollutionGroup = Instantiate(PREF_CountryDetailDetailGroup, Vector3.zero, Quaternion.identity);
+		pollutionGroup.transform.Find("CountryDetailDetailTitle").GetComponent<UILabel>().text = GameManager.LocalizationUI.GetItem("CountryDetailTitlePollution");
+		L_CountryDetailDetail[19] = pollutionGroup.transform.Find("CountryDetailDetailLabel").GetComponent<UILabel>();
+		pollutionGroup.transform.parent = OBJ_CountryDetailDetailView.transform;
+		pollutionGroup.transform.localPosition = new Vector3(0, -1160, 0);
+		pollutionGroup.transform.localScale = Vector3.one;
+		pollutionGroup.transform.Find("Back").GetComponent<UISprite>().color = alternateRowBackColor;
 
 		// 국가 간단정보 초기화
 		for (int i = 0; i < OBJ_CountryDetailCountryGroupC.Length; i++)
 		{
-			OBJ_CountryDetailCountryGroupC[i] = Instantiate(PREF_CountryDetailCountryGroupC, Vector3.zero, Quaternion.Euler(0f, 0f, 0f));
+			OBJ_CountryDetailCountryGroupC[i] = Instantiate(PREF_CountryDetailCountryGroupC, Vector3.zero, Quaternion.identity);
 			OBJ_CountryDetailCountryGroupC[i].transform.parent = OBJ_CountryDetailDetailView.transform;
 			OBJ_CountryDetailCountryGroupC[i].transform.localScale = Vector3.one;
-			OBJ_CountryDetailCountryGroupC[i].transform.Find("Back").GetComponent<UISprite>().color = color2;
+			OBJ_CountryDetailCountryGroupC[i].transform.Find("Back").GetComponent<UISprite>().color = countryGroupCBackColor;
 			OBJ_CountryDetailCountryGroupC[i].gameObject.SetActive(value: false);
 		}
 	}
@@ -275,20 +275,20 @@ PREF_CoutnryDetailCountryGroup, Vector3.zero, Quaternion.Euler(0f, 0f, 0f));
 		L_BudgetDetailText.text = L_BudgetDetailText.text + "\n - $ " + lastMBOthers.ToString("##,0") + " ( M$ " + (lastMBOthers * 0.000001).ToString("##,0") + " )";
 		
 		
-		double num3 = lastMBTaxRealAmount - lastMBMissileMaintenanceCost - lastMBMDMissileMaintenanceCost - lastMBOverseasMissileMaintenanceCost - lastMBSatelliteMaintenanceCost - lastMBSpyMaintenanceCost - lastMBOthers;
+		double netBalance = lastMBTaxRealAmount - lastMBMissileMaintenanceCost - lastMBMDMissileMaintenanceCost - lastMBOverseasMissileMaintenanceCost - lastMBSatelliteMaintenanceCost - lastMBSpyMaintenanceCost - lastMBOthers;
 		if (Database.instance.arCountryData[Database.instance.myCountryCode].listAssistingCountry.Count == 0)
 		{
-			num3 += lastMBInternationalAidCost;
+			netBalance += lastMBInternationalAidCost;
 		}
 
 
-		if (num3 >= 0.0)
+		if (netBalance >= 0.0)
 		{
-			L_BudgeDetailIncomeExpenditureText.text = "[00FF6B]$ " + num3.ToString("##,#") + "\n( M$ " + (num3 * 0.000001).ToString("##,0") + " )[-]";
+			L_BudgeDetailIncomeExpenditureText.text = "[00FF6B]$ " + netBalance.ToString("##,#") + "\n( M$ " + (netBalance * 0.000001).ToString("##,0") + " )[-]";
 		}
 		else
 		{
-			L_BudgeDetailIncomeExpenditureText.text = "[FF4040]$ " + num3.ToString("##,#") + "\n( M$ " + (num3 * 0.000001).ToString("##,0") + " )[-]";
+			L_BudgeDetailIncomeExpenditureText.text = "[FF4040]$ " + netBalance.ToString("##,#") + "\n( M$ " + (netBalance * 0.000001).ToString("##,0") + " )[-]";
 		}
 
 		// 여기서 파산 조건을 계산한다
