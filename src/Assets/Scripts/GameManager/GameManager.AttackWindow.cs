@@ -15,8 +15,8 @@ public partial class GameManager : MonoBehaviour
 		{
 			listMissilePointsNumbers.Add(i);
 		}
-		int childCount2 = tsCountryOnEarth[targetCountryCode].GetChild(0).childCount;
-		float num = Vector3.Angle(tsCountryOnEarth[targetCountryCode].transform.GetChild(0).position, tsCountryOnEarth[attackerCode].transform.GetChild(0).position);
+		int targetPointCount = tsCountryOnEarth[targetCountryCode].GetChild(0).childCount;
+		float distanceInAngle = Vector3.Angle(tsCountryOnEarth[targetCountryCode].transform.GetChild(0).position, tsCountryOnEarth[attackerCode].transform.GetChild(0).position);
 		if (attackerCode == Database.instance.myCountryCode)
 		{
 			float convertedRange = Database.instance.arCountryData[attackerCode].listMyMissiles[Database.instance.selectedMissileSlotNumber].GetConvertedRange();
@@ -25,61 +25,61 @@ public partial class GameManager : MonoBehaviour
 		{
 			float convertedRange2 = Database.instance.arCountryData[attackerCode].listMyMissiles[0].GetConvertedRange();
 		}
-		for (int j = 0; j < childCount2; j++)
+		for (int j = 0; j < targetPointCount; j++)
 		{
-			if (Vector3.Angle(tsCountryOnEarth[targetCountryCode].GetChild(0).GetChild(j).position, tsCountryOnEarth[attackerCode].position) < num)
+			if (Vector3.Angle(tsCountryOnEarth[targetCountryCode].GetChild(0).GetChild(j).position, tsCountryOnEarth[attackerCode].position) < distanceInAngle)
 			{
 				listAttackPointNumbersAll.Add(j);
 			}
 		}
-		Debug.Log((object)("listAttackPointNumbersAll " + listAttackPointNumbersAll.Count.ToString()));
+		Debug.Log("listAttackPointNumbersAll " + listAttackPointNumbersAll.Count.ToString());
 		if (listAttackPointNumbersAll.Count < 5)
 		{
-			List<int> list = new List<int>();
-			for (int k = 0; k < childCount2; k++)
+			List<int> allTargetPoints = new List<int>();
+			for (int k = 0; k < targetPointCount; k++)
 			{
-				list.Add(k);
+				allTargetPoints.Add(k);
 			}
-			if (list.Count < 5)
+			if (allTargetPoints.Count < 5)
 			{
-				for (int l = list.Count; l < 5; l++)
+				for (int l = allTargetPoints.Count; l < 5; l++)
 				{
-					list.Add(l % childCount2);
+					allTargetPoints.Add(l % targetPointCount);
 				}
 			}
-			int index = list[0];
-			float num2 = Vector3.Distance(tsCountryOnEarth[attackerCode].position, tsCountryOnEarth[targetCountryCode].GetChild(0).GetChild(list[0]).position);
+			int closestIndex = allTargetPoints[0];
+			float closestDistance = Vector3.Distance(tsCountryOnEarth[attackerCode].position, tsCountryOnEarth[targetCountryCode].GetChild(0).GetChild(allTargetPoints[0]).position);
 			for (int m = 0; m < 5; m++)
 			{
-				num2 = Vector3.Distance(tsCountryOnEarth[attackerCode].position, tsCountryOnEarth[targetCountryCode].GetChild(0).GetChild(list[0]).position);
-				index = 0;
-				for (int n = 0; n < list.Count; n++)
+				closestDistance = Vector3.Distance(tsCountryOnEarth[attackerCode].position, tsCountryOnEarth[targetCountryCode].GetChild(0).GetChild(allTargetPoints[0]).position);
+				closestIndex = 0;
+				for (int n = 0; n < allTargetPoints.Count; n++)
 				{
-					if (Vector3.Distance(tsCountryOnEarth[attackerCode].position, tsCountryOnEarth[targetCountryCode].GetChild(0).GetChild(list[n]).position) < num2)
+					if (Vector3.Distance(tsCountryOnEarth[attackerCode].position, tsCountryOnEarth[targetCountryCode].GetChild(0).GetChild(allTargetPoints[n]).position) < closestDistance)
 					{
-						num2 = Vector3.Distance(tsCountryOnEarth[attackerCode].position, tsCountryOnEarth[targetCountryCode].GetChild(0).GetChild(list[n]).position);
-						index = n;
+						closestDistance = Vector3.Distance(tsCountryOnEarth[attackerCode].position, tsCountryOnEarth[targetCountryCode].GetChild(0).GetChild(allTargetPoints[n]).position);
+						closestIndex = n;
 					}
 				}
-				listAttackPointNumbersSelected.Add(list[index]);
-				list.RemoveAt(index);
+				listAttackPointNumbersSelected.Add(allTargetPoints[closestIndex]);
+				allTargetPoints.RemoveAt(closestIndex);
 			}
 		}
 		else
 		{
-			for (int num3 = 0; num3 < 5; num3++)
+			for (int pick = 0; pick < 5; pick++)
 			{
-				int index2 = UnityEngine.Random.Range(0, listAttackPointNumbersAll.Count);
-				listAttackPointNumbersSelected.Add(listAttackPointNumbersAll[index2]);
-				listAttackPointNumbersAll.RemoveAt(index2);
+				int randomIndex = UnityEngine.Random.Range(0, listAttackPointNumbersAll.Count);
+				listAttackPointNumbersSelected.Add(listAttackPointNumbersAll[randomIndex]);
+				listAttackPointNumbersAll.RemoveAt(randomIndex);
 			}
 		}
 		List<int> listIndexMyMissilesActivated = new List<int>();
-		for (int num4 = 0; num4 < Database.instance.arCountryData[Database.instance.myCountryCode].listMyMissiles.Count; num4++)
+		for (int missileIndex = 0; missileIndex < Database.instance.arCountryData[Database.instance.myCountryCode].listMyMissiles.Count; missileIndex++)
 		{
-			if (Database.instance.arCountryData[Database.instance.myCountryCode].listMyMissiles[num4].isActivated)
+			if (Database.instance.arCountryData[Database.instance.myCountryCode].listMyMissiles[missileIndex].isActivated)
 			{
-				listIndexMyMissilesActivated.Add(num4);
+				listIndexMyMissilesActivated.Add(missileIndex);
 			}
 		}
 		while (listAttackPointNumbersSelected.Count > launchingCount)
@@ -100,9 +100,9 @@ public partial class GameManager : MonoBehaviour
 			{
 				return;
 			}
-			CustomStructure.stMissileData stMissileData = Database.instance.arCountryData[Database.instance.myCountryCode].listMyMissiles[listIndexMyMissilesActivated[Database.instance.selectedMissileSlotNumber]];
-			stMissileData.count -= launchingCount;
-			Database.instance.arCountryData[Database.instance.myCountryCode].listMyMissiles[listIndexMyMissilesActivated[Database.instance.selectedMissileSlotNumber]] = stMissileData;
+			CustomStructure.stMissileData selectedMissileData = Database.instance.arCountryData[Database.instance.myCountryCode].listMyMissiles[listIndexMyMissilesActivated[Database.instance.selectedMissileSlotNumber]];
+			selectedMissileData.count -= launchingCount;
+			Database.instance.arCountryData[Database.instance.myCountryCode].listMyMissiles[listIndexMyMissilesActivated[Database.instance.selectedMissileSlotNumber]] = selectedMissileData;
 			LoadAttackSlot();
 		}
 		else
@@ -111,55 +111,54 @@ public partial class GameManager : MonoBehaviour
 			{
 				return;
 			}
-			CustomStructure.stMissileData stMissileData2 = Database.instance.arCountryData[attackerCode].listMyMissiles[0];
-			stMissileData2.count -= launchingCount;
-			Database.instance.arCountryData[attackerCode].listMyMissiles[0] = stMissileData2;
+			CustomStructure.stMissileData firstMissileData = Database.instance.arCountryData[attackerCode].listMyMissiles[0];
+			firstMissileData.count -= launchingCount;
+			Database.instance.arCountryData[attackerCode].listMyMissiles[0] = firstMissileData;
 		}
-		for (int num5 = 0; num5 < listAttackPointNumbersSelected.Count; num5++)
+		for (int pointIndex = 0; pointIndex < listAttackPointNumbersSelected.Count; pointIndex++)
 		{
-			CustomStructure.stMissileData stMissileData3 = new CustomStructure.stMissileData();
-			int num6 = UnityEngine.Random.Range(0, 2100000000);
-			stMissileData3 = (overseasAttack ? Database.instance.arCountryData[attackerCode].overseasAttackPoint.listInstalledMissiles[Database.instance.arCountryData[attackerCode].overseasAttackPoint.selectedSlotIndex] : ((attackerCode != Database.instance.myCountryCode) ? Database.instance.arCountryData[attackerCode].listMyMissiles[0] : Database.instance.arCountryData[attackerCode].listMyMissiles[listIndexMyMissilesActivated[Database.instance.selectedMissileSlotNumber]]));
-			trMissile = AssemblePartsTest(RO.GetPartPrefabByCode(stMissileData3.PartHead.code), RO.GetPartPrefabByCode(stMissileData3.PartFuel.code), RO.GetPartPrefabByCode(stMissileData3.PartEngine.code)).transform;
+			int collisionID = UnityEngine.Random.Range(0, 2100000000);
+			CustomStructure.stMissileData missileData = (overseasAttack ? Database.instance.arCountryData[attackerCode].overseasAttackPoint.listInstalledMissiles[Database.instance.arCountryData[attackerCode].overseasAttackPoint.selectedSlotIndex] : ((attackerCode != Database.instance.myCountryCode) ? Database.instance.arCountryData[attackerCode].listMyMissiles[0] : Database.instance.arCountryData[attackerCode].listMyMissiles[listIndexMyMissilesActivated[Database.instance.selectedMissileSlotNumber]]));
+			trMissile = AssemblePartsTest(RO.GetPartPrefabByCode(missileData.PartHead.code), RO.GetPartPrefabByCode(missileData.PartFuel.code), RO.GetPartPrefabByCode(missileData.PartEngine.code)).transform;
 			trMissile.position = tsCountryOnEarth[attackerCode].transform.GetChild(0).GetChild(UnityEngine.Random.Range(0, tsCountryOnEarth[attackerCode].transform.GetChild(0).childCount)).position;
-			Animation animation = trMissile.Find("MissileParts").gameObject.AddComponent<Animation>();
-			animation.clip = Animation_MissileScale;
-			animation.AddClip(Animation_MissileScale, "MissileStartScale");
-			animation.Play("MissileStartScale");
-			int index3 = listAttackPointNumbersSelected[num5];
-			trTarget = tsCountryOnEarth[targetCountryCode].GetChild(0).GetChild(index3);
-			Missile component = trMissile.GetComponent<Missile>();
-			component.targetPosition = trTarget.position;
-			component.targetCountryCode = targetCountryCode;
-			component.thisMissileData = stMissileData3;
-			component.attackerCountryCode = attackerCode;
-			component.distanceInAngle = num;
-			component.collisionID = num6;
-			component.overseasAttack = overseasAttack;
+			Animation scaleAnimation = trMissile.Find("MissileParts").gameObject.AddComponent<Animation>();
+			scaleAnimation.clip = Animation_MissileScale;
+			scaleAnimation.AddClip(Animation_MissileScale, "MissileStartScale");
+			scaleAnimation.Play("MissileStartScale");
+			int targetPointNumber = listAttackPointNumbersSelected[pointIndex];
+			trTarget = tsCountryOnEarth[targetCountryCode].GetChild(0).GetChild(targetPointNumber);
+			Missile missile = trMissile.GetComponent<Missile>();
+			missile.targetPosition = trTarget.position;
+			missile.targetCountryCode = targetCountryCode;
+			missile.thisMissileData = missileData;
+			missile.attackerCountryCode = attackerCode;
+			missile.distanceInAngle = distanceInAngle;
+			missile.collisionID = collisionID;
+			missile.overseasAttack = overseasAttack;
 			if (overseasAttack)
 			{
 				if (Database.instance.arCountryData[attackerCode].countryStatusItself == Database.CountryStatusItself.Merged)
 				{
-					component.masterCode = Database.instance.arCountryData[attackerCode].myMergeDominant;
+					missile.masterCode = Database.instance.arCountryData[attackerCode].myMergeDominant;
 				}
 				else
 				{
-					component.masterCode = Database.instance.arCountryData[attackerCode].myColonyDominant;
+					missile.masterCode = Database.instance.arCountryData[attackerCode].myColonyDominant;
 				}
 			}
-			GameObject gameObject = new GameObject();
-			gameObject.name = "OBJCenter";
-			Circulate circulate = gameObject.AddComponent<Circulate>();
-			circulate.ChangeSpeed(3f * stMissileData3.GetEachSpeed() / Vector3.Distance(trMissile.position, trTarget.position));
-			gameObject.transform.position = trMissile.position;
-			gameObject.transform.LookAt(trTarget.position, Vector3.Cross(trMissile.position, trTarget.position));
-			gameObject.transform.position = new Vector3((trMissile.position.x + trTarget.position.x) * 0.5f, (trMissile.position.y + trTarget.position.y) * 0.5f, (trMissile.position.z + trTarget.position.z) * 0.5f);
-			trMissile.parent = gameObject.transform;
-			component.Set2(first: true);
-			component.ClearTrail();
-			component.SetTrailStatus(StaticData.sharedSettingsData.graphicsSetting[1]);
-			component.InitMissile(this);
-			StartCoroutine(AutoFalse(gameObject));
+			GameObject centerObject = new GameObject();
+			centerObject.name = "OBJCenter";
+			Circulate circulate = centerObject.AddComponent<Circulate>();
+			circulate.ChangeSpeed(3f * missileData.GetEachSpeed() / Vector3.Distance(trMissile.position, trTarget.position));
+			centerObject.transform.position = trMissile.position;
+			centerObject.transform.LookAt(trTarget.position, Vector3.Cross(trMissile.position, trTarget.position));
+			centerObject.transform.position = new Vector3((trMissile.position.x + trTarget.position.x) * 0.5f, (trMissile.position.y + trTarget.position.y) * 0.5f, (trMissile.position.z + trTarget.position.z) * 0.5f);
+			trMissile.parent = centerObject.transform;
+			missile.Set2(first: true);
+			missile.ClearTrail();
+			missile.SetTrailStatus(StaticData.sharedSettingsData.graphicsSetting[1]);
+			missile.InitMissile(this);
+			StartCoroutine(AutoFalse(centerObject));
 			ShowGoEffect(trMissile.position);
 		}
 	}
@@ -278,7 +277,6 @@ public partial class GameManager : MonoBehaviour
 			return;
 		}
 		L_ATBaseCurrentLocation.text = LocalizationUI.GetItem("AttackBase") + "\n" + Database.instance.arCountryData[selectedAttackLocationCode].countryName;
-		_ = Database.instance.arCountryData[selectedAttackLocationCode].overseasAttackPoint.listInstalledMissiles;
 		if (Database.instance.arCountryData[selectedAttackLocationCode].overseasAttackPoint.listInstalledMissiles != null && Database.instance.arCountryData[selectedAttackLocationCode].overseasAttackPoint.listInstalledMissiles.Count > 0)
 		{
 			CloseRBG2();
@@ -374,9 +372,9 @@ public partial class GameManager : MonoBehaviour
 				{
 					if (listOverseasCooltime[i].countryCode != Database.instance.myCountryCode)
 					{
-						Database.OverseasCooltimeStructure value = listOverseasCooltime[i];
-						value.timeLeft -= 0.25f;
-						if (value.timeLeft <= 0f)
+						Database.OverseasCooltimeStructure selectedCooltime = listOverseasCooltime[i];
+						selectedCooltime.timeLeft -= 0.25f;
+						if (selectedCooltime.timeLeft <= 0f)
 						{
 							OBJ_AttackCooltimeGroup.SetActive(value: true);
 							OBJ_SerialAttackOverseasCancelButton.SetActive(false);
@@ -386,20 +384,20 @@ public partial class GameManager : MonoBehaviour
 						}
 						OBJ_AttackCooltimeGroup.SetActive(value: false);
 						L_AttackCooldownTimerOverseas.gameObject.SetActive(value: true);
-						L_AttackCooldownTimerOverseas.text = value.timeLeft.ToString("0.0") + "s";
+						L_AttackCooldownTimerOverseas.text = selectedCooltime.timeLeft.ToString("0.0") + "s";
 						OBJ_SerialAttackOverseasCancelButton.SetActive(true);
-						listOverseasCooltime[i] = value;
+						listOverseasCooltime[i] = selectedCooltime;
 					}
 					continue;
 				}
-				Database.OverseasCooltimeStructure value2 = listOverseasCooltime[i];
-				value2.timeLeft -= 0.25f;
-				if (value2.timeLeft <= 0f)
+				Database.OverseasCooltimeStructure otherCooltime = listOverseasCooltime[i];
+				otherCooltime.timeLeft -= 0.25f;
+				if (otherCooltime.timeLeft <= 0f)
 				{
 					listOverseasCooltime.RemoveAt(i);
 					continue;
 				}
-				listOverseasCooltime[i] = value2;
+				listOverseasCooltime[i] = otherCooltime;
 			}
 		}
 	}
@@ -421,7 +419,7 @@ public partial class GameManager : MonoBehaviour
 			OBJ_SlotLeftGroup.SetActive(false);
 			OBJ_SlotLeftGroupOverseas.SetActive(true);
 			List<CustomStructure.stMissileData> listInstalledMissiles = Database.instance.arCountryData[selectedAttackLocationCode].overseasAttackPoint.listInstalledMissiles;
-			int num = 0;
+			int slotCount = 0;
 			for (int i = 0; i < listInstalledMissiles.Count; i++)
 			{
 				T_ATSlotImageOverseas[i].mainTexture = (RenderTexture)Resources.Load("RenderTex/MM/MissileRenOverseas" + i.ToString());
@@ -440,9 +438,9 @@ public partial class GameManager : MonoBehaviour
 					OBJ_ATSlotRadIconOverseas[i].SetActive(false);
 				}
 				AttackSlotScriptOverseas[i].mySlotNum = i;
-				num++;
+				slotCount++;
 			}
-			for (int j = num; j < 2; j++)
+			for (int j = slotCount; j < 2; j++)
 			{
 				T_ATSlotImageOverseas[j].mainTexture = null;
 				L_ATSlotNumberOverseas[j].text = "-";
@@ -453,7 +451,7 @@ public partial class GameManager : MonoBehaviour
 				L_ATSlotCountOverseas[j].text = "-";
 				OBJ_ATSlotRadIconOverseas[j].SetActive(false);
 				AttackSlotScriptOverseas[j].mySlotNum = -1;
-				num++;
+				slotCount++;
 			}
 			for (int k = 0; k < 2; k++)
 			{
@@ -506,47 +504,47 @@ public partial class GameManager : MonoBehaviour
 			return;
 		}
 		List<CustomStructure.stMissileData> listMyMissiles = Database.instance.arCountryData[Database.instance.myCountryCode].listMyMissiles;
-		int num = Database.instance.selectedMissileSlotNumber / 5 + 1;
-		L_ATSlotPageCounter.text = num.ToString() + " / 4";
-		viewingSlotPage = num;
-		int num2 = num * 5 - 5;
-		int num3 = 0;
-		for (int j = num2; j < num2 + 5; j++)
+		int slotPage = Database.instance.selectedMissileSlotNumber / 5 + 1;
+		L_ATSlotPageCounter.text = slotPage.ToString() + " / 4";
+		viewingSlotPage = slotPage;
+		int firstActivatedIndex = slotPage * 5 - 5;
+		int slotIndex = 0;
+		for (int activatedIndex = firstActivatedIndex; activatedIndex < firstActivatedIndex + 5; activatedIndex++)
 		{
-			if (j < activatedMissileList.Count)
+			if (activatedIndex < activatedMissileList.Count)
 			{
-				T_ATSlotImage[num3].mainTexture = (RenderTexture)Resources.Load("RenderTex/MM/MissileRen" + activatedMissileList[j].ToString());
-				L_ATSlotNumber[num3].text = (j + 1).ToString();
-				L_ATSlotMissileName[num3].text = listMyMissiles[activatedMissileList[j]].missileName;
-				L_ATSlotAttackNum[num3].text = LocalizationUI.GetItem("Damage") + " : " + listMyMissiles[activatedMissileList[j]].GetEachDamage().ToString("N0");
-				L_ATSlotRangeNum[num3].text = LocalizationUI.GetItem("Range") + " : " + listMyMissiles[activatedMissileList[j]].GetRange().ToString("N0") + "km";
-				L_ATSlotSpeedNum[num3].text = LocalizationUI.GetItem("Speed") + " : " + listMyMissiles[activatedMissileList[j]].GetEachSpeed().ToString("N0");
-				L_ATSlotCount[num3].text = listMyMissiles[activatedMissileList[j]].count.ToString("N0");
-				if (listMyMissiles[activatedMissileList[j]].PartHead.nuclear)
+				T_ATSlotImage[slotIndex].mainTexture = (RenderTexture)Resources.Load("RenderTex/MM/MissileRen" + activatedMissileList[activatedIndex].ToString());
+				L_ATSlotNumber[slotIndex].text = (activatedIndex + 1).ToString();
+				L_ATSlotMissileName[slotIndex].text = listMyMissiles[activatedMissileList[activatedIndex]].missileName;
+				L_ATSlotAttackNum[slotIndex].text = LocalizationUI.GetItem("Damage") + " : " + listMyMissiles[activatedMissileList[activatedIndex]].GetEachDamage().ToString("N0");
+				L_ATSlotRangeNum[slotIndex].text = LocalizationUI.GetItem("Range") + " : " + listMyMissiles[activatedMissileList[activatedIndex]].GetRange().ToString("N0") + "km";
+				L_ATSlotSpeedNum[slotIndex].text = LocalizationUI.GetItem("Speed") + " : " + listMyMissiles[activatedMissileList[activatedIndex]].GetEachSpeed().ToString("N0");
+				L_ATSlotCount[slotIndex].text = listMyMissiles[activatedMissileList[activatedIndex]].count.ToString("N0");
+				if (listMyMissiles[activatedMissileList[activatedIndex]].PartHead.nuclear)
 				{
-					OBJ_ATSlotRadIcon[num3].SetActive(true);
+					OBJ_ATSlotRadIcon[slotIndex].SetActive(true);
 				}
 				else
 				{
-					OBJ_ATSlotRadIcon[num3].SetActive(false);
+					OBJ_ATSlotRadIcon[slotIndex].SetActive(false);
 				}
-				AttackSlotScript[num3].mySlotNum = j;
+				AttackSlotScript[slotIndex].mySlotNum = activatedIndex;
 			}
 			else
 			{
-				T_ATSlotImage[num3].mainTexture = null;
-				L_ATSlotNumber[num3].text = "-";
-				L_ATSlotMissileName[num3].text = LocalizationUI.GetItem("None");
-				L_ATSlotAttackNum[num3].text = LocalizationUI.GetItem("Damage") + " : -";
-				L_ATSlotRangeNum[num3].text = LocalizationUI.GetItem("Range") + " : -";
-				L_ATSlotSpeedNum[num3].text = LocalizationUI.GetItem("Speed") + " : -";
-				L_ATSlotCount[num3].text = "-";
-				OBJ_ATSlotRadIcon[num3].SetActive(false);
-				AttackSlotScript[num3].mySlotNum = -1;
+				T_ATSlotImage[slotIndex].mainTexture = null;
+				L_ATSlotNumber[slotIndex].text = "-";
+				L_ATSlotMissileName[slotIndex].text = LocalizationUI.GetItem("None");
+				L_ATSlotAttackNum[slotIndex].text = LocalizationUI.GetItem("Damage") + " : -";
+				L_ATSlotRangeNum[slotIndex].text = LocalizationUI.GetItem("Range") + " : -";
+				L_ATSlotSpeedNum[slotIndex].text = LocalizationUI.GetItem("Speed") + " : -";
+				L_ATSlotCount[slotIndex].text = "-";
+				OBJ_ATSlotRadIcon[slotIndex].SetActive(false);
+				AttackSlotScript[slotIndex].mySlotNum = -1;
 			}
-			num3++;
+			slotIndex++;
 		}
-		if (Database.instance.selectedMissileSlotNumber <= num * 5 && Database.instance.selectedMissileSlotNumber >= num * 5 - 5)
+		if (Database.instance.selectedMissileSlotNumber <= slotPage * 5 && Database.instance.selectedMissileSlotNumber >= slotPage * 5 - 5)
 		{
 			for (int k = 0; k < 5; k++)
 			{
