@@ -169,10 +169,6 @@ public partial class GameManager : MonoBehaviour {
 
         newSatellite.theDayLaunched = daySinceStart;
 
-        int maintenanceFeeLevel = Database.instance.arCountryData[Database.instance.myCountryCode].tech.dicCountryTechData[303].currentTechLevel;
-        float maintenanceEffect = 1f - StaticData.dicTechTable[303].listTechEffectByLevel[maintenanceFeeLevel] * 0.01f;
-        newSatellite.maintenanceFee = 1e7 * maintenanceEffect;
-        
         Database.instance.arCountryData[Database.instance.myCountryCode].listArtificialSatellite[0] = newSatellite;
         AddLaunchSatellite(Database.instance.myCountryCode, newSatellite);
         OpenArtificialSatellitePanel();		
