@@ -266,9 +266,10 @@ public partial class GameManager : MonoBehaviour
         if (selectedAttackLocationCode == Database.instance.myCountryCode)
         {
             launchingCount += value;
-            if (launchingCount > Database.instance.arCountryData[Database.instance.myCountryCode].listMyMissiles[GetActivatedMissileList()[Database.instance.selectedMissileSlotNumber]].count)
+            int activatedSlot = GetActivatedMissileList()[Database.instance.selectedMissileSlotNumber];
+            if (launchingCount > Database.instance.arCountryData[Database.instance.myCountryCode].listMyMissiles[activatedSlot].count)
             {
-                launchingCount = Database.instance.arCountryData[Database.instance.myCountryCode].listMyMissiles[GetActivatedMissileList()[Database.instance.selectedMissileSlotNumber]].count;
+                launchingCount = Database.instance.arCountryData[Database.instance.myCountryCode].listMyMissiles[activatedSlot].count;
             }
             if (launchingCount < 1)
             {
