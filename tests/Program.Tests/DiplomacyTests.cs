@@ -9,6 +9,7 @@ namespace Program.Tests
 	public class DiplomacyTests
 	{
 		const string Open = "call GameManager.RightButtonClicked 3", Close = "call GameManager.CloseDiplomaticWindow";
+		const string Offer = "click NegotiationSuggestionAddingObject offer.offerCode=";
 		// The military budget as the military window shows it.
 		static readonly string[] Budget = { "call GameManager.RightButtonClicked 1", "show MMBudgetNum", "click MilitaryWindowCloseButton" };
 
@@ -203,7 +204,6 @@ namespace Program.Tests
 		[Fact]
 		public void J30_NegotiationTradesReparationsForOurSatellite()
 		{
-			const string Offer = "click NegotiationSuggestionAddingObject offer.offerCode=";
 			string output = new Game().Play(Game.NewGame(1), Cmds(new[] {
 				// The mistake: not with our own country.
 				"select 1", "call GameManager.RightButtonClicked 6", "show WrongLabelUI", "select 3", "call GameManager.RightButtonClicked 6", "show NegSugTabOpponentName",
@@ -273,7 +273,6 @@ namespace Program.Tests
 		[Fact]
 		public void AnOfferAlreadyAddedStaysGreyedWhenPeaceIsAdded()
 		{
-			const string Offer = "click NegotiationSuggestionAddingObject offer.offerCode=";
 			// At war: our satellite, reparations, then peace (added on both sides); the satellite can't be added a second time.
 			string output = new Game().Play(Game.NewGame(1), Cmds(War.Concat(new[] { "select 2", "call GameManager.RightButtonClicked 6",
 				"click NegotiationSuggestionCentralTabButton isOpponents=false", Offer + "4", Offer + "1", "click NegotiationReparationDoneButton", Offer + "0", Offer + "4",
