@@ -12,5 +12,6 @@ namespace UnityEngine
 		public static float Clamp01(float value) => Clamp(value, 0f, 1f);
 		public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
 		public static float Log(float f, float p) => (float)Math.Log(f, p);
+		public static float Max(float a, float b) => Math.Max(a, b);
 	}
 }

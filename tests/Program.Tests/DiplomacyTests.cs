@@ -172,6 +172,20 @@ namespace Program.Tests
 		}
 
 		[Fact]
+		public void AidMakesTheReceiverFriendlier()
+		{
+			// All aid (2 % + 40 % of the budget) goes to Somalia, the smallest economy, for about ten days.
+			string[] friendship = { "call GameManager.DiplomaticTabButtonClicked 1", "click DiplomaticFriendshipGroup countryCode=1 right=false", "show DiFriendshipView2" };
+			string output = new Game().Play(Game.NewGame(1), new[] { Open }.Concat(friendship).Concat(new[] {
+				"call GameManager.DiplomaticTabButtonClicked 3", "click DiAssistanceLeftGroup countryCode=112", "call GameManager.AssistSelectedCountry", Close,
+				"call GameManager.RightButtonClicked 0", "call GameManager.CountryDetailTabButtonClicked 1", "click CountryDetailBudgetGroup budgetCode=6",
+				"call GameManager.ShareArrowClicked 3", "call GameManager.ShareArrowClicked 3", "call GameManager.CloseCountryDetailWindow", "wait 40", Open })
+				.Concat(friendship).ToArray());
+			int[] somalia = Regex.Matches(output, @"DiFriendshipName = Somalia\r?\n.*DiFriendshipNum = (\d+)").Select(m => int.Parse(m.Groups[1].Value)).ToArray();
+			Assert.True(somalia[1] > somalia[0] + 2, string.Join(" ", somalia));
+		}
+
+		[Fact]
 		public void J29_InvestmentGoesLongAndShortAndMovesTheBudget()
 		{
 			string output = new Game().Play(Game.NewGame(1), Budget.Concat(new[] { Open, "call GameManager.DiplomaticTabButtonClicked 4",

@@ -105,6 +105,15 @@ namespace Program.Tests
 		}
 
 		[Fact]
+		public void WithNoScienceBudgetTheDailyPointStillCounts()
+		{
+			string output = new Game().Play(Game.NewGame(1), "call GameManager.RightButtonClicked 0", "call GameManager.CountryDetailTabButtonClicked 1",
+				"click CountryDetailBudgetGroup budgetCode=3", "call GameManager.ShareArrowClicked 7", "call GameManager.CloseCountryDetailWindow", "wait 8",
+				"call GameManager.RightButtonClicked 0", "call GameManager.ShowScienceLevelShowerCountryDetail", "show ScienceLevelShowerCD");
+			Assert.Matches(@"^\+1p : \d+/600$", Shown(output, "ScienceLevelShowerCD/ScienceLevelShowerCDLabel")[0]);
+		}
+
+		[Fact]
 		public void J36_AdoptingAPoliticalSystemAsksThenChangesItWithNews()
 		{
 			string output = new Game().Play(Game.NewGame(1),

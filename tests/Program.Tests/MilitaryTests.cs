@@ -56,7 +56,9 @@ namespace Program.Tests
 				"call GameManager.OpenPartSelectionWindow 0", "call GameManager.PartChangeAskOKButtonClicked",
 				"click PartSelectionObject1007", "show PWDetailSelectDisabled", "show PWCover",
 				"click PartSelectionObject1005", "call GameManager.PartSelectButtonClicked", "call GameManager.CompletePartSelection",
-				"show MilitaryDesignAssStats", "show MilitaryDesignPartOpenTitleWH");
+				"show MilitaryDesignAssStats", "show MilitaryDesignPartOpenTitleWH",
+				// The chosen design stays chosen when it moves right.
+				"click DesignGroupObject order=0 type=0", "call DesignGroupObject.ProducingOrderToRightClicked", "show MilitaryDesignAssStats");
 			Assert.Equal(new[] { "New missile 1", "New missile 1" }, Values(output, "DesignName"));
 			Assert.Contains("changed name Hyunmoo", output);
 			Assert.Equal("Requires science level 3.", Values(output, "PWDetailSelectDisabled")[0]);
@@ -64,6 +66,7 @@ namespace Program.Tests
 			Assert.StartsWith(@"Damage : 100\nRange : 1200 km\nThrust : 60\nWeight : 11.5 t", stats[0]);
 			Assert.StartsWith(@"Damage : 500\nRange : 1200 km\nThrust : 60\nWeight : 12.4 t", stats[1]);
 			Assert.Equal("Bunker-Buster Warhead", Values(output, "MilitaryDesignPartOpenTitleWH").Last());
+			Assert.StartsWith(@"Damage : 100\n", stats[2]);
 		}
 
 		[Fact]

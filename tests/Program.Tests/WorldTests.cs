@@ -126,12 +126,13 @@ namespace Program.Tests
 			"show InstalledMissilesOverseasView",
 			"type InstallingMissileCountInput 10", "call GameManager.InstallingMissileCountInputValidation", "call GameManager.InstallingMissileConfirm",
 			"show InstalledMissilesMainlandView/PREF_MainlandMissileGroup(Clone)/IMCountNum", "show InstalledMissilesOverseasView",
+			"click IMDiscardButton", "type InstallingBackMissileCountInput 99", "call GameManager.InstallingBackConfirmButtonClicked",
 			"click IMDiscardButton", "call GameManager.InstallingBackMissileCountUp", "call GameManager.InstallingBackMissileCountUp",
 			"call GameManager.InstallingBackMissileCountUp", "call GameManager.InstallingBackConfirmButtonClicked",
 			"show InstalledMissilesOverseasView", "call GameManager.CloseOverseasWeaponWindow", "wait 0.5", "show ATSlotCountOverseas0",
 			"touch Country0" }).Concat(Launch(2)).Concat(new[] { "show ATSlotCountOverseas0",
 			// J14: back to the mainland, then the current choice (Japan, as target) as base.
-			"call GameManager.AttackBaseRestoreButtonClicked", "show ATSlotName0", "touch Country3",
+			"call GameManager.AttackBaseRestoreButtonClicked", "show ATSlotName0", "show ATSlotCount0", "touch Country3",
 			"click ChangeAttackLocationOpenButton", "click ChangeAttackLocationUseCurrentButton", "show ATBaseCurrentLocationLabel", "show WrongLabel" }).ToArray()));
 
 		[Fact]
@@ -151,13 +152,14 @@ namespace Program.Tests
 		public void MissilesAreInstalledAtAnOverseasBaseWithdrawnAndFiredFromThere()
 		{
 			string output = colonyBase.Value;
-			// Installing 0, or more than we have, does nothing; 10 move from the mainland to the base; 3 are withdrawn.
+			// Installing 0, or more than we have, does nothing; 10 move from the mainland to the base; withdrawing more than that does nothing, 3 go back.
 			Assert.Empty(Visible(Section(output, "call GameManager.InstallingMissileConfirm", "type InstallingMissileCountInput 10"), "IMCountNum"));
 			int[] counts = Visible(output, "IMCountNum").Select(int.Parse).ToArray();
 			Assert.Equal(4, counts.Length);
 			Assert.Equal(counts[0] - 10, counts[1]);
 			Assert.Equal(new[] { 10, 7 }, counts.Skip(2));
 			Assert.Equal(new[] { "7", "5" }, Visible(output, "ATSlotCountOverseas0"));
+			Assert.Equal(counts[1] + 3, int.Parse(Visible(Section(output, "call GameManager.AttackBaseRestoreButtonClicked"), "ATSlotCount0")[0]));
 		}
 	}
 }

@@ -7,7 +7,14 @@ using UnityEngine;
 // Data shared by the scenes: the settings and choices made in the Lobby, and the game's fixed tables.
 public static class StaticData
 {
-	public static int gameLanguageCode;
+	// The Lobby sets the language after this class has loaded its tables: the offers' names are read again in it
+	// (the Lobby does the same for the countries' names).
+	public static int gameLanguageCode
+	{
+		get { return languageCode; }
+		set { languageCode = value; LoadNegotiationOffers(); }
+	}
+	static int languageCode;
 	public static Database.stSettingsSaveData sharedSettingsData;
 
 	public static bool isTutorial;
@@ -89,6 +96,12 @@ public static class StaticData
 			dicNaturalDisasterSeason.Add(i, season);
 		}
 
+		LoadNegotiationOffers();
+	}
+
+	static void LoadNegotiationOffers()
+	{
+		dicNegotiationData.Clear();
 		string[,] offers = LoadGrid("Data/NegotiationOfferData");
 		for (int i = 1; i < offers.GetLength(1); i++)
 			dicNegotiationData.Add(i - 1, offers[gameLanguageCode + 1, i]);

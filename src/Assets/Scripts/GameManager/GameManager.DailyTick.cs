@@ -137,19 +137,17 @@ public partial class GameManager : MonoBehaviour
                 double taxAmount = gdp * db.arCountryData[i].taxRate;
                 double pool = taxAmount * db.arCountryData[i].arBudget[0].budgetShare * 0.00274f;
 
+                GameManager.main.lastMBOthers = 0;
                 for (int rep = 0; rep < GameManager.main.listReparationData.Count; rep++)   {
                     double repAmount = pool * GameManager.main.listReparationData[rep].paymentRate;
 
-                    GameManager.main.lastMBOthers = 0;
-                    GameManager.main.lastMBOthers += repAmount;
-
                     if(GameManager.main.listReparationData[rep].listPayer.Contains(db.myCountryCode))   {
+                        GameManager.main.lastMBOthers += repAmount;
                         double percentageAmount = repAmount / GameManager.main.listReparationData[rep].listReceiver.Count;
                         for(int rCount = 0; rCount < GameManager.main.listReparationData[rep].listReceiver.Count; rCount++)  
                             db.arCountryData[GameManager.main.listReparationData[rep].listReceiver[rCount]].availableMilitaryBudget += percentageAmount;
+                        pool -= repAmount;
                     }
-                    
-                    pool -= repAmount;
                 }
 
 
@@ -288,11 +286,11 @@ public partial class GameManager : MonoBehaviour
                         float finalValue;
 
                         if(db.arCountryData[i].listAssistingCountry[a].Importance == Database.AssistanceLevel.Low) 
-                            finalValue = 3;
+                            finalValue = 1;
                         else if(db.arCountryData[i].listAssistingCountry[a].Importance == Database.AssistanceLevel.Medium) 
                             finalValue = 2;
                         else
-                            finalValue = 1;
+                            finalValue = 3;
                     
                         double amount = intAid * finalValue / valueTotal;
 
@@ -304,7 +302,7 @@ public partial class GameManager : MonoBehaviour
                         int country = db.arCountryData[i].listAssistingCountry[a].countryCode;
                         double countryGDP = db.arCountryData[country].GetGDP();
 
-                        meaningful = (float)(amount / countryGDP);
+                        meaningful = (float)(amount * db.arCountryData[country].countryPopulation / countryGDP);
                         meaningful *= 1_000;
 
                         if(meaningful > 80)
@@ -336,7 +334,7 @@ public partial class GameManager : MonoBehaviour
 
                 float t = (float)(db.arCountryData[i].arBudget[3].budgetShare * db.arCountryData[i].GetGDP() * 1e-9);    // 10억단위 
 
-                db.arCountryData[i].scienceLevelPointStacked += Mathf.Log(t, 2);
+                db.arCountryData[i].scienceLevelPointStacked += Mathf.Max(0f, Mathf.Log(t, 2));
 
                 for (int j = 0; j < 123; j++){
                     db.arCountryData[i].dicDamageByEnemy[j].RemoveAll(s => s.time < GameManager.days - 1.0f);
@@ -490,17 +488,15 @@ public partial class GameManager : MonoBehaviour
                         double repSplit = rep / GameManager.main.listReparationData[repIt].listReceiver.Count;
                         for(int repc = 0; repc < GameManager.main.listReparationData[repIt].listReceiver.Count; repc++)  
                             db.arCountryData[GameManager.main.listReparationData[repIt].listReceiver[repc]].availableMilitaryBudget += repSplit;
-
+                        pool -= rep;
                     }
                 }
-
-                pool -= rep;
 
                 db.arCountryData[i].availableMilitaryBudget += pool;
                 
                 int mis = 0;
                 for (int mcount = 0; mcount < db.arCountryData[i].listMyMissiles.Count; mcount++)  {
-                    mis += db.arCountryData[i].listMyMissiles.Count;
+                    mis += db.arCountryData[i].listMyMissiles[mcount].count;
                 }
 
                 db.arCountryData[i].availableMilitaryBudget -= mis * 100000d * (1 - 0.01f * StaticData.dicTechTable[102].listTechEffectByLevel[db.arCountryData[i].tech.dicCountryTechData[102].currentTechLevel]);
@@ -544,18 +540,18 @@ public partial class GameManager : MonoBehaviour
                     float finalValue;
 
                     if(db.arCountryData[i].listAssistingCountry[a].Importance == Database.AssistanceLevel.Low) 
-                        finalValue = 3;
+                        finalValue = 1;
                     else if(db.arCountryData[i].listAssistingCountry[a].Importance == Database.AssistanceLevel.Medium) 
                         finalValue = 2;
                     else
-                        finalValue = 1;
+                        finalValue = 3;
                 
                     double amount = intAid / valueTotal * finalValue;
 
                     amount /= db.arCountryData[db.arCountryData[i].listAssistingCountry[a].countryCode].countryPopulation;
 
                     db.arCountryData[db.arCountryData[i].listAssistingCountry[a].countryCode].GDPPC += amount;
-                    db.arCountryData[i].GDPPC -= (gdp - amount) / (db.arCountryData[i].countryPopulation);
+                    db.arCountryData[i].GDPPC -= intAid / valueTotal * finalValue / (db.arCountryData[i].countryPopulation);
                 }
 
                 db.arCountryData[i].scienceLevelPointStacked++;
@@ -567,7 +563,7 @@ public partial class GameManager : MonoBehaviour
 
                 float t = (float)(db.arCountryData[i].arBudget[3].budgetShare * db.arCountryData[i].GetGDP() * 1e-9);    // 10억단위
 
-                db.arCountryData[i].scienceLevelPointStacked += Mathf.Log(t, 2);
+                db.arCountryData[i].scienceLevelPointStacked += Mathf.Max(0f, Mathf.Log(t, 2));
 
                 for (int j = 0; j < 123; j++){
                     if(db.arCountryData[i].dicDamageByEnemy[j].Count > 0) {

@@ -398,8 +398,9 @@ public partial class GameManager : MonoBehaviour
 
                 if (Database.instance.arCountryData[i].countryStatusItself == Database.CountryStatusItself.Country && i != Database.instance.myCountryCode)
                 {
-                    if (UnityEngine.Random.Range(0f, 1f) < 0.001f)
+                    if (UnityEngine.Random.Range(0f, 1f) < 0.001f && Database.instance.arCountryData[i].nuclearProgram.developmentStatus == Database.NuclearDevelopmentStatus.NotDeveloping)
                     {
+                        Database.instance.listNuclearDeveloperCode.Add(i);
                         Database.instance.arCountryData[i].nuclearProgram.developmentStatus = Database.NuclearDevelopmentStatus.Developing;
                         Database.instance.arCountryData[i].nuclearProgram.startedDateCalendar = daySinceStart;
                         Database.instance.arCountryData[i].nuclearProgram.developerCode = i;
@@ -408,8 +409,9 @@ public partial class GameManager : MonoBehaviour
                 }
                 if (Database.instance.arCountryData[i].countryStatusItself == Database.CountryStatusItself.Puppet && i != Database.instance.myCountryCode)
                 {
-                    if (UnityEngine.Random.Range(0f, 1f) < 0.003f)
+                    if (UnityEngine.Random.Range(0f, 1f) < 0.003f && Database.instance.arCountryData[i].nuclearProgram.developmentStatus == Database.NuclearDevelopmentStatus.NotDeveloping)
                     {
+                        Database.instance.listNuclearDeveloperCode.Add(i);
                         Database.instance.arCountryData[i].nuclearProgram.developmentStatus = Database.NuclearDevelopmentStatus.Developing;
                         Database.instance.arCountryData[i].nuclearProgram.startedDateCalendar = daySinceStart;
                         Database.instance.arCountryData[i].nuclearProgram.developerCode = i;

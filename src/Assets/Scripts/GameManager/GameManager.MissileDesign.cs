@@ -31,8 +31,8 @@ public partial class GameManager : MonoBehaviour
                 {
                     isIndexChanged = true;
                     designSelectedOrderIndex = i;
+                    break;
                 }
-                break;
             }
             if(designSelectedOrderIndex == -1)
             {

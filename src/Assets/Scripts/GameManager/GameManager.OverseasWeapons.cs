@@ -505,9 +505,18 @@ public partial class GameManager : MonoBehaviour {
 
 		bool isCorrectNum = int.TryParse (Input_InstallingBackCount.value, out missileCount);
 
-		if (isCorrectNum) {
+		if (isCorrectNum && missileCount >= 0 && missileCount <= selectedMissileData.count) {
 			selectedMissileData.count -= missileCount;
 			Database.instance.arCountryData [selectedOverseasCountryCode].overseasAttackPoint.listInstalledMissiles [removingInstalledMissileIndex] = selectedMissileData;
+
+			// 자기 본토 미사일 갯수 조정
+			for (int i = 0; i < Database.instance.arCountryData [Database.instance.myCountryCode].listMyMissiles.Count; i++) {
+				if (Database.instance.arCountryData [Database.instance.myCountryCode].listMyMissiles [i].missileID == selectedMissileData.missileID) {
+					CustomStructure.stMissileData selectedMainlandMissile = Database.instance.arCountryData [Database.instance.myCountryCode].listMyMissiles [i];
+					selectedMainlandMissile.count += missileCount;
+					Database.instance.arCountryData [Database.instance.myCountryCode].listMyMissiles [i] = selectedMainlandMissile;
+				}
+			}
 		} else {
 			return;
 		}
